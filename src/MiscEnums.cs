@@ -1,0 +1,442 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Values are positional from 0. DIALOG_1 to DIALOG_31 are 0 to 30, DIALOG_DEMO is 31, and from
+/// DIALOG_32 on each value equals its number, so MC_TUTORIAL_COUNT is 53.
+/// </summary>
+public enum MC_TUTORIAL_DIALOGS
+{
+	DIALOG_1=0,
+	DIALOG_2,
+	DIALOG_3,
+	DIALOG_4,
+	DIALOG_5,
+	DIALOG_6,
+	DIALOG_7,
+	DIALOG_8,
+	DIALOG_9,
+	DIALOG_10,
+	DIALOG_11,
+	DIALOG_12,
+	DIALOG_13,
+	DIALOG_14,
+	DIALOG_15,
+	DIALOG_16,
+	DIALOG_17,
+	DIALOG_18,
+	DIALOG_19,
+	DIALOG_20,
+	DIALOG_21,
+	DIALOG_22,
+	DIALOG_23,
+	DIALOG_24,
+	DIALOG_25,
+	DIALOG_26,
+	DIALOG_27,
+	DIALOG_28,
+	DIALOG_29,
+	DIALOG_30,
+	DIALOG_31,
+	DIALOG_DEMO,
+	DIALOG_32,
+	DIALOG_33,
+	DIALOG_34,
+	DIALOG_35,
+	DIALOG_36,
+	DIALOG_37,
+	DIALOG_38,
+	DIALOG_39,
+	DIALOG_40,
+	DIALOG_41,
+	DIALOG_42,
+	DIALOG_43,
+	DIALOG_44,
+	DIALOG_45,
+	DIALOG_46,
+	DIALOG_47,
+	
+	DIALOG_48,
+	DIALOG_49,
+	DIALOG_50,
+	DIALOG_51,
+	DIALOG_52,
+	
+	MC_TUTORIAL_COUNT
+};
+
+public enum MC_TUTORIAL_ARROW_DEETAILS
+{
+	TAP_STORE,
+	TAP_EXPANSION1,
+	TAP_EXPANSION2,
+	TAP_EXPANSIONS_TAB,
+	TAP_HEADQUARTERS,
+	TAP_PATH_1,
+	TAP_PROP_1,
+	TAP_PROP_2,
+	
+	COL_BANK,
+	PLACE_HQ_PROP,
+    PLACE_BANK_PROP,
+	TAP_ON_HQ_PROP,
+	TAP_BANK,
+	SELL_DAROJIS_BANK,
+	DIMOND,
+	LAND,
+	PUT_IN_STORE,
+	ACCESS_STORE,
+	BUY_PROP,
+	GREEN_BUTTON_POINTER,	
+	TAP_ON_BANK_PROP,
+	PLACE_BUTTON,
+	TAP_BACK_BUTTON_1,
+	CLICK_SHOP,
+	TAP_BACK_BUTTON_2,
+	TAP_HEADQUARTER,
+	BUMP,
+	DRAG_MAP_UP,
+	TAP_PLACE,
+	BRICK_ARROW,
+	MC_TUTORIAL_ARROW_DETAILS_COUNT
+};
+
+/// <summary>
+/// Same layout as MC_TUTORIAL_DIALOGS, so each member has the value of its counterpart there.
+/// Inserting a member in one enum shifts only that enum.
+/// </summary>
+public enum MC_TUTORIAL_DIALOG_DETAILS
+{
+	TUTORIAL_1,
+	TUTORIAL_2,
+	TUTORIAL_3,
+	TUTORIAL_4,
+	TUTORIAL_5,
+	TUTORIAL_6,
+	TUTORIAL_7,
+	TUTORIAL_8,
+	TUTORIAL_9,
+	TUTORIAL_10,
+	TUTORIAL_11,
+	TUTORIAL_12, 
+	TUTORIAL_13, 
+	TUTORIAL_14, 
+	TUTORIAL_15, 
+	TUTORIAL_16,
+	TUTORIAL_17,
+	TUTORIAL_18,
+	TUTORIAL_19,
+	TUTORIAL_20,
+	TUTORIAL_21,
+	TUTORIAL_22,
+	TUTORIAL_23,
+	TUTORIAL_24,
+	TUTORIAL_25,
+	TUTORIAL_26,
+	TUTORIAL_27,
+	TUTORIAL_28,
+	TUTORIAL_29,
+	TUTORIAL_30,
+	TUTORIAL_31,
+	TUTORIAL_MC_DEMO,
+	TUTORIAL_32,
+	TUTORIAL_33,
+	TUTORIAL_34,
+	TUTORIAL_35,
+	TUTORIAL_36,
+	TUTORIAL_37,
+	TUTORIAL_38,
+	TUTORIAL_39,
+	TUTORIAL_40,
+	TUTORIAL_41,
+	TUTORIAL_42,
+	TUTORIAL_43,
+	TUTORIAL_44,
+	TUTORIAL_45,
+	TUTORIAL_46,
+	TUTORIAL_47,
+	TUTORIAL_48,
+	TUTORIAL_49,
+	TUTORIAL_50,
+	TUTORIAL_51,
+	TUTORIAL_52,
+	MC_TUTORIAL_DETAILS_COUNT
+};
+
+public enum MC_STATS_CATEGORY
+{
+    GANGS_STAT,
+    FIGHTS_STAT,
+    KILLS_STAT, 
+    KO_STAT,
+    BANK_STAT,
+    BOUNTY_STAT,
+    
+    MC_STATS_CATEGORY_COUNT
+};
+
+public enum MC_HUD_PAGES
+{
+    INVALID_PAGE,
+    PAGE_STORE,
+    PAGE_PROFILE,
+    PAGE_HIT_LIST,
+    PAGE_BOUNTY,
+    PAGE_CHAT,
+    PAGE_MAIL,
+    PAGE_SETTINGS,
+    PAGE_STAT,
+    PAGE_EVENTS,
+    PAGE_HEROES,
+	PAGE_DECK_BUILD
+};
+
+
+public enum MC_SCREEN_TYPE
+{
+    PORTRAIT,
+    LANDSCAPE,
+} ;
+
+
+public enum MC_NEWS_TYPE
+{
+	GVS_NEWS_ASSASSINATION,
+	GVS_NEWS_HEIST,
+	GVS_NEWS_SABOTAGE
+};
+
+public enum MC_NEWS_ICON_TYPE
+{
+	GVS_SYSTEM_NEWS_IMAGE,
+	GVS_ASSASSINATION_NEWS_IMAGE,
+	GVS_BOUNTY_NEWS_IMAGE,
+	GVS_HIT_LIST_NEWS_IMAGE,
+	GVS_HEIST_NEWS_IMAGE,
+	GVS_EVENT_SPONSOR_IMAGE,
+	GVS_SABOTAGE_NEWS_IMAGE,
+	MC_NEWS_IMAGES_COUNT,
+};
+
+
+public enum MC_BOOST_ORIGIN_TYPE
+{
+    BOOST_ORIGIN_TYPE_NONE=0,
+    BOOST_ORIGIN_TYPE_ENERGY_BOOST,
+    
+    BOOST_ORIGIN_TYPE_ENERGY_FADE,
+    
+    BOOST_ORIGIN_TYPE_HEALTH_FADE,
+    BOOST_ORIGIN_TYPE_ENERGY_MC_CLICK,
+    BOOST_ORIGIN_TYPE_HEALTH_MC_CLICK,
+    
+    
+} ;
+
+
+public enum MC_BOOST_TYPE
+{
+    BOOST_TYPE_ENERGY=0,
+    BOOST_TYPE_HEALTH,
+    BOOST_TYPE_STAMINA
+} ;
+
+#region DailyBonus
+public enum MC_DAILY_BONUS_TYPE
+{
+	COINS = 0,
+	DIAMONDS = 1,
+	STAMINA = 2,
+	ENERGY = 3,
+	ITEM = 4,
+	DROPS_COUNT = 5//number of items which can drop.
+}
+#endregion
+
+#region PM
+public enum MC_PRIVATE_MESSAGE_TYPE
+{
+	/// <summary>
+	/// Zero-based, while the GSV_PM_ strings for the same kinds start at "1".
+	/// </summary>
+	EMAIL = 0,
+	PAPAYA_INVITE = 1,
+	PAPAYA_INVITE_REWARD = 2,
+	FACEBOOK_INVITE = 3,
+	FACEBOOK_INVITE_REWARD = 4,
+	PM_RETURN_ID = 5,
+	PM_DELETE_ID = 6
+}
+#endregion
+
+
+public enum MC_LANGUAGE_TYPE{
+	
+	MC_LANG_ENGLISH_US = 0,
+	MC_LANG_FR_FR = 1,
+	MC_LANG_DE_DE = 2,
+	MC_LANG_JP_JP = 3,
+	MC_LANG_IT_IT = 4,
+	MC_LANG_ES_ES = 5,
+	MC_LANG_SV_SE = 6,
+	MC_LANG_DA_DK = 7,
+	MC_LANG_RU_RU = 8,
+	MC_LANG_NL_NL = 9,
+	MC_LANG_KO_KR = 10,
+	MC_LANG_PT_BR = 11,
+	MC_LANG_PL_PL = 12,
+	MC_LANG_CN_SIMPLIFIED = 13,
+	MC_LANG_CN_TRADITIONAL = 14,
+	MC_LANG_NB_NO = 15,
+	MC_LANG_EL_GR = 16,
+	
+	/// <summary>
+	/// Counts only members 0 to 16. The _USELESS members sit above it.
+	/// </summary>
+	MC_LANG_COUNT = 17,
+	
+	MC_LANG_FI_FI_USELESS = 18,
+	MC_LANG_TR_TR_USELESS = 19,
+	MC_LANG_ID_ID_USELESS = 20,
+	MC_LANG_EN_SEA_USELESS = 21,
+	MC_LANG_HI_IN_USELESS = 22,
+	MC_LANG_CS_CZ_USELESS = 23,
+	MC_LANG_FIL_PH_USELESS = 24,
+	MC_LANG_SK_SK_USELESS = 25,
+	MC_LANG_SI_SI_USELESS = 26,
+	MC_LANG_ET_EE_USELESS = 27,
+	MC_LANG_HU_HU_USELESS = 28,
+	MC_LANG_BN_IN_USELESS = 29,
+	MC_LANG_TA_IN_USELESS = 30,
+	MC_LANG_ML_IN_USELESS = 31,
+	MC_LANG_TE_IN_USELESS = 32,
+
+	/// <summary>
+	/// Shares 14 with MC_LANG_CN_TRADITIONAL, so a switch cannot label both, and ToString on 14 may
+	/// return either name.
+	/// </summary>
+	MC_LANG_ZH_TW = 14
+};
+
+
+/// <summary>
+/// Implicit values run 0 to 32 and match MC_LANGUAGE_TYPE member for member, including COUNT at 17,
+/// so a cast between the two keeps the language.
+/// </summary>
+public enum UI_LANGUAGE_TYPE
+{
+	ENGLISH,
+	FR_FR,
+	DE_DE,
+	JP_JP,
+	IT_IT,
+	ES_ES,
+	SV_SE,
+	DA_DK,
+	RU_RU,
+	NL_NL,
+	KO_KR,
+	PT_BR,
+	PL_PL,
+	CN_SIMPLIFIED,
+	CN_TRADITIONAL,
+	NB_NO,
+	EL_GR,
+	COUNT,
+	
+	//NOT USED IN GARBEZO.
+	FI_FI,
+	TR_TR,
+	ID_ID,
+	EN_SEA,
+	HI_IN,
+	CS_CZ,
+	FIL_PH,
+	SK_SK,
+	SI_SI,
+	ET_EE,
+	HU_HU,
+	BN_IN,
+	TA_IN,
+	ML_IN,
+	TE_IN,
+	
+};
+
+
+
+
+/// INTERNET
+public enum MC_INTERNET_STATUS
+{
+	MC_INTERNET_STATUS_AVAILABLE,
+	MC_INTERNET_STATUS_WAIT,
+	MC_INTERNET_STATUS_NO_INTERNET
+}
+
+/// NEWS ID
+public enum MC_NEWS_ID
+{
+	MC_NEWS_ID_USER_FOUND_BOUNTY,
+	MC_NEWS_ID_USER_SENT_MESSAGE,
+	MC_NEWS_ID_USER_POSTED_OFFER,
+	MC_NEWS_ID_USER_REQUEST_ACCEPTED,
+	MC_NEWS_COUNT
+}
+
+public enum MC_RATE_US_STATE
+{
+	INVALID,
+	DEEP_DATA_PROCESS,
+	SMALL_DATE_PROCESS,
+	SKIP_ONE_TIME,
+	SKIP_FOR_NOW,
+}
+
+
+public enum MC_NEWS_MC_TUTORIAL_TOUR
+{
+	SOON,
+	INTERESTING,
+	SOMEONE,
+}
+
+
+#region Heist And Assassination Task
+public enum MCOP_TASK
+{
+	None = 0,
+	Task1,
+	Task2,
+	Task3,
+	Task4,
+	/// <summary>
+	/// total is 5, one more than the four tasks, because None takes 0.
+	/// </summary>
+	total
+}
+public enum MCOP_TASK_CATEGORY
+{
+	None = 0,
+	Assassinate,
+	Heist,
+	Sabotage,
+}
+#endregion
+
+//BY default web image comes with *.jpg in it.
+public enum WEB_IMAGE_TYPE
+{
+	/// <summary>
+	/// Starting at 1 leaves 0, the default of an unset field, without a name.
+	/// </summary>
+	PNG = 1,
+	JPG = 2	
+}
+
+public enum CLEAR_SPRITE_STATE
+{
+	NONE,
+	BLUR,
+	FULL  
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eScaleComplete : MonoBehaviour {
+	
+	public void ScaleComplete () {
+	    Singleton<cLevelUpView>.Instance.EnableBlocker();
+	}
+}

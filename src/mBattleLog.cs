@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds no data and has no members.
+/// </summary>
+public class mBattleLog
+{
+
+}

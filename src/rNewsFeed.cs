@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[AddComponentMenu("Coin Castle/Prefabs/rNewsFeed")]
+public class rNewsFeed : MonoBehaviour
+{
+
+}

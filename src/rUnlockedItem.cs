@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class rUnlockedItem : MonoBehaviour {
+	
+	public UITexture itemIcon;
+	public UILabel itemName;
+}
