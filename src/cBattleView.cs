@@ -380,7 +380,7 @@ public class cBattleView : Singleton<cBattleView> {
 		float delay = (isStartOfBattle) ? 0.5f : 0f;
 
 		if (isStartOfBattle) {
-			Singleton<cArmyStatsView>.Instance.AnimateSoldierEntry (true, delay);
+			Singleton<cArmyStatsView>.Instance.AnimateSoldierEntry (true, 0.5f, delay);
 			StartCoroutine (FadeInTurnLables (true, delay));
 			coinGroup.fadeInTime = animationTime / 2;
 			coinGroup.FadeIn(delay);

@@ -61,7 +61,7 @@ public class cDefenderAnimation : Singleton<cDefenderAnimation>
 		seq2.Insert(E, DefenderCard.card.DOScale(new Vector3(1f, 1f, 1f), 0.5f))
 			.InsertCallback(E+1f,MovedToCenter)
 		.Play();
-		mCardSlot o2 = Singleton<cBattleView>.Instance.GetHeroCardSlotBySlotType(CurrentStep.DefenderSlot);
+		mCardSlot o2 = Singleton<cBattleView>.Instance.GetHeroCardSlotBySlotType(CurrentStep.DefenderSlot, false);
 		// Marks this slot as used, so NotifyDefenderMove no longer offers it as a choice.
 		o2.IsUsed = true;
 	}
@@ -90,9 +90,9 @@ public class cDefenderAnimation : Singleton<cDefenderAnimation>
 		if (DefenderCard != null)
 		{
 			if (CurrentStep.AttackerWon)
-				Singleton<cBattleSharedAnimations>.Instance.TakeHit();
+				Singleton<cBattleSharedAnimations>.Instance.TakeHit(false);
 			else
-				Singleton<cBattleSharedAnimations>.Instance.Defend();
+				Singleton<cBattleSharedAnimations>.Instance.Defend(false);
 		}
 		else
 		{
@@ -145,7 +145,7 @@ public class cDefenderAnimation : Singleton<cDefenderAnimation>
 
 	void RunSlash()
 	{
-		UISprite defenderHeroSlash = Singleton<cBattleView>.Instance.getOrderSpecificSlash(Singleton<cBattleView>.Instance.GetHeroDataBySlotType(CurrentStep.DefenderSlot),false);
+		UISprite defenderHeroSlash = Singleton<cBattleView>.Instance.getOrderSpecificSlash(Singleton<cBattleView>.Instance.GetHeroDataBySlotType(CurrentStep.DefenderSlot, false),false);
 		
 		NGUITools.SetActive(defenderHeroSlash.gameObject, true);
 		SNSUISpriteAnimation SpriteAnim = defenderHeroSlash.GetComponent<SNSUISpriteAnimation>();

@@ -24,7 +24,7 @@ public class cSharedArmyAnim : Singleton<cSharedArmyAnim>
     private System.Collections.Generic.List<SNSUISpriteAnimation> AttackerArmySprites { get { return cGroundArmy.Instance.AttackerArmySprites; } }
     private System.Collections.Generic.List<SNSUISpriteAnimation> DefenderArmySprites { get { return cGroundArmy.Instance.DefenderArmySprites; } }
 
-    public void SwitchSoldierAnimation(bool isAttacker,cGroundArmy.ArmyState state, bool play)
+    public void SwitchSoldierAnimation(bool isAttacker,cGroundArmy.ArmyState state, bool play = true)
     {
         // The army state is stored before any sprite changes, so code reading the state sees the
         // new value even if the loop below throws.

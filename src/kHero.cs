@@ -19,6 +19,12 @@ public class kHero
         DefenderLHand = 7,
         DefenderLeader =8,
         DefenderRHand = 9,
+        Tactician = AttackerLeader,
+        HeroLeft = AttackerLHand,
+        HeroRight = AttackerRHand,
+        Commander = DefenderLeader,
+        DirectiveLeft = DefenderLHand,
+        DirectiveRight = DefenderRHand,
     }
 
     /// <summary>
@@ -64,4 +70,14 @@ public class kHero
     public const int GSV_USER_BATTLE_LEADER = 1;
     public const int GSV_USER_RIGHT_HAND = 3;
     public const int GSV_USER_BATTLE_ARMY = 6;
+
+    public static class ChampionType
+    {
+        public const int Leader = 1, LeftHand = 2, RightHand = 3;
+    }
+
+    public static class HeroSkillType
+    {
+        public const mHero.SkillType Pure = mHero.SkillType.HealerPurity;
+    }
 }

@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class mBattlePlayer
 {
+    public enum Slot { Leader = 1, LHand = 2, RHand = 3 }
+
     //Shared fields
     private string name;
     private int level;

@@ -1,0 +1,8 @@
+/// <summary>
+/// Direction of a pulsing fade in cTurnIndicator.
+/// </summary>
+public enum FadeState
+{
+    FadeIn,
+    FadeOut
+}

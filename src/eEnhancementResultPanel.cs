@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class eEnhancementResultPanel : MonoBehaviour
+{
+    public void CloseButtonTapped()
+    {
+        cEnhancementResultPanel.Instance.Close();
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Close button of the inventory view.
+/// </summary>
+public class eInventory : MonoBehaviour
+{
+	public void Close()
+	{
+		Singleton<cInventory>.Instance.Close();
+	}
+}

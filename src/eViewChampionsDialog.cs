@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class eViewChampionsDialog : MonoBehaviour
+{
+	public void CloseButtonTapped()
+	{
+		Singleton<cViewChampionsDialog>.Instance.Close();
+	}
+}

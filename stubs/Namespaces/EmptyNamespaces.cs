@@ -1,0 +1,19 @@
+// Stand-in for namespaces the game names only in `using` lines: one empty placeholder type each, so the usings compile.
+namespace SimpleJSON { internal static class NamespaceMarker { } }
+namespace SmartLocalization { internal static class NamespaceMarker { } }
+namespace I2.Loc { internal static class NamespaceMarker { } }
+namespace TurbulenzBridge { internal static class NamespaceMarker { } }
+namespace TurbulenzBridge.Library { internal static class NamespaceMarker { } }
+namespace TurbulenzBridge.Library.Events { internal static class NamespaceMarker { } }
+namespace TurbulenzBridge.Library.Net { internal static class NamespaceMarker { } }
+namespace kSimpleUIObject { internal static class NamespaceMarker { } }
+namespace com.ootii.Graphics { internal static class NamespaceMarker { } }
+namespace com.ootii.Messages { internal static class NamespaceMarker { } }
+namespace DormeLix { internal static class NamespaceMarker { } }
+namespace DraleVik { internal static class NamespaceMarker { } }
+namespace DraleVik.Monetization { internal static class NamespaceMarker { } }
+namespace GarbeZo.Json { internal static class NamespaceMarker { } }
+namespace Soom { internal static class NamespaceMarker { } }
+namespace Dev.Shared { internal static class NamespaceMarker { } }
+namespace Dev.Shared.Enums { internal static class NamespaceMarker { } }
+namespace Utils { internal static class NamespaceMarker { } }
