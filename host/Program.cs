@@ -11,7 +11,7 @@ using UnityEngine;
 public static class Program
 {
 	// The scene's objects besides the app state, made from Resources/<name>.json.
-	static readonly string[] SceneLayouts = { "UI Root" };
+	static readonly string[] SceneLayouts = { "UI Root", "Chat" };
 
 	public static int Main (string[] args)
 	{

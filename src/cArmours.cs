@@ -25,7 +25,7 @@ public class cArmours : Singleton<cArmours>
     {
         yield return null;
         Singleton<cArmyEquipmentView>.Instance.Open(cArmyEquipmentView.armyTabs.Armors);
-        Singleton<BRIVAVIKLoader>.Instance.Hide();
+        Singleton<SNSLoader>.Instance.Hide();
     }
 
     /// <summary>

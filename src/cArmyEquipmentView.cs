@@ -231,7 +231,7 @@ public class cArmyEquipmentView : Singleton<cArmyEquipmentView>
         }
 
         baseCell = null;
-        Singleton<BRIVAVIKLoader>.Instance.Hide();
+        Singleton<SNSLoader>.Instance.Hide();
     }
 
     void SetArmyEquipmentData(rArmyMarketItem itemRefs, mIsoObjectExt item)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using kServer;
 using System.Collections;
 
 public class cCropServer : Singleton<cCropServer> {

@@ -19,7 +19,8 @@ public class cInventory : Singleton<cInventory>
 
 	/// <summary>
 	/// Fills the inventory from the player's inventory data: instance id to a dictionary holding
-	/// the item id ("i57"), time stamp ("i59") and owned count ("i67").
+	/// the item id ("i57"), time stamp ("i59"), owned count ("i67") and stored flag ("i61").
+	/// Stackable items and stored objects are held; objects placed on the map are the world's.
 	/// </summary>
 	public void LoadInventory(Dictionary<string, object> inventoryDict)
 	{
@@ -32,28 +33,34 @@ public class cInventory : Singleton<cInventory>
 		foreach (KeyValuePair<string, object> kvp in inventoryDict)
 		{
 			Dictionary<string, object> itemDict = kvp.Value as Dictionary<string, object>;
-			int typeId = GenericHelper.GetInt("i57", itemDict);
+			int typeId = GenericHelper.GetInt(kServer.GSI_ITEM_ID, itemDict);
 			Dictionary<string, object> catalogDict = GenericHelper.GetValue<string, object>(Singleton<cData>.Instance.GameData.LiveCatalogDictionary, typeId.ToString()) as Dictionary<string, object>;
 			if (catalogDict == null)
 			{
 				continue;
 			}
 
-			mIsoObjectExt item = new mIsoObjectExt(catalogDict, typeId);
-			item.InstanceId = kvp.Key;
-			item.TimeStamp = GenericHelper.GetInt("i59", itemDict);
-			item.OwnedCount = GenericHelper.GetInt("i67", itemDict);
-
-			if (GenericHelper.IsStackableobject(item))
+			// The energy, stamina and regrowth potions are the game data's own boost objects.
+			mIsoObjectExt item = GetBoostObject(typeId) ?? new mIsoObjectExt(catalogDict, typeId);
+			bool isStored = GenericHelper.GetInt(kServer.GSI_STORED, itemDict) == 1;
+			bool isPlaced = !isStored && GenericHelper.GetDictionary(kServer.GSI_DISPLAY_INFO, itemDict) != null;
+			if (isPlaced || (!isStored && !GenericHelper.IsStackableobject(item)))
 			{
-				AddItemToInventory(item);
-				Singleton<cData>.Instance.PlayerData.ItemCounterDic.Create(item.ItemID, item.OwnedCount);
+				continue;
 			}
-			else
+
+			item.InstanceId = kvp.Key;
+			item.TimeStamp = GenericHelper.GetInt(kServer.GSI_TIME_STAMP, itemDict);
+			item.OwnedCount = GenericHelper.GetInt(kServer.GSI_ITEM_COUNT, itemDict);
+			if (isStored)
 			{
 				item.IsStored = true;
 				AddItemToInventoryObjectsDict(item);
-				Singleton<cData>.Instance.PlayerData.ItemCounterDic.Increment(item.ItemID, item.OwnedCount);
+			}
+			else
+			{
+				AddItemToInventory(item);
+				Singleton<cData>.Instance.PlayerData.ItemCounterDic.Create(item.ItemID, item.OwnedCount);
 			}
 		}
 	}
@@ -250,6 +257,20 @@ public class cInventory : Singleton<cInventory>
 			return;
 		}
 		heldItems.Add(boost);
+	}
+
+	private mIsoObjectExt GetBoostObject(int itemId)
+	{
+		mGameData gameData = Singleton<cData>.Instance.GameData;
+		mIsoObjectExt[] boosts = { gameData.BoostEnergyObject, gameData.BoostStaminaObject, gameData.ReGrowthBoostObject };
+		foreach (mIsoObjectExt boost in boosts)
+		{
+			if (boost != null && boost.ItemID == itemId)
+			{
+				return boost;
+			}
+		}
+		return null;
 	}
 
 	private Dictionary<string, object> GetInstances(int itemId, bool create)

@@ -49,7 +49,7 @@ public class cIsoUI : Singleton<cIsoUI> {
 		// A grown plot is harvested and a wilted one opens the revive dialog, both returning
 		// before the tapped dialog appears. Only a plot that is neither grown, wilted nor empty
 		// shows the income timer.
-		if (tappedItemData.itemType == (int)mIsoObjectExt.ItemType.Plot) {
+		if (tappedItemData.itemType == (int)mIsoObjectExt.ItemTypes.Plot) {
 			if (Singleton<cFarming>.Instance.IsFarmPlotGrown(isoObject)) {
 				Singleton<cFarming>.Instance.Harvest(isoObject);
 				return;
@@ -59,7 +59,7 @@ public class cIsoUI : Singleton<cIsoUI> {
 			} else if (!Singleton<cFarming>.Instance.IsFarmPlotEmpty(isoObject)) {
 				ShowIncomeTimer(tappedItemData);
 			}
-		} else if (tappedItemData.itemType == (int)mIsoObjectExt.ItemType.Trap && tappedItemData.income > 0) {
+		} else if (tappedItemData.itemType == (int)mIsoObjectExt.ItemTypes.Trap && tappedItemData.income > 0) {
 			ShowIncomeTimer(tappedItemData);
 		}
 		
@@ -229,7 +229,7 @@ public class cIsoUI : Singleton<cIsoUI> {
 		SetIsPurchasing(true);
 		mIsoUIItemData itemData = new mIsoUIItemData(isoObject);
 		int defencePower = 0;
-		if (isoObject.ItemType == (int)mIsoObjectExt.ItemType.Def) {
+		if (isoObject.ItemType == (int)mIsoObjectExt.ItemTypes.Def) {
 			// Shown defence is base defence times upgrade level, so Defense 5 at level 3 shows 15.
 			defencePower = (isoObject.Defense * isoObject.CurrentUpgradeLevel);
 			Singleton<cIsoUIView>.Instance.StartProgressBar(itemData, Singleton<cLocale>.Instance.GetString("KEY_RESTORING_BAR"), "jump_base_defense", defencePower.ToString(), false, false);

@@ -108,6 +108,11 @@ public class cLoading : Singleton<cLoading>
 
 		Singleton<cData>.Instance.LoadGameData (responseDict);
 		Singleton<cElasticErrorLog>.Instance.elasticUrl = GenericHelper.GetString (kServer.GSI_ELASTIC_URL, responseDict);
+		// A download address given as a path is taken on the game server.
+		mGameData gameData = Singleton<cData>.Instance.GameData;
+		if (!string.IsNullOrEmpty (gameData.DownloadURL) && !gameData.DownloadURL.Contains ("://")) {
+			gameData.DownloadURL = Singleton<cServerHelper>.Instance.GetServerUrl () + gameData.DownloadURL;
+		}
 
 		Singleton<cLeagueHelper>.Instance.ParseData ();
 		Singleton<cQuestHelper>.Instance.LoadQuestProgressData (responseDict);
@@ -122,13 +127,20 @@ public class cLoading : Singleton<cLoading>
 	}
 
 	/// <summary>
-	/// A player past the first level has been through the tutorial, which ends with the first
-	/// level up, so it is not replayed on a new device.
+	/// The game clock runs from here on, through the tutorial too. A player past the first level
+	/// has been through the tutorial, which ends with the first level up, so it is not replayed on
+	/// a new device.
 	/// </summary>
 	private void CreateWorld ()
 	{
 		Singleton<cGame>.Instance.CreateAndDestroyIsoWorld ();
 		Singleton<cHUD>.Instance.Initialize ();
+
+		Singleton<cData>.Instance.GameData.StartGameTicker = true;
+		if (!isTickerStarted) {
+			isTickerStarted = true;
+			Singleton<cGameTick>.Instance.StartTicker ();
+		}
 
 		if (!Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted && Singleton<cData>.Instance.PlayerData.Level > 1) {
 			Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted = true;
@@ -149,16 +161,10 @@ public class cLoading : Singleton<cLoading>
 	{
 		loadingPhase = kLoading.LOADING_PHASE.LoadingCompleted;
 		Singleton<cLoadingView>.Instance.DestoryLoading ();
+		Singleton<SNSLoader>.Instance.Hide ();
 		Singleton<cHUD>.Instance.EnableHud ();
 		Singleton<cHUD>.Instance.AnimateHudPosition ();
 		Singleton<cAudioUtilities>.Instance.PlayBgmIsomap ();
-
-		Singleton<cData>.Instance.GameData.StartGameTicker = true;
-		if (!isTickerStarted) {
-			isTickerStarted = true;
-			Singleton<cGameTick>.Instance.StartTicker ();
-		}
-
 		Singleton<cHouseKeeping>.Instance.HouseKeeping ();
 		Singleton<cViewCache>.Instance.PreLoadViews ();
 

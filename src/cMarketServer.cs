@@ -14,6 +14,8 @@ public class cMarketServer : Singleton<cMarketServer>
 						
 	}
 	
+	public const int PURCHASE = 0;
+	public const int VAULT_PURCHASE = 1;
 	private const string PURCHASE_URL_STRING = "dp/f/";
 	private const string SELL_URL_STRING = "ds/f/";
 

@@ -19,7 +19,7 @@ public class cPoller : Singleton<cPoller>
 	}
 
 	/// <summary>
-	/// Each part is applied only when the answer holds it.
+	/// Each part is applied only when the answer holds it; the user data also refreshes the HUD.
 	/// </summary>
 	public void PollComplete (Dictionary<string, object> responseDict)
 	{
@@ -46,8 +46,6 @@ public class cPoller : Singleton<cPoller>
 			Singleton<cData>.Instance.PlayerData.News = news;
 			Singleton<cHUD>.Instance.UpdateNewsCountNotification ();
 		}
-
-		Singleton<cHUD>.Instance.RefreshHudLabels ();
 	}
 
 	public void PollFailed ()

@@ -57,10 +57,15 @@ public class cSummon : Singleton<cSummon>
 	}
 
 	/// <summary>
-	/// Brings the HUD's summon icons in line with the data and keeps their timers running.
+	/// Brings the HUD's summon icons in line with the data (first read from the start answer) and
+	/// keeps their timers running.
 	/// </summary>
 	public void CheckSummonTier()
 	{
+		if (!hasSummonData && Singleton<cLoading>.Instance.ecResponseDict != null)
+		{
+			UpdateSummonData(GenericHelper.GetDictionary("i3438", Singleton<cLoading>.Instance.ecResponseDict));
+		}
 		if (!hasSummonData)
 		{
 			return;

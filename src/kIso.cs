@@ -26,9 +26,8 @@ public class kIso
 	public const int NO_CROP_ITEM_ID = 5010;
 
 	/// <summary>
-	/// Hovering icons are named with this prefix so a tap on the map can tell them from objects.
+	/// Hovering icon names start with "HoveringIcon", so a tap on the map can tell them from objects.
 	/// </summary>
-	public const string HOVERING_ICON_PREFIX = "HoveringIcon";
 	public const string GIFT_ICON_NAME = "HoveringIconGift";
 	public const string INCOME_ICON_NAME = "HoveringIconIncome";
 
@@ -36,15 +35,4 @@ public class kIso
 	/// Seconds between the bobs of a hovering icon.
 	/// </summary>
 	public const float ICON_ANIMATION_DELAY = 1f;
-
-	/// <summary>
-	/// Keys of a placed object in the player's inventory (start answer and scout answer).
-	/// </summary>
-	public const string CROP_ITEM_ID = "cropItemId";
-	public const string CROP_TIME_STAMP = "cropTimeStamp";
-
-	/// <summary>
-	/// Length in seconds of the general progress bar used for local actions (store, clean, revive).
-	/// </summary>
-	public const float LOCAL_ACTION_TIME = 1f;
 }

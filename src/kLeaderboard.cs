@@ -16,6 +16,11 @@ public class kLeaderboard {
 	public const int GSV_LEAGUE_DIAMOND = 4;
 	public const int GSV_LEAGUE_IMPERIAL = 5;
 	
+	// League image keys read by cLeagueHelper: the image dictionary (as mLeague reads it) and its names.
+	public const string IMAGE = "i3456";
+	public const string PREFAB_NAME = "prefab_name";
+	public const string BUNDLE_NAME = "bundle_name";
+
 	public const string GSV_TOURNAMENT_WINNER_1	= "1";
 	public const string GSV_TOURNAMENT_WINNER_2	= "2";
 	public const string GSV_TOURNAMENT_WINNER_3	= "3";

@@ -16,7 +16,7 @@ public class kLoading
 	}
 
 	public const string LOADING_VIEW = "Loading";
-	public const string SETTINGS_FILE = "Settings";
+	public const string SETTINGS_FILE = "ServerSettings";
 	public const string SETTINGS_SERVER_IP = "ServerIP";
 
 	/// <summary>

@@ -1774,6 +1774,7 @@ public class kServer {
         Chat = 2,
         EC = 3,
         RD = 4,
+        RA = 5,
     }
     
     public enum ServerQueue

@@ -129,7 +129,8 @@ public class mIsoObjectExt
 
 	/// <summary>
 	/// Takes the values of one owned instance (an entry of the player's inventory, keyed by its
-	/// instance id): counts, time stamps, planted crop, upgrade level and place on the map.
+	/// instance id, with the server's keys): counts, time stamps, planted crop, upgrade level, storage
+	/// and place on the map (display info: x, y, flipped).
 	/// </summary>
 	public void SetInstanceData (string instanceId, Dictionary<string, object> dictionary)
 	{
@@ -137,24 +138,24 @@ public class mIsoObjectExt
 		if (dictionary == null) {
 			return;
 		}
-		ownedCount = System.Math.Max (1, GenericHelper.GetInt (kServer.CW_ITEM_OWNED_COUNT, dictionary));
-		timeStamp = NotNegative (GenericHelper.GetInt (kServer.CW_TIME_STAMP, dictionary));
-		if (dictionary.ContainsKey (kServer.CW_CROP_ITEM_ID)) {
-			cropItemID = GenericHelper.GetInt (kServer.CW_CROP_ITEM_ID, dictionary);
+		ownedCount = System.Math.Max (1, GenericHelper.GetInt (kServer.GSI_ITEM_COUNT, dictionary));
+		timeStamp = NotNegative (GenericHelper.GetInt (kServer.GSI_TIME_STAMP, dictionary));
+		if (dictionary.ContainsKey (kServer.GSI_CROP_ITEM_ID)) {
+			cropItemID = GenericHelper.GetInt (kServer.GSI_CROP_ITEM_ID, dictionary);
 		}
-		cropTimeStamp = NotNegative (GenericHelper.GetInt (kServer.CW_CROP_TIME_STAMP, dictionary));
-		isStored = GenericHelper.GetInt (kServer.CW_IS_STORED, dictionary) == 1;
-		if (dictionary.ContainsKey (kServer.CW_CURRENT_UPGRADE_LEVEL)) {
-			currentUpgradeLevel = GenericHelper.GetInt (kServer.CW_CURRENT_UPGRADE_LEVEL, dictionary);
+		cropTimeStamp = NotNegative (GenericHelper.GetInt (kServer.GSI_CROP_TIMESTAMP, dictionary));
+		isStored = GenericHelper.GetInt (kServer.GSI_STORED, dictionary) == 1;
+		if (dictionary.ContainsKey (kServer.GSI_CURRENT_UPGRADE_LEVEL)) {
+			currentUpgradeLevel = GenericHelper.GetInt (kServer.GSI_CURRENT_UPGRADE_LEVEL, dictionary);
 		}
-		if (dictionary.ContainsKey (kServer.CW_REGION_ID)) {
-			regionID = GenericHelper.GetInt (kServer.CW_REGION_ID, dictionary);
+		if (dictionary.ContainsKey (kServer.GSI_REGION_ID)) {
+			regionID = GenericHelper.GetInt (kServer.GSI_REGION_ID, dictionary);
 		}
-		Dictionary<string, object> displayInfo = GenericHelper.GetDictionary (kServer.CW_DISPLAY_INFO, dictionary);
+		Dictionary<string, object> displayInfo = GenericHelper.GetDictionary (kServer.GSI_DISPLAY_INFO, dictionary);
 		if (displayInfo != null) {
-			locationX = GenericHelper.GetInt ("x", displayInfo);
-			locationY = GenericHelper.GetInt ("y", displayInfo);
-			flipped = GenericHelper.GetInt (kServer.CW_FLIPPED, displayInfo) == 1;
+			locationX = GenericHelper.GetInt (kServer.GSI_DISP_X, displayInfo);
+			locationY = GenericHelper.GetInt (kServer.GSI_DISP_Y, displayInfo);
+			flipped = GenericHelper.GetInt (kServer.GSI_DISP_FLIPPED, displayInfo) == 1;
 		}
 	}
 
@@ -185,7 +186,7 @@ public class mIsoObjectExt
 	public string LongDesc { get { return longDesc; } }
 	public int UnlockLevel { get { return unlockLevel; } }
 	public int MaxCount { get { return maxCount; } set { maxCount = value; } }
-	public int Coins { get { return coins; } }
+	public int Coins { get { return coins; } set { coins = value; } }
 	public int Diamonds { get { return diamonds; } }
 	public int Attack { get { return attack; } }
 	public int Defense { get { return defense; } }

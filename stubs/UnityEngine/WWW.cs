@@ -79,7 +79,9 @@ namespace UnityEngine
         public byte[] bytes => isDone ? data : new byte[0];
         public string text => isDone ? Encoding.UTF8.GetString(data) : "";
         public Texture2D texture { get { if (tex == null) { tex = new Texture2D(2, 2); tex.LoadImage(bytes); } return tex; } }
-        public AssetBundle assetBundle => null;
+        // A downloaded bundle holds none of the art: its assets are looked up and not found.
+        public AssetBundle assetBundle { get { if (bundle == null && isDone && err == null) bundle = new AssetBundle(); return bundle; } }
+        AssetBundle bundle;
         public void Dispose() { }
 
         public static string EscapeURL(string s) => HttpUtility.UrlEncode(s ?? "");

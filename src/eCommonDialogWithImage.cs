@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class eCommonDialogWithImage : MonoBehaviour
+{
+	public void OkTapped()
+	{
+		Singleton<cCommonDialogWithImage>.Instance.OkTapped();
+	}
+}

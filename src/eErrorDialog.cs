@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class eErrorDialog : MonoBehaviour
+{
+	public void ActionTapped()
+	{
+		Singleton<cErrorDialog>.Instance.ActionTapped();
+	}
+}
