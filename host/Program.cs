@@ -8,7 +8,7 @@ using System.Linq;
 using System.Threading;
 using UnityEngine;
 
-public static class Program
+public static class Host
 {
 	// The scene's objects besides the app state, made from Resources/<name>.json.
 	static readonly string[] SceneLayouts = { "UI Root", "Chat" };
@@ -16,6 +16,17 @@ public static class Program
 	public static int Main (string[] args)
 	{
 		Engine.PrefsPath = Path.Combine (Application.persistentDataPath, "prefs.json");
+		MakeScene ();
+		Run (3f);
+		string line;
+		while (!Application.isQuitRequested && (line = Console.ReadLine ()) != null) {
+			Execute (line);
+		}
+		return 0;
+	}
+
+	public static void MakeScene ()
+	{
 		foreach (string layout in SceneLayouts) {
 			GameObject prefab = Resources.Load (layout) as GameObject;
 			if (prefab != null) {
@@ -23,73 +34,71 @@ public static class Program
 			}
 		}
 		new GameObject ("AppState").AddComponent<eAppState> ();
-		Run (3f);
+	}
 
-		string line;
-		while (!Application.isQuitRequested && (line = Console.ReadLine ()) != null) {
-			line = line.Trim ();
-			if (line.Length == 0 || line.StartsWith ("#")) {
-				continue;
-			}
-			Console.WriteLine ("> " + line);
-			string[] parts = line.Split (new[] { ' ' }, 2);
-			string rest = parts.Length > 1 ? parts [1].Trim () : "";
-			switch (parts [0]) {
-			case "tap":
-				GameObject target = Locate (rest);
-				UIButton button = target != null ? target.GetComponent<UIButton> () : null;
-				if (target == null) {
-					Console.WriteLine ("no active object at " + rest);
-				} else if (button != null && !button.isEnabled) {
-					Console.WriteLine ("the button at " + rest + " is disabled");
-				} else {
-					target.SendMessage ("OnClick", SendMessageOptions.DontRequireReceiver);
-				}
-				break;
-			case "type":
-				int split = rest.IndexOf (' ');
-				GameObject field = Locate (split < 0 ? rest : rest.Substring (0, split));
-				UIInput input = field != null ? field.GetComponent<UIInput> () : null;
-				if (input == null) {
-					Console.WriteLine ("no input field at " + rest);
-				} else {
-					input.value = split < 0 ? "" : rest.Substring (split + 1);
-					input.Submit ();
-				}
-				break;
-			case "key":
-				if (rest == "escape") {
-					Engine.PressKey (KeyCode.Escape);
-				}
-				break;
-			case "wait":
-				Run (float.Parse (rest, System.Globalization.CultureInfo.InvariantCulture));
-				continue;
-			case "pause":
-				Engine.Pause (true);
-				break;
-			case "resume":
-				Engine.Pause (false);
-				break;
-			case "screen":
-				foreach (GameObject root in Engine.Roots) {
-					Print (root.transform, 0);
-				}
-				break;
-			case "quit":
-				Application.Quit ();
-				break;
-			default:
-				Console.WriteLine ("commands: tap PATH, type PATH TEXT, key escape, wait SECONDS, pause, resume, screen, quit");
-				break;
-			}
-			Run (0.5f);
+	public static void Execute (string line)
+	{
+		line = line.Trim ();
+		if (line.Length == 0 || line.StartsWith ("#")) {
+			return;
 		}
-		return 0;
+		Console.WriteLine ("> " + line);
+		string[] parts = line.Split (new[] { ' ' }, 2);
+		string rest = parts.Length > 1 ? parts [1].Trim () : "";
+		switch (parts [0]) {
+		case "tap":
+			GameObject target = Locate (rest);
+			UIButton button = target != null ? target.GetComponent<UIButton> () : null;
+			if (target == null) {
+				Console.WriteLine ("no active object at " + rest);
+			} else if (button != null && !button.isEnabled) {
+				Console.WriteLine ("the button at " + rest + " is disabled");
+			} else {
+				target.SendMessage ("OnClick", SendMessageOptions.DontRequireReceiver);
+			}
+			break;
+		case "type":
+			int split = rest.IndexOf (' ');
+			GameObject field = Locate (split < 0 ? rest : rest.Substring (0, split));
+			UIInput input = field != null ? field.GetComponent<UIInput> () : null;
+			if (input == null) {
+				Console.WriteLine ("no input field at " + rest);
+			} else {
+				input.value = split < 0 ? "" : rest.Substring (split + 1);
+				input.Submit ();
+			}
+			break;
+		case "key":
+			if (rest == "escape") {
+				Engine.PressKey (KeyCode.Escape);
+			}
+			break;
+		case "wait":
+			Run (float.Parse (rest, System.Globalization.CultureInfo.InvariantCulture));
+			return;
+		case "pause":
+			Engine.Pause (true);
+			break;
+		case "resume":
+			Engine.Pause (false);
+			break;
+		case "screen":
+			foreach (GameObject root in Engine.Roots) {
+				Print (root.transform, 0);
+			}
+			break;
+		case "quit":
+			Application.Quit ();
+			break;
+		default:
+			Console.WriteLine ("commands: tap PATH, type PATH TEXT, key escape, wait SECONDS, pause, resume, screen, quit");
+			break;
+		}
+		Run (0.5f);
 	}
 
 	// Frames at 30 per second of game time, paced by the clock so that server answers arrive.
-	static void Run (float seconds)
+	public static void Run (float seconds)
 	{
 		for (int i = 0; i < (int)(seconds * 30) && !Application.isQuitRequested; i++) {
 			Engine.Step (1f / 30f);
@@ -99,7 +108,7 @@ public static class Program
 
 	// An object by its path from a root ("UI Root/HUD/moreBtn"), or the first active object whose
 	// path ends with the given one.
-	static GameObject Locate (string path)
+	public static GameObject Locate (string path)
 	{
 		GameObject found = GameObject.Find (path);
 		if (found != null) {

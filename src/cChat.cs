@@ -36,6 +36,7 @@ public class cChat : Singleton<cChat>
 	/// </summary>
 	private List<mChatMessage> shownMessages = new List<mChatMessage>();
 	private float banEndTime;
+	private UnityAction giftFromChatListener;
 
 	protected cChat()
 	{
@@ -84,7 +85,8 @@ public class cChat : Singleton<cChat>
 		{
 			eChat.OnChatTabClicked.AddListener(OnChatTabClicked);
 		}
-		eContextMenu.onSendGiftButtonClicked.AddListener(Singleton<cGiftsServer>.Instance.GiftSentFromWorldChatCallBack);
+		giftFromChatListener = Singleton<cGiftsServer>.Instance.GiftSentFromWorldChatCallBack;
+		eContextMenu.onSendGiftButtonClicked.AddListener(giftFromChatListener);
 		Singleton<cMyAllianceUpdated>.Instance.OnAllianceLeave.AddListener(OnAllianceLeftDisbandedKicked);
 		Singleton<cInbox>.Instance.OnPlayerKicked.AddListener(OnAllianceLeftDisbandedKicked);
 		Singleton<cManageAllianceUpdated>.Instance.OnDisbandAlliance.AddListener(OnAllianceLeftDisbandedKicked);
@@ -95,6 +97,17 @@ public class cChat : Singleton<cChat>
 		Singleton<cChatService>.Instance.ReceiveMessages(true);
 		StartCoroutine(PollMessages());
 		return true;
+	}
+
+	/// <summary>
+	/// The context menu's gift event is static, so its listener goes with this chat.
+	/// </summary>
+	private void OnDestroy()
+	{
+		if (giftFromChatListener != null)
+		{
+			eContextMenu.onSendGiftButtonClicked.RemoveListener(giftFromChatListener);
+		}
 	}
 
 	#region Panel

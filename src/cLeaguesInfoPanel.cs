@@ -65,10 +65,10 @@ public class cLeaguesInfoPanel : Singleton<cLeaguesInfoPanel>
 		Singleton<cLocale>.Instance.SetLabelString("KEY_DIV", card.divLabel);
 		Singleton<cLocale>.Instance.SetLabelString("KEY_HONOR", card.honorLabel);
 		Singleton<cLocale>.Instance.SetLabelString("KEY_BONUS", card.bonusLabel);
+		// A category without leagues in the table has no card.
+		NGUITools.SetActive(card.gameObject, leagues.Count > 0);
 		if (leagues.Count == 0)
 		{
-			card.leagueNameLabel.text = string.Empty;
-			card.honorPointsRangeLabel.text = string.Empty;
 			return;
 		}
 		mLeague lowest = leagues[0];
