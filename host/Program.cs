@@ -60,12 +60,16 @@ public static class Host
 		case "type":
 			int split = rest.IndexOf (' ');
 			GameObject field = Locate (split < 0 ? rest : rest.Substring (0, split));
+			string typed = split < 0 ? "" : rest.Substring (split + 1);
 			UIInput input = field != null ? field.GetComponent<UIInput> () : null;
-			if (input == null) {
-				Console.WriteLine ("no input field at " + rest);
-			} else {
-				input.value = split < 0 ? "" : rest.Substring (split + 1);
+			UnityEngine.UI.InputField inputField = field != null ? field.GetComponent<UnityEngine.UI.InputField> () : null;
+			if (input != null) {
+				input.value = typed;
 				input.Submit ();
+			} else if (inputField != null) {
+				inputField.Submit (typed);
+			} else {
+				Console.WriteLine ("no input field at " + rest);
 			}
 			break;
 		case "key":

@@ -80,7 +80,7 @@ public class cBuffsHelper : Singleton<cBuffsHelper>
 		}
 		GameObject slot = FreeSlot(holderIsAttacker ? attackerSlots : defenderSlots);
 		GameObject template = Singleton<cBattleView>.Instance.rBattle.cachedBuffIcon;
-		if (slot == null || template == null)
+		if (slot == null || template == null || template.GetComponent<rBuff>() == null)
 		{
 			return;
 		}

@@ -58,6 +58,10 @@ public class cGoals : Singleton<cGoals>
 	public void CreateFilteredActiveGoalsListToDisplay()
 	{
 		LoadGoals();
+		if (Singleton<cData>.Instance.PlayerData == null)
+		{
+			return;
+		}
 		int level = Singleton<cData>.Instance.PlayerData.Level;
 		activeGoals = goals.FindAll(goal => !goal.IsCompleted && goal.UnlockLevel <= level);
 		countOfNewGoals = activeGoals.FindAll(goal => !seenGoalIDs.Contains(goal.GoalID)).Count;

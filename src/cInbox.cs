@@ -175,7 +175,9 @@ public class cInbox : Singleton<cInbox>
 
 	public void MessagesComplete(Dictionary<string, object> responseDict)
 	{
-		AddMessages(GenericHelper.GetDictionary(kServer.GSI_PM_DATA, responseDict));
+		Dictionary<string, object> messages = GenericHelper.GetDictionary(kServer.GSI_PM_DATA, responseDict);
+		bool isKicked = HasNewKickMessage(messages);
+		AddMessages(messages);
 		List<object> newSystemNews = GenericHelper.GetList(kServer.GSI_SYSTEM_NEWS_CONTENTS, responseDict);
 		if (newSystemNews != null)
 		{
@@ -186,6 +188,45 @@ public class cInbox : Singleton<cInbox>
 			ShowTab(currentTab);
 		}
 		Singleton<cHUD>.Instance.UpdateNewsCountNotification();
+		if (isKicked)
+		{
+			PlayerKicked();
+		}
+	}
+
+	/// <summary>
+	/// A new message saying the player was kicked or the alliance disbanded, while the player
+	/// still counts as a member.
+	/// </summary>
+	private bool HasNewKickMessage(Dictionary<string, object> messages)
+	{
+		if (messages == null || string.IsNullOrEmpty(Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId))
+		{
+			return false;
+		}
+		Dictionary<string, object> inbox = Singleton<cData>.Instance.PlayerData.InboxMessages;
+		foreach (KeyValuePair<string, object> message in messages)
+		{
+			string type = GenericHelper.GetString(kServer.GSI_PM_TYPE, message.Value as Dictionary<string, object>);
+			if (!inbox.ContainsKey(message.Key) && (type == kServer.GSV_PM_GUILD_MEMBER_KICKED || type == kServer.GSV_PM_GUILD_DISBANDED))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// The player is out of the alliance; OnPlayerKicked is raised once the dialog is answered.
+	/// </summary>
+	private void PlayerKicked()
+	{
+		if (Singleton<cAllianceManager>.Instance.showdisbandOrkickNotification)
+		{
+			Singleton<cAllianceManager>.Instance.showdisbandOrkickNotification = false;
+			Singleton<cCommonDialog>.Instance.Show("KEY_SORRY", "KEY_YOU_NOT_MEMBER_ANY_ALLIANCE",
+				cCommonDialog.dialogButtonType.Ok, Singleton<cAllianceUtills>.Instance.AllianceDisbandedOrPlayerKicked);
+		}
 	}
 
 	public void MessagesFailed()
