@@ -151,9 +151,7 @@ public class cIso : Singleton<cIso>
 	/// </summary>
 	public void DestroyIsoWorld ()
 	{
-		if (pendingObject != null) {
-			CancelPendingObject ();
-		}
+		ResetModes ();
 		RemoveAllIcons ();
 		foreach (mIsoObjectExt item in objectsArray) {
 			IsoObject isoObject = item.IsoUserData as IsoObject;
