@@ -47,7 +47,7 @@ public class cData : Singleton<cData>
 	/// <summary>
 	/// The start answer: settings at its top level, the catalog (i767, else the one saved on the
 	/// device), the user data (i4), the heroes (i2008) and champions (i2007), the boost counts of
-	/// the inventory (i62).
+	/// the inventory (i62) and its stored and stackable items, the item pack offers.
 	/// </summary>
 	public void LoadGameData(Dictionary<string, object> responseDict)
 	{
@@ -73,7 +73,10 @@ public class cData : Singleton<cData>
 		Dictionary<string, object> champions = GenericHelper.GetDictionary(kServer.GSI_USER_CHAMPIONS, responseDict) ?? GenericHelper.GetDictionary(kServer.GSI_USER_CHAMPIONS, userData);
 		LoadHeroes(heroes, champions);
 
-		data.LoadBoostCounts(GenericHelper.GetDictionary(kServer.GSI_INVENTORY_DATA, responseDict) ?? GenericHelper.GetDictionary(kServer.GSI_INVENTORY_DATA, userData));
+		Dictionary<string, object> inventory = GenericHelper.GetDictionary(kServer.GSI_INVENTORY_DATA, responseDict) ?? GenericHelper.GetDictionary(kServer.GSI_INVENTORY_DATA, userData);
+		data.LoadBoostCounts(inventory);
+		Singleton<cInventory>.Instance.LoadInventory(inventory);
+		Singleton<cItemPack>.Instance.LoadItemPack(responseDict);
 
 		if (data.Tournament == null)
 		{

@@ -9,6 +9,8 @@
 //     all the text before "signature=" and SIGNATURE_SALT is the salt written in cServerHelper.
 //     The server appends that signature to the file's body itself (the body is the file's text,
 //     trimmed); a file that already holds "signature=" is sent as it is.
+//   - "{{N}}" in a file is replaced by the request path's N-th segment after the command, and
+//     "{{name}}" by the posted form's field of that name.
 //   - the game parses the whole text, signature included, with fastJSON: the stand-in parser reads
 //     the first JSON value and ignores what follows it.
 // The command is the longest leading part of the request path (after an "i.php" segment, if any)
@@ -19,6 +21,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -64,6 +67,13 @@ public static class GameServerHost
     // The data file answering a request path, as a path relative to the data folder, or null.
     public static string FindCommandFile(string dataFolder, string requestPath)
     {
+        return FindCommandFile(dataFolder, requestPath, out _);
+    }
+
+    // The same, with the path's segments that follow the command (user id, item id, ...).
+    public static string FindCommandFile(string dataFolder, string requestPath, out string[] arguments)
+    {
+        arguments = new string[0];
         string[] parts = requestPath.Split('/', StringSplitOptions.RemoveEmptyEntries);
         int start = Array.LastIndexOf(parts, "i.php") + 1;
         for (int n = parts.Length - start; n > 0; n--)
@@ -75,7 +85,10 @@ public static class GameServerHost
                 continue;
             string relative = string.Join("/", command) + ".json";
             if (File.Exists(Path.Combine(dataFolder, relative)))
+            {
+                arguments = Array.ConvertAll(parts[(start + n)..], Uri.UnescapeDataString);
                 return relative;
+            }
         }
         return null;
     }
@@ -116,7 +129,7 @@ public static class GameServerHost
         private void Answer(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
-            string file = FindCommandFile(DataFolder, path);
+            string file = FindCommandFile(DataFolder, path, out string[] arguments);
             string body;
             int status = 200;
             if (file == null)
@@ -126,7 +139,13 @@ public static class GameServerHost
             }
             else
             {
-                body = File.ReadAllText(Path.Combine(DataFolder, file)).Trim();
+                // "{{N}}" in a data file stands for the request's N-th segment after the command,
+                // so that an answer can echo what was asked (a transaction id, a name).
+                // "{{name}}" stands for the field of that name in a posted form.
+                string posted = new StreamReader(context.Request.InputStream).ReadToEnd();
+                var form = System.Web.HttpUtility.ParseQueryString(posted);
+                body = Regex.Replace(File.ReadAllText(Path.Combine(DataFolder, file)).Trim(), @"\{\{(\w+)\}\}", m =>
+                    int.TryParse(m.Groups[1].Value, out int n) ? (n < arguments.Length ? arguments[n] : "") : form[m.Groups[1].Value] ?? "");
                 if (!body.Contains("signature="))
                     body = Sign(body);
             }

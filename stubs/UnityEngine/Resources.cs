@@ -107,8 +107,9 @@ namespace UnityEngine
                     foreach (JsonProperty p in values.EnumerateObject()) SetValue(go, p.Name, p.Value);
             }
             foreach (var (go, el) in nodes)
-                if (el.TryGetProperty("onClick", out JsonElement clicks))
-                    foreach (JsonElement c in clicks.EnumerateArray()) AddClick(go, root, c.GetString());
+                foreach (string eventName in new[] { "onClick", "onChange", "onSubmit" })
+                    if (el.TryGetProperty(eventName, out JsonElement clicks))
+                        foreach (JsonElement c in clicks.EnumerateArray()) AddClick(go, root, c.GetString(), eventName);
             var lists = new Dictionary<GameObject, JsonElement?>();
             foreach (var (go, el) in nodes) lists[go] = el.TryGetProperty("lists", out JsonElement l) ? l : rootLists;
             AutoFill(root, lists, rootLists);
@@ -192,17 +193,18 @@ namespace UnityEngine
             return JsonSerializer.Deserialize(v.GetRawText(), t);
         }
 
-        // "Comp.Method": a component on this object with a List<T> (or UnityEvent) field onClick gets new T(target, "Method").
-        static void AddClick(GameObject go, GameObject root, string spec)
+        // "Comp.Method": a component on this object with a List<T> (or UnityEvent) field named like the
+        // event (onClick, onChange, onSubmit) gets new T(target, "Method").
+        static void AddClick(GameObject go, GameObject root, string spec, string eventName)
         {
             int dot = spec.LastIndexOf('.');
             string compName = dot < 0 ? null : spec.Substring(0, dot), method = spec.Substring(dot + 1);
             Component target = FindByTypeName(go, compName) ?? FindByTypeName(root, compName)
                 ?? root.Subtree().Select(g => FindByTypeName(g, compName)).FirstOrDefault(c => c != null);
-            if (target == null) { Debug.LogError("Layout " + go.name + ": onClick target " + spec + " not found"); return; }
+            if (target == null) { Debug.LogError("Layout " + go.name + ": " + eventName + " target " + spec + " not found"); return; }
             foreach (Component c in go.components)
             {
-                FieldInfo f = c.GetType().GetField("onClick", BindingFlags.Instance | BindingFlags.Public);
+                FieldInfo f = c.GetType().GetField(eventName, BindingFlags.Instance | BindingFlags.Public);
                 if (f == null) continue;
                 object field = f.GetValue(c);
                 Type ft = f.FieldType;
@@ -219,7 +221,7 @@ namespace UnityEngine
                     return;
                 }
             }
-            Debug.LogError("Layout " + go.name + ": no component with an onClick list for " + spec);
+            Debug.LogError("Layout " + go.name + ": no component with an " + eventName + " list for " + spec);
         }
 
         static Component FindByTypeName(GameObject go, string name) =>
