@@ -62,14 +62,6 @@ public class cDenizenMap : Singleton<cDenizenMap>
 		return GetWalkableTiles (flightMap);
 	}
 
-	public int DenizenCount {
-		get { return denizens.Count; }
-	}
-
-	public List<Denizen> Denizens {
-		get { return denizens; }
-	}
-
 	private List<Coordinates> GetWalkableTiles (int[,] map)
 	{
 		List<Coordinates> tiles = new List<Coordinates> ();

@@ -194,11 +194,6 @@ public class cFarming : Singleton<cFarming>
 		Singleton<cHUD>.Instance.RefreshHudLabels ();
 	}
 
-	public bool IsPlanting (mIsoObjectExt farmPlot)
-	{
-		return plantingPlots.Contains (farmPlot);
-	}
-
 	#endregion
 
 	#region HARVEST, REVIVE, CLEAN

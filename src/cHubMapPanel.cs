@@ -9,7 +9,6 @@ public class cHubMapPanel : Singleton<cHubMapPanel>
 {
 	private mHub currentHub;
 	private List<mQuest> hubQuests = new List<mQuest> ();
-	private mQuest selectedQuest;
 	private bool isQuestOpen;
 	private bool isChestDropAnimationInProgress;
 	private bool isProgressBarAnimationInProgress;
@@ -27,7 +26,6 @@ public class cHubMapPanel : Singleton<cHubMapPanel>
 	{
 		currentHub = hub;
 		LoadHubQuests ();
-		selectedQuest = null;
 		isQuestOpen = true;
 		isChestDropAnimationInProgress = false;
 		isProgressBarAnimationInProgress = false;
@@ -43,7 +41,6 @@ public class cHubMapPanel : Singleton<cHubMapPanel>
 		isChestDropAnimationInProgress = false;
 		isProgressBarAnimationInProgress = false;
 		is2DCameraEventEnabled = false;
-		selectedQuest = null;
 		currentHub = null;
 		hubQuests = new List<mQuest> ();
 	}
@@ -94,9 +91,8 @@ public class cHubMapPanel : Singleton<cHubMapPanel>
 		if (isChestDropAnimationInProgress || isProgressBarAnimationInProgress || Singleton<cHubHUD>.Instance.IsQuestAttemptIsoAnimationInProgress) {
 			return;
 		}
-		selectedQuest = hubQuests [questIndex];
 		Singleton<cHubMapPanelView>.Instance.SelectQuestTile (questIndex);
-		Singleton<cHubHUD>.Instance.ShowLowerHud (true, selectedQuest);
+		Singleton<cHubHUD>.Instance.ShowLowerHud (true, hubQuests [questIndex]);
 	}
 
 	/// <summary>
@@ -195,19 +191,7 @@ public class cHubMapPanel : Singleton<cHubMapPanel>
 		set { isProgressBarAnimationInProgress = value; }
 	}
 
-	public bool Is2DCameraEventEnabled {
-		get { return is2DCameraEventEnabled; }
-	}
-
 	public mHub CurrentHub {
 		get { return currentHub; }
-	}
-
-	public List<mQuest> HubQuests {
-		get { return hubQuests; }
-	}
-
-	public mQuest SelectedQuest {
-		get { return selectedQuest; }
 	}
 }

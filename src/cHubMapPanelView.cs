@@ -105,14 +105,6 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
 		hubMapRef.character.transform.DOLocalMove (target, distance / kQuests.CHARACTER_SPEED).SetEase (Ease.Linear).SetId (kQuests.CHARACTER_WALKING_ANIMATION);
 	}
 
-	public void DeselectQuestTile ()
-	{
-		selectedTile = -1;
-		if (hubMapRef != null) {
-			NGUITools.SetActive (hubMapRef.selectedTileGlow.gameObject, false);
-		}
-	}
-
 	/// <summary>
 	/// Shown over the selected tile while the server works out a quest attempt.
 	/// </summary>
@@ -246,9 +238,5 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
 		hubMap = null;
 		hubMapRef = null;
 		selectedTile = -1;
-	}
-
-	public bool IsOpen {
-		get { return hubMap != null; }
 	}
 }

@@ -54,6 +54,8 @@ public class cIso : Singleton<cIso>
 
 	public IsoLib isoLib;
 
+	private bool isInitialized;
+
 	/// <summary>
 	/// Set while a full-screen view is open over the map.
 	/// </summary>
@@ -97,13 +99,15 @@ public class cIso : Singleton<cIso>
 	#region WORLD
 
 	/// <summary>
-	/// Readies the gestures of the map camera; the map itself is made by CreateIsoWorld.
+	/// Readies the gestures of the map camera; the map itself is made by CreateIsoWorld, which
+	/// calls this the first time when nothing did before.
 	/// </summary>
 	public void Initialize ()
 	{
 		if (gState.world.gestureController != null) {
 			gState.world.gestureController.Initialize ();
 		}
+		isInitialized = true;
 	}
 
 	/// <summary>
@@ -112,6 +116,9 @@ public class cIso : Singleton<cIso>
 	/// </summary>
 	public void CreateIsoWorld ()
 	{
+		if (!isInitialized) {
+			Initialize ();
+		}
 		if (isoLib != null) {
 			DestroyIsoWorld ();
 		}
@@ -584,10 +591,6 @@ public class cIso : Singleton<cIso>
 		}
 	}
 
-	public mIsoObjectExt PendingObject {
-		get { return pendingObject; }
-	}
-
 	#endregion
 
 	#region PURCHASE
@@ -846,7 +849,7 @@ public class cIso : Singleton<cIso>
 	/// <summary>
 	/// Collects the income of a building whose income time has passed.
 	/// </summary>
-	public void CollectIncome (mIsoObjectExt item)
+	private void CollectIncome (mIsoObjectExt item)
 	{
 		if (item == null || collectingObjects.Contains (item) || !IsIncomeReady (item)) {
 			return;
@@ -875,7 +878,7 @@ public class cIso : Singleton<cIso>
 	/// <summary>
 	/// A building with income that has stood its income time since the last collection.
 	/// </summary>
-	public bool IsIncomeReady (mIsoObjectExt item)
+	private bool IsIncomeReady (mIsoObjectExt item)
 	{
 		return item.ItemType == (int)mIsoObjectExt.ItemTypes.Trap && item.Income > 0 && item.MaturityTime > 0
 			&& Singleton<cData>.Instance.GameData.GameTimer >= item.TimeStamp + item.MaturityTime;
@@ -944,14 +947,6 @@ public class cIso : Singleton<cIso>
 			DestroyIcon (giftIcon);
 			giftIcon = null;
 		}
-	}
-
-	public bool IsGiftIconShown {
-		get { return isGiftIconShown; }
-	}
-
-	public List<mIsoIcon> NotificationIcons {
-		get { return notificationIcons; }
 	}
 
 	/// <summary>

@@ -44,8 +44,4 @@ public class cIsoInfoView
 			Singleton<cIsoUI>.Instance.lastInfoView = null;
 		}
 	}
-
-	public bool IsOpen {
-		get { return infoView != null; }
-	}
 }

@@ -64,12 +64,4 @@ public class cSpyHUD : Singleton<cSpyHUD>
 	{
 		Singleton<cBattle>.Instance.PerformBattle (playerName, typeof(cSpyHUD));
 	}
-
-	public bool IsOpen {
-		get { return spyHUD != null; }
-	}
-
-	public string PlayerName {
-		get { return playerName; }
-	}
 }

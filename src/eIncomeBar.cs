@@ -40,8 +40,4 @@ public class eIncomeBar : MonoBehaviour
 		barWidget.fillAmount = incomeTime > 0 ? Mathf.Clamp01 ((float)elapsed / incomeTime) : 1f;
 		barLblWidget.text = GenericHelper.GetTimeFormat (remaining);
 	}
-
-	public int RemainingTime {
-		get { return Mathf.Max (0, incomeTime - (Singleton<cData>.Instance.GameData.GameTimer - startTime)); }
-	}
 }

@@ -22,12 +22,4 @@ public class mCropMarketData
 		}
 		return item;
 	}
-
-	/// <summary>
-	/// Forgets the items, e.g. after the language changes.
-	/// </summary>
-	public static void Clear ()
-	{
-		cropMarketItems.Clear ();
-	}
 }

@@ -177,8 +177,8 @@ public class mIsoObjectExt
 		return value < 0 ? 0 : value;
 	}
 
-	public int ItemID { get { return itemID; } set { itemID = value; } }
-	public int ItemType { get { return itemType; } set { itemType = value; } }
+	public int ItemID { get { return itemID; } }
+	public int ItemType { get { return itemType; } }
 	public string ItemName { get { return itemName; } }
 	public Dictionary<string, object> MultiLingualItemName { get { return multiLingualItemName; } }
 	public string ShortDesc { get { return shortDesc; } }

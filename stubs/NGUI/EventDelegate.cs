@@ -56,6 +56,13 @@ public class EventDelegate
                 return true;
             }
         }
+        // A method taking one GameObject gets the button being clicked, as an inspector-set parameter would.
+        MethodInfo withObject = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(GameObject) }, null);
+        if (withObject != null)
+        {
+            withObject.Invoke(mTarget, new object[] { UIButton.current != null ? UIButton.current.gameObject : null });
+            return true;
+        }
         Debug.LogError("EventDelegate: " + mTarget.GetType().Name + " has no method " + mMethodName + "() without arguments");
         return false;
     }

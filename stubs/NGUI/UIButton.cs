@@ -139,8 +139,15 @@ public class UIButton : UIButtonColor
         if (sprite != null) sprite.spriteName = mNormalSprite;
     }
 
+    // The button whose onClick delegates are running.
+    public static UIButton current;
+
     protected virtual void OnClick()
     {
-        if (isEnabled) EventDelegate.Execute(onClick);
+        if (!isEnabled) return;
+        UIButton previous = current;
+        current = this;
+        try { EventDelegate.Execute(onClick); }
+        finally { current = previous; }
     }
 }

@@ -246,10 +246,16 @@ namespace UnityEngine
                         {
                             if (cur != null && ((IList)cur).Count > 0) continue;
                             int count = 0;
-                            if (typeof(Object).IsAssignableFrom(et) && ls is JsonElement le && le.TryGetProperty(f.Name, out JsonElement cnt)) count = cnt.GetInt32();
+                            List<string> paths = null;
+                            // "lists": a count of children named <field>0, <field>1 ..., or the paths of the layout's own children.
+                            if (typeof(Object).IsAssignableFrom(et) && ls is JsonElement le && le.TryGetProperty(f.Name, out JsonElement cnt))
+                            {
+                                if (cnt.ValueKind == JsonValueKind.Array) paths = cnt.EnumerateArray().Select(p => p.GetString()).ToList();
+                                count = paths != null ? paths.Count : cnt.GetInt32();
+                            }
                             var items = new List<object>();
                             for (int i = 0; i < count; i++)
-                                items.Add(Ref(go, root, f.Name + i, et, depth, queue, true));
+                                items.Add(paths != null ? As(go.transform.Find(paths[i])?.gameObject, et) : Ref(go, root, f.Name + i, et, depth, queue, true));
                             if (ft.IsArray) { Array arr = Array.CreateInstance(et, count); for (int i = 0; i < count; i++) arr.SetValue(items[i], i); f.SetValue(c, arr); }
                             else { var list = (IList)Activator.CreateInstance(ft); foreach (object o in items) list.Add(o); f.SetValue(c, list); }
                         }
@@ -279,6 +285,12 @@ namespace UnityEngine
                 else if (typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type)) found.AddComponent(type);
                 queue.Enqueue((found, depth + 1));
             }
+            return As(found, type);
+        }
+
+        static object As(GameObject found, Type type)
+        {
+            if (found == null) return null;
             if (type == typeof(GameObject)) return found;
             if (type == typeof(Transform)) return found.transform;
             Component comp = found.GetComponent(type);
