@@ -347,6 +347,13 @@ public class cChat : Singleton<cChat>
 			message = message.Substring(0, limit);
 		}
 
+		// A failed answer empties the chat queue without a reply, so with the queue idle the
+		// messages still waiting for one were never answered.
+		if (!Singleton<cChatRequestQueue>.Instance.IsBusy)
+		{
+			sentMessageChannels.Clear();
+			sentMessages.Clear();
+		}
 		sentMessageChannels.Enqueue(activeChat);
 		sentMessages.Enqueue(message);
 		Singleton<cChatService>.Instance.SendMessages(activeChat, message);

@@ -30,6 +30,10 @@ public class cInbox : Singleton<cInbox>
 	private Tab currentTab = Tab.Messages;
 	private string openEntryId;
 	private List<object> systemNews = new List<object>();
+	/// <summary>
+	/// The poll replaces the news, so the ones read are remembered here.
+	/// </summary>
+	private HashSet<string> readNewsIds = new HashSet<string>();
 	private mPlayer loadedPlayer;
 
 	protected cInbox()
@@ -97,7 +101,19 @@ public class cInbox : Singleton<cInbox>
 		{
 			LoadStartData();
 			mPlayer player = Singleton<cData>.Instance.PlayerData;
-			return player != null && player.News != null ? player.News : new Dictionary<string, object>();
+			if (player == null || player.News == null)
+			{
+				return new Dictionary<string, object>();
+			}
+			foreach (string id in readNewsIds)
+			{
+				Dictionary<string, object> entry = GenericHelper.GetValue<string, object>(player.News, id) as Dictionary<string, object>;
+				if (entry != null)
+				{
+					entry[kServer.MSG_READ] = true;
+				}
+			}
+			return player.News;
 		}
 	}
 
@@ -314,6 +330,10 @@ public class cInbox : Singleton<cInbox>
 			return;
 		}
 		entry[kServer.MSG_READ] = true;
+		if (currentTab == Tab.News)
+		{
+			readNewsIds.Add(id);
+		}
 		if (currentTab == Tab.Messages)
 		{
 			Singleton<cData>.Instance.PlayerData.NewMailCount = CountUnread(Messages);

@@ -212,6 +212,7 @@ public class cItemPack : Singleton<cItemPack>
 			itemPack.RemainingTime = 0;
 		}
 		Singleton<cHUD>.Instance.ReplacePriorityItems("ICON_TYPE_ITEM_PACK");
+		Singleton<cLiveOpsMarket>.Instance.ShowItemPack(false);
 		boughtRewardDict = GenericHelper.GetDictionary("i66", responseDict);
 
 		Close();

@@ -186,6 +186,9 @@ public class cLoading : Singleton<cLoading>
 		Singleton<cErrorHandler>.Instance.deviceError = false;
 		Singleton<cErrorHandler>.Instance.retryRequestDelegate = null;
 		Singleton<cData>.Instance.GameData.StartGameTicker = false;
+		// A failed download leaves the rest of its queue waiting; the queues start over too.
+		DestroyImmediate (Singleton<cServerDownloadQueue>.Instance.gameObject);
+		DestroyImmediate (Singleton<cWebTexturesDownloadQueue>.Instance.gameObject);
 		loadingPhase = kLoading.LOADING_PHASE.None;
 		Open ();
 	}

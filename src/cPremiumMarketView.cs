@@ -236,8 +236,13 @@ public class cPremiumMarketView : Singleton<cPremiumMarketView>
 	/// <summary>
 	/// The store took the payment; the game server checks the receipt and credits the gems.
 	/// </summary>
+	private string paidProductId;
+	private string paidReceipt;
+
 	public void StorePurchasePaid(string productId, string receipt)
 	{
+		paidProductId = productId;
+		paidReceipt = receipt;
 		Singleton<SNSLoader>.Instance.Show(false);
 		string url = VERIFY_RECEIPT_URL_STRING + Singleton<cData>.Instance.GameData.UniqueId + "/" + productId + "/" + receipt;
 		Singleton<cServer>.Instance.SendGetRequest(url, ReceiptVerified, ReceiptVerificationFailed, kServer.REQUEST_TYPE.None, false);
@@ -248,9 +253,13 @@ public class cPremiumMarketView : Singleton<cPremiumMarketView>
 		Singleton<cCommonDialog>.Instance.Show("KEY_OOPS", "KEY_PURCHASE_NOT_COMPLETED", cCommonDialog.dialogButtonType.Ok, null);
 	}
 
+	/// <summary>
+	/// A verified purchase is logged as a business event with its price.
+	/// </summary>
 	public void ReceiptVerified(Dictionary<string, object> responseDict)
 	{
 		Singleton<SNSLoader>.Instance.Hide();
+		Singleton<cAnalytics>.Instance.LogTransaction(paidProductId, paidReceipt);
 		Dictionary<string, object> userDataDict = GenericHelper.GetDictionary("i4", responseDict);
 		if (userDataDict != null)
 		{

@@ -11,15 +11,23 @@ using Xunit;
 /// </summary>
 public class AllianceTests : GameTest
 {
-	/// <summary>Sets values in the player's data of the start answer (gu/f.json, "i4").</summary>
+	/// <summary>Sets values in the player's data of the start answer (gu/f.json, "i4"), and of the poll's answer where it sends them too.</summary>
 	internal static void SetPlayer (string dataFolder, Dictionary<string, object> values)
 	{
-		string file = Path.Combine (dataFolder, "gu", "f.json");
-		JsonNode start = JsonNode.Parse (File.ReadAllText (file));
-		foreach (KeyValuePair<string, object> value in values) {
-			start ["i4"] [value.Key] = JsonValue.Create (value.Value);
+		foreach (string command in new[] { "gu/f", "poll/f" }) {
+			string file = Path.Combine (dataFolder, command + ".json");
+			JsonNode answer = JsonNode.Parse (File.ReadAllText (file));
+			foreach (KeyValuePair<string, object> value in values) {
+				if (command == "gu/f" || answer ["i4"].AsObject ().ContainsKey (value.Key)) {
+					answer ["i4"] [value.Key] = JsonValue.Create (value.Value);
+				}
+			}
+			File.WriteAllText (file, answer.ToJsonString ());
 		}
-		File.WriteAllText (file, start.ToJsonString ());
+	}
+
+	static string HudAllianceName {
+		get { return Singleton<cHUD>.Instance.hudRefs.allianceNameLbl.text; }
 	}
 
 	static void SetAnswer (string dataFolder, string command, string json)
@@ -58,7 +66,8 @@ public class AllianceTests : GameTest
 		Assert.False (Manager.MyAllianceViewTabsGrp.activeSelf);
 		Assert.True (Manager.joinAllianceGrpRef.gameObject.activeSelf);
 		Assert.Equal ("Iron Wolves", Label ("SearchAllianceCell_101/allianceNameLbl"));
-		Assert.False (Find ("hudContainer").activeSelf);
+		Assert.False (Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
+		Assert.Equal (ChatPanelState.Hidden, Singleton<cChat>.Instance.chatPanelState);
 
 		Do ("tap createTab");
 		Assert.True (Manager.createAllinaceRefs.gameObject.activeSelf);
@@ -67,13 +76,14 @@ public class AllianceTests : GameTest
 		Do ("tap commonView/closeBtn");
 		Assert.False (Singleton<cAllianceManager>.Instance.IsOpen);
 		Assert.Null (Find ("AllianceManager(Clone)"));
-		Assert.True (Find ("hudContainer").activeSelf);
+		Assert.True (Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
+		Assert.Equal (ChatPanelState.Closed, Singleton<cChat>.Instance.chatPanelState);
 	}
 
 	[Fact]
 	public void TheLeaderGetsMyAllianceScanAndOptionsTabs ()
 	{
-		Launch (ChatTests.DataWithAlliance (1));
+		Launch (ChatTests.DataWithAlliance (true));
 		OpenAlliances ();
 		Assert.True (Manager.MyAllianceViewTabsGrp.activeSelf);
 		Assert.False (Manager.createOrJoinViewTabsGrp.activeSelf);
@@ -95,7 +105,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void AMemberHasNoOptionsTab ()
 	{
-		Launch (ChatTests.DataWithAlliance (3));
+		Launch (ChatTests.DataWithAlliance ());
 		OpenAlliances ();
 		Assert.True (Manager.MyAllianceViewTabsGrp.activeSelf);
 		Assert.False (Manager.optionsTab.gameObject.activeSelf);
@@ -110,31 +120,32 @@ public class AllianceTests : GameTest
 		Launch ();
 		OpenAlliances ();
 		Do ("tap createTab");
-		Do ("type createAllinaceRefs/nameInput Dawn Guard");
-		Do ("type createAllinaceRefs/descInput We rise early.");
+		Do ("type createAllinaceRefs/nameInput Silver Hawks");
+		Do ("type createAllinaceRefs/descInput Friends of Aldric.");
 		Do ("tap createAllinaceRefs/selectSigilBtn");
 		Assert.True (Manager.createAllinaceRefs.selectSigilGrp.gameObject.activeSelf);
-		Do ("tap createAllinaceRefs/selectSigilGrp/sigilRefs5");
+		Do ("tap createAllinaceRefs/selectSigilGrp/sigilRefs3");
 		Do ("tap createAllinaceRefs/selectSigilGrp/closeBtn");
 		Assert.False (Manager.createAllinaceRefs.selectSigilGrp.gameObject.activeSelf);
-		Assert.Equal ("alliance_sigil_5", Find ("createAllinaceRefs/selectSigilBtn/sigilIcon").GetComponent<UISprite> ().spriteName);
+		Assert.Equal ("alliance_sigil_3", Find ("createAllinaceRefs/selectSigilBtn/sigilIcon").GetComponent<UISprite> ().spriteName);
 		Do ("tap createAllinaceRefs/byRequest");
 		Assert.Equal (kServer.GUILD_STATUS_BY_REQUEST, Singleton<cCreateAllianceUpdated>.Instance.Status);
 
 		Do ("tap createAllinaceRefs/createBtn");
 		Host.Run (1f);
 		Assert.Equal ("201", PlayersAlliance.AllianceId);
-		Assert.Equal ("Dawn Guard", PlayersAlliance.AllianceName);
+		Assert.Equal ("Silver Hawks", PlayersAlliance.AllianceName);
 		Assert.Equal (kServer.GSV_GUILD_RANK_OWNER, PlayersAlliance.AllianceRank);
-		Assert.Equal (5, PlayersAlliance.AllianceSigil);
+		Assert.Equal (3, PlayersAlliance.AllianceSigil);
 		Assert.True (Manager.welcometoAllianceRef.gameObject.activeSelf);
-		Assert.Equal ("Dawn Guard", Label ("welcometoAllianceRef/allianceNameLbl"));
+		Assert.Equal ("Silver Hawks", Label ("welcometoAllianceRef/allianceNameLbl"));
 		Assert.True (Manager.MyAllianceViewTabsGrp.activeSelf);
+		Assert.True (Object.FindObjectOfType<rChat> ().AllianceButton.activeSelf);
 
 		Do ("tap welcometoAllianceRef/okBtn");
 		Assert.False (Manager.welcometoAllianceRef.gameObject.activeSelf);
 		Do ("tap commonView/closeBtn");
-		Assert.Equal ("Dawn Guard", Label ("allianceNameLbl"));
+		Assert.Equal ("Silver Hawks", HudAllianceName);
 	}
 
 	[Fact]
@@ -148,7 +159,7 @@ public class AllianceTests : GameTest
 		Do ("type createAllinaceRefs/descInput We rise early.");
 		Do ("tap createAllinaceRefs/createBtn");
 		Host.Run (1f);
-		Assert.Equal ("Minimum 3 characters", Dialog ());
+		Assert.Equal ("At least 3 characters", Dialog ());
 		Assert.Null (PlayersAlliance.AllianceId);
 		Assert.Null (Find ("ErrorDialog/actionButton"));
 	}
@@ -164,7 +175,7 @@ public class AllianceTests : GameTest
 		Do ("type createAllinaceRefs/nameInput Night Watch");
 		Do ("tap createAllinaceRefs/createBtn");
 		Host.Run (1f);
-		Assert.NotNull (Dialog ());
+		Assert.Equal ("This name is already taken.", Dialog ());
 		Assert.Null (PlayersAlliance.AllianceId);
 		Assert.False (Manager.welcometoAllianceRef.gameObject.activeSelf);
 	}
@@ -180,6 +191,7 @@ public class AllianceTests : GameTest
 		Do ("type createAllinaceRefs/nameInput Dawn Guard");
 		Do ("tap createAllinaceRefs/createBtn");
 		Host.Run (1f);
+		Assert.NotNull (Find ("YesNoDialog/yesButton"));
 		Assert.Null (PlayersAlliance.AllianceId);
 		Assert.False (Manager.welcometoAllianceRef.gameObject.activeSelf);
 	}
@@ -243,7 +255,8 @@ public class AllianceTests : GameTest
 		Assert.Equal (kServer.GSV_GUILD_RANK_DYNAMIC, PlayersAlliance.AllianceRank);
 		Assert.True (Manager.welcometoAllianceRef.gameObject.activeSelf);
 		Assert.True (Manager.MyAllianceViewTabsGrp.activeSelf);
-		Assert.Equal ("Night Watch", Label ("HUD/hudContainer/topLeft/topLeftItems/allianceBtn/allianceNameLbl"));
+		Assert.Equal ("Night Watch", HudAllianceName);
+		Assert.True (Object.FindObjectOfType<rChat> ().AllianceButton.activeSelf);
 	}
 
 	[Fact]
@@ -278,7 +291,7 @@ public class AllianceTests : GameTest
 		Do ("tap allianceInfoGrpRef/joinBtn");
 		Host.Run (1f);
 		Assert.Null (PlayersAlliance.AllianceId);
-		Assert.NotNull (Dialog ());
+		Assert.Equal ("This alliance is full.", Dialog ());
 		Assert.False (Manager.welcometoAllianceRef.gameObject.activeSelf);
 	}
 
@@ -298,8 +311,8 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void AMemberLeavesAfterConfirmingAndTheHudForgetsTheAlliance ()
 	{
-		Launch (ChatTests.DataWithAlliance (3));
-		Assert.Equal ("Silver Hawks", Label ("allianceBtn/allianceNameLbl"));
+		Launch (ChatTests.DataWithAlliance ());
+		Assert.Equal ("Iron Wolves", HudAllianceName);
 		OpenAlliances ();
 		Do ("tap myAllianceGrpRefs/leaveBtn");
 		Do ("tap YesNoDialog/yesButton");
@@ -307,31 +320,31 @@ public class AllianceTests : GameTest
 		Assert.Null (PlayersAlliance.AllianceId);
 		Assert.True (Manager.createOrJoinViewTabsGrp.activeSelf);
 		Assert.True (Manager.joinAllianceGrpRef.gameObject.activeSelf);
-		Assert.Equal ("No Alliance", Label ("allianceBtn/allianceNameLbl"));
+		Assert.Equal ("No Alliance", HudAllianceName);
 	}
 
 	[Fact]
 	public void TheLeaderCannotLeaveWhileOthersRemain ()
 	{
-		Launch (ChatTests.DataWithAlliance (1));
+		Launch (ChatTests.DataWithAlliance (true));
 		OpenAlliances ();
 		Do ("tap myAllianceGrpRefs/leaveBtn");
 		Assert.Null (Find ("YesNoDialog/yesButton"));
-		Assert.NotNull (Dialog ());
+		Assert.Equal ("The leader can't leave the alliance. Make another member leader first, or disband the alliance.", Dialog ());
 		Assert.Equal ("201", PlayersAlliance.AllianceId);
 	}
 
 	[Fact]
 	public void TheLeaderAnnouncesToTheAlliance ()
 	{
-		Launch (ChatTests.DataWithAlliance (1));
+		Launch (ChatTests.DataWithAlliance (true));
 		OpenAlliances ();
 		Do ("tap myAllianceGrpRefs/announcementBtn");
 		Assert.True (Manager.sendAllianceRequestRef.gameObject.activeSelf);
 		Assert.Equal ("Silver Hawks", Manager.sendAllianceRequestRef.to.value);
 
 		Do ("tap sendAllianceRequestRef/sendBtn");
-		Assert.NotNull (Dialog ());
+		Assert.Equal ("Write a message and who it is for.", Dialog ());
 		Assert.True (Manager.sendAllianceRequestRef.gameObject.activeSelf);
 		Do ("tap CommonDialog/okButton");
 
@@ -345,7 +358,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void HelpOpensTheGuide ()
 	{
-		Launch (ChatTests.DataWithAlliance (3));
+		Launch (ChatTests.DataWithAlliance ());
 		OpenAlliances ();
 		Do ("tap myAllianceGrpRefs/helpBtn");
 		Assert.True (Manager.guideGrpRefs.gameObject.activeSelf);
@@ -357,7 +370,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void TheLeadersMenuOnAMemberPromotesAndKicks ()
 	{
-		Launch (ChatTests.DataWithAlliance (1));
+		Launch (ChatTests.DataWithAlliance (true));
 		OpenAlliances ();
 		Do ("tap MyAllianceMemberCell_Rowan/moreBtnGo");
 		rAllianceSubMenu menu = Manager.allianceSubMenu;
@@ -395,7 +408,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void HandingOverTheLeadershipMakesThePlayerWarChief ()
 	{
-		Launch (ChatTests.DataWithAlliance (1));
+		Launch (ChatTests.DataWithAlliance (true));
 		OpenAlliances ();
 		Do ("tap MyAllianceMemberCell_Rowan/moreBtnGo");
 		Do ("tap gridTran/leaderGo");
@@ -409,7 +422,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void AMemberOnlyMessagesOrScoutsOthers ()
 	{
-		Launch (ChatTests.DataWithAlliance (3));
+		Launch (ChatTests.DataWithAlliance ());
 		OpenAlliances ();
 		Do ("tap MyAllianceMemberCell_Rowan/moreBtnGo");
 		rAllianceSubMenu menu = Manager.allianceSubMenu;
@@ -431,7 +444,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void ARefusedKickKeepsTheMember ()
 	{
-		string data = ChatTests.DataWithAlliance (1);
+		string data = ChatTests.DataWithAlliance (true);
 		SetAnswer (data, "guild/kick", "{\"i8\": \"5005\", \"i503\": \"5002\"}");
 		Launch (data);
 		OpenAlliances ();
@@ -440,13 +453,13 @@ public class AllianceTests : GameTest
 		Do ("tap YesNoDialog/yesButton");
 		Host.Run (1f);
 		Assert.NotNull (Member ("Rowan"));
-		Assert.NotNull (Dialog ());
+		Assert.Equal ("You are not allowed to do that.", Dialog ());
 	}
 
 	[Fact]
 	public void SupplyOnAMembersRowSendsSupplies ()
 	{
-		Launch (ChatTests.DataWithAlliance (1));
+		Launch (ChatTests.DataWithAlliance (true));
 		int sent = Singleton<cData>.Instance.PlayerData.SuppliesSentCount;
 		OpenAlliances ();
 		Do ("tap MyAllianceMemberCell_Rowan/supplyBtnGo");
@@ -457,15 +470,16 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void BeingKickedShowsOnTheHudOnceThePlayerKnows ()
 	{
-		string data = ChatTests.DataWithAlliance (3);
+		string data = ChatTests.DataWithAlliance ();
 		SetAnswer (data, "guild/get_my_guild", "{\"i8\": \"5005\", \"i525\": \"5002\"}");
 		Launch (data);
 		Directory.Delete (Path.Combine (data, "guild", "get_my_guild"), true);
 		OpenAlliances ();
+		Assert.Equal ("You are no longer a member of any alliance.", Dialog ());
 		Do ("tap CommonDialog/okButton");
 		Assert.Null (PlayersAlliance.AllianceId);
 		Assert.False (Singleton<cAllianceManager>.Instance.IsOpen);
-		Assert.Equal ("No Alliance", Label ("allianceBtn/allianceNameLbl"));
+		Assert.Equal ("No Alliance", HudAllianceName);
 	}
 	#endregion
 
@@ -473,7 +487,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void TheLeaderChangesDescriptionSigilAndStatus ()
 	{
-		Launch (ChatTests.DataWithAlliance (1));
+		Launch (ChatTests.DataWithAlliance (true));
 		OpenAlliances ();
 		Do ("tap optionsTab");
 		Do ("type manageAllianceGrpRefs/descInput Friends of Aldric, and of dragons.");
@@ -495,7 +509,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void DisbandEndsTheAllianceAfterConfirming ()
 	{
-		Launch (ChatTests.DataWithAlliance (1));
+		Launch (ChatTests.DataWithAlliance (true));
 		OpenAlliances ();
 		Do ("tap optionsTab");
 		Do ("tap manageAllianceGrpRefs/disbandBtn");
@@ -507,7 +521,7 @@ public class AllianceTests : GameTest
 		Host.Run (1f);
 		Assert.Null (PlayersAlliance.AllianceId);
 		Assert.True (Manager.createOrJoinViewTabsGrp.activeSelf);
-		Assert.Equal ("No Alliance", Label ("allianceBtn/allianceNameLbl"));
+		Assert.Equal ("No Alliance", HudAllianceName);
 	}
 	#endregion
 
@@ -525,7 +539,7 @@ public class AllianceTests : GameTest
 		rTopAllianceLeaderboardCell first = cells [0];
 		Assert.Equal ("1.", first.serialNumberLabel.text);
 
-		first.SendMessage ("InfoButtonTapped");
+		Do ("tap " + first.name + "/infoButton");
 		Host.Run (1f);
 		Assert.True (Singleton<cAllianceManager>.Instance.IsOpen);
 		Assert.True (Manager.allianceInfoGrpRef.gameObject.activeSelf);
@@ -547,7 +561,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void TheGiftShopShowsTheReceivedGiftsAndSupplies ()
 	{
-		Launch (ChatTests.DataWithAlliance (3));
+		Launch (ChatTests.DataWithAlliance ());
 		OpenGiftShop ();
 		Assert.True (Singleton<cGiftsView>.Instance.isOpen);
 		Assert.Equal ("Rowan", Label ("GiftCard_gift_1/senderLbl"));
@@ -561,7 +575,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void OpeningAGiftGivesWhatItHoldsAndThankYouSendsOneBack ()
 	{
-		Launch (ChatTests.DataWithAlliance (3));
+		Launch (ChatTests.DataWithAlliance ());
 		OpenGiftShop ();
 		int gold = Singleton<cData>.Instance.PlayerData.Gold;
 		int sent = Singleton<cData>.Instance.PlayerData.SendGiftCount;
@@ -581,7 +595,7 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void OpeningASupplyCountsItAsOpened ()
 	{
-		Launch (ChatTests.DataWithAlliance (3));
+		Launch (ChatTests.DataWithAlliance ());
 		OpenGiftShop ();
 		int opened = Singleton<cData>.Instance.PlayerData.SuppliesOpenedCount;
 		Do ("tap GiftCard_supply_1");
@@ -593,14 +607,14 @@ public class AllianceTests : GameTest
 	[Fact]
 	public void NoGiftIsOpenedPastTheDaysLimit ()
 	{
-		string data = ChatTests.DataWithAlliance (3);
+		string data = ChatTests.DataWithAlliance ();
 		SetPlayer (data, new Dictionary<string, object> { { "i557", 10 } });
 		Launch (data);
 		OpenGiftShop ();
 		Do ("tap GiftCard_gift_1");
 		Host.Run (1f);
 		Assert.NotNull (Find ("GiftCard_gift_1"));
-		Assert.NotNull (Dialog ());
+		Assert.Equal ("You can't open more packages today.", Dialog ());
 	}
 
 	[Fact]
@@ -615,7 +629,7 @@ public class AllianceTests : GameTest
 		Do ("tap sendGiftButton");
 		Host.Run (1f);
 		Assert.Equal (10, Singleton<cData>.Instance.PlayerData.SendGiftCount);
-		Assert.NotNull (Dialog ());
+		Assert.Equal ("You can't send more gifts today.", Dialog ());
 	}
 	#endregion
 }

@@ -27,11 +27,15 @@ public class ChatTests : GameTest
 		get { return Object.FindObjectOfType<rChat> (); }
 	}
 
-	/// <summary>The player Aldric as a member (rank 3) of the alliance Silver Hawks.</summary>
-	internal static string DataWithAlliance (int rank = 3)
+	/// <summary>The player Aldric as the leader of Silver Hawks, or as a member of Iron Wolves, as the server's alliance data has him.</summary>
+	internal static string DataWithAlliance (bool leader = false)
 	{
 		string data = CopyOfData ();
-		AllianceTests.SetPlayer (data, new Dictionary<string, object> { { "i451", "201" }, { "i452", "Silver Hawks" }, { "i484", rank }, { "i3457", 3 } });
+		if (leader) {
+			AllianceTests.SetPlayer (data, new Dictionary<string, object> { { "i451", "201" }, { "i452", "Silver Hawks" }, { "i484", 1 }, { "i3457", 3 } });
+		} else {
+			AllianceTests.SetPlayer (data, new Dictionary<string, object> { { "i451", "101" }, { "i452", "Iron Wolves" }, { "i484", 3 }, { "i3457", 2 } });
+		}
 		return data;
 	}
 
@@ -80,6 +84,33 @@ public class ChatTests : GameTest
 	}
 
 	[Fact]
+	public void AfterAFailedSendAndReconnectTheNextMessageIsTheOneShown ()
+	{
+		string data = CopyOfData ();
+		string file = Path.Combine (data, "chat", "set_message.json");
+		File.WriteAllText (file, "{\"i8\": \"5003\", \"s2\": \"E-500\"}");
+		Launch (data);
+		Do ("tap sliderButton");
+		Do ("type messageInputField First words");
+		Do ("tap sendButton");
+		Host.Run (1f);
+		Assert.DoesNotContain ("First words", Messages ());
+
+		File.WriteAllText (file, "{\"i8\": \"5005\"}");
+		Do ("tap ErrorDialog/actionButton");
+		Assert.True (Engine.RunUntil (() => Singleton<cLoading>.Instance.loadingPhase == kLoading.LOADING_PHASE.LoadingCompleted, 30f));
+		Host.Run (1f);
+		if (Singleton<cChat>.Instance.chatPanelState != ChatPanelState.Open) {
+			Do ("tap sliderButton");
+		}
+		Do ("type messageInputField Second words");
+		Do ("tap sendButton");
+		Host.Run (1f);
+		Assert.Contains ("Second words", Messages ());
+		Assert.DoesNotContain ("First words", Messages ());
+	}
+
+	[Fact]
 	public void NewMessagesArriveWithThePoll ()
 	{
 		string data = CopyOfData ();
@@ -88,7 +119,7 @@ public class ChatTests : GameTest
 		Assert.DoesNotContain ("Who wants to trade?", Messages ());
 
 		string file = Path.Combine (data, "chat", "get_messages.json");
-		File.WriteAllText (file, File.ReadAllText (file).Replace ("\"i372\": [", "\"i372\": [{\"i780\": \"chat_9\", \"i31\": \"Chachu\", \"i28\": 34, \"i371\": \"Who wants to trade?\", \"i59\": 1765599400.0},"));
+		File.WriteAllText (file, File.ReadAllText (file).Replace ("\"i372\": [", "\"i372\": [{\"i780\": \"chat_9\", \"i31\": \"Chachu\", \"i452\": \"\", \"i3457\": 0, \"i28\": 34, \"i3290\": 0, \"i371\": \"Who wants to trade?\", \"i3461\": 1, \"i59\": 1765599400.0},"));
 		Host.Run (7f);
 		Assert.Contains ("Who wants to trade?", Messages ());
 		Assert.Single (Messages (), "Who wants to trade?");
@@ -113,6 +144,22 @@ public class ChatTests : GameTest
 		Do ("tap globalTab");
 		Assert.Contains ("Anyone up for a raid tonight?", Messages ());
 		Assert.DoesNotContain ("Ready for war", Messages ());
+	}
+
+	[Fact]
+	public void UnreadAllianceMessagesShowOnTheClosedPanelUntilTheAllianceChannelIsSeen ()
+	{
+		Launch (DataWithAlliance ());
+		Assert.True (ChatRef.chatNotification.activeSelf);
+		Assert.Equal ("1", ChatRef.chatTextNotification.text);
+
+		Do ("tap sliderButton");
+		Assert.True (ChatRef.chatNotification.activeSelf);
+		Do ("tap allianceTab");
+		Assert.False (ChatRef.chatNotification.activeSelf);
+		Do ("tap sliderButton");
+		Host.Run (6f);
+		Assert.False (ChatRef.chatNotification.activeSelf);
 	}
 
 	[Fact]
@@ -164,7 +211,7 @@ public class ChatTests : GameTest
 	}
 
 	#region Context menu
-	/// <summary>Opens the panel and taps the message of the given player.</summary>
+	/// <summary>Opens the panel and taps the message of the given player (what the host's tap does on its button).</summary>
 	static void TapMessageOf (string username)
 	{
 		if (Singleton<cChat>.Instance.chatPanelState != ChatPanelState.Open) {
@@ -198,7 +245,7 @@ public class ChatTests : GameTest
 		Do ("type messageInputField Hello realm");
 		Do ("tap sendButton");
 		Host.Run (1f);
-		Singleton<cChat>.Instance.OpenContextMenu (Messages ().Count - 1);
+		TapMessageOf ("You");
 		Assert.False (ChatRef.contextMenu.gameObject.activeSelf);
 	}
 
@@ -244,12 +291,11 @@ public class ChatTests : GameTest
 	[Fact]
 	public void SupplyOnTheAllianceChannelSendsSuppliesToTheMember ()
 	{
-		Launch (DataWithAlliance (1));
+		Launch (DataWithAlliance (true));
 		int sent = Singleton<cData>.Instance.PlayerData.SuppliesSentCount;
 		Do ("tap sliderButton");
 		Do ("tap allianceTab");
-		AllianceUserCell cell = Find ("chatRef/messageList").GetComponentsInChildren<AllianceUserCell> ().First ();
-		cell.GetComponentInParent<eAllianceUserCell> ().SendMessage ("OnMessageClicked");
+		Find ("chatRef/messageList").GetComponentsInChildren<AllianceUserCell> ().First ().button.SendMessage ("OnClick");
 		rContextMenu buttons = ChatRef.contextMenu.GetComponent<rContextMenu> ();
 		Assert.True (buttons.supplyButton.activeSelf);
 		Assert.False (buttons.ignoreButton.activeSelf);
@@ -308,6 +354,140 @@ public class ChatTests : GameTest
 		Do ("tap actionCellController/cell/yesButton");
 		Host.Run (0.5f);
 		Assert.Equal ("You have already rerpoted this user", ChatRef.basicInfoCellController.cell.Message.text);
+	}
+	#endregion
+
+	#region Inbox
+	static UILabel HudNewsCount {
+		get { return Singleton<cHUD>.Instance.hudRefs.newsNotificationCount; }
+	}
+
+	[Fact]
+	public void TheInboxShowsMessagesNewsAndSystemNewsWithTheirUnreadCounts ()
+	{
+		Launch ();
+		Assert.Equal ("3", HudNewsCount.text);
+		Do ("tap inboxBtn");
+		Host.Run (1f);
+		Assert.True (Singleton<cInbox>.Instance.IsOpen);
+		Assert.Equal ("Raid", Label ("InboxCell_pm_2/titleLbl"));
+		Assert.Equal ("Welcome", Label ("InboxCell_pm_1/titleLbl"));
+		Assert.Equal ("Messages (2)", Label ("messagesTab/messagesTabLbl"));
+		Assert.Equal ("System (2)", Label ("systemNewsTab/systemNewsTabLbl"));
+
+		Do ("tap InboxCell_pm_2");
+		Assert.Equal ("Join our raid tomorrow at noon.", Label ("detailGrp/detailBodyLbl"));
+		Assert.Equal ("Chachu", Label ("detailGrp/detailFromLbl"));
+		Assert.Equal ("Messages (1)", Label ("messagesTab/messagesTabLbl"));
+		Assert.False (Find ("InboxCell_pm_2").GetComponent<rInboxCell> ().unreadIcon.activeSelf);
+
+		Do ("tap newsTab");
+		Assert.Equal ("You were attacked", Label ("InboxCell_n1/titleLbl"));
+		Do ("tap systemNewsTab");
+		Assert.Equal ("Server maintenance", Label ("InboxCell_0/titleLbl"));
+		Assert.Equal ("New event", Label ("InboxCell_1/titleLbl"));
+		Assert.Equal ("System", Label ("systemNewsTab/systemNewsTabLbl"));
+
+		Do ("tap Inbox(Clone)/closeBtn");
+		Assert.False (Singleton<cInbox>.Instance.IsOpen);
+		Assert.Equal ("2", HudNewsCount.text);
+	}
+
+	[Fact]
+	public void ReadNewsStaysReadWhenThePollBringsItAgain ()
+	{
+		Launch ();
+		Do ("tap inboxBtn");
+		Do ("tap newsTab");
+		Do ("tap InboxCell_n1");
+		Do ("tap Inbox(Clone)/closeBtn");
+		string count = HudNewsCount.text;
+		Host.Run (60f);
+		Assert.Equal (count, HudNewsCount.text);
+		Assert.Equal (0, Singleton<cInbox>.Instance.GetNewsUnreadCount ());
+	}
+
+	[Fact]
+	public void ReplyWritesBackToTheSender ()
+	{
+		Launch ();
+		Do ("tap inboxBtn");
+		Host.Run (1f);
+		Do ("tap InboxCell_pm_1");
+		Do ("tap detailGrp/replyBtn");
+		Assert.Equal ("Rowan", Find ("SendAllianceMessage(Clone)/to").GetComponent<UIInput> ().value);
+		Do ("type SendAllianceMessage(Clone)/subject Thanks");
+		Do ("type SendAllianceMessage(Clone)/body Glad to be here.");
+		Do ("tap SendAllianceMessage(Clone)/sendBtn");
+		Host.Run (1f);
+		Assert.Equal ("Your message has been sent.", Label ("CommonDialog/messageLabel"));
+		Assert.Null (Find ("SendAllianceMessage(Clone)/to"));
+		Assert.True (Singleton<cInbox>.Instance.IsOpen);
+	}
+
+	[Fact]
+	public void AMessageNeedsARecipientAndAnUnknownPlayerIsRefused ()
+	{
+		string data = CopyOfData ();
+		File.WriteAllText (Path.Combine (data, "inbox", "send_message.json"), "{\"i8\": \"5005\", \"i10\": \"5003\"}");
+		Launch (data);
+		Do ("tap inboxBtn");
+		Host.Run (1f);
+		Do ("tap Inbox(Clone)/newMessageBtn");
+		Do ("type SendAllianceMessage(Clone)/body Hello?");
+		Do ("tap SendAllianceMessage(Clone)/sendBtn");
+		Assert.Equal ("Write a message and who it is for.", Label ("CommonDialog/messageLabel"));
+		Do ("tap CommonDialog/okButton");
+
+		Do ("type SendAllianceMessage(Clone)/to Nobody");
+		Do ("tap SendAllianceMessage(Clone)/sendBtn");
+		Host.Run (1f);
+		Assert.NotNull (Find ("SendAllianceMessage(Clone)/to"));
+		Assert.Equal ("There is no player with that name.", Label ("CommonDialog/messageLabel"));
+	}
+
+	[Fact]
+	public void AKickMessageTakesThePlayerOutOfTheAlliance ()
+	{
+		string data = DataWithAlliance ();
+		string file = Path.Combine (data, "inbox", "get_messages.json");
+		File.WriteAllText (file, File.ReadAllText (file).Replace ("\"i441\": {", "\"i441\": {\"pm_9\": {\"i780\": \"pm_9\", \"i548\": \"Rowan\", \"i433\": \"Kicked\", \"i431\": \"You were removed from Iron Wolves.\", \"i430\": 1765599000, \"i435\": \"10\"},"));
+		Launch (data);
+		Assert.Equal ("Iron Wolves", Singleton<cHUD>.Instance.hudRefs.allianceNameLbl.text);
+		Do ("tap inboxBtn");
+		Host.Run (1f);
+		Do ("tap CommonDialog/okButton");
+		Assert.Null (Singleton<cData>.Instance.PlayerData.AllianceInfo.AllianceId);
+		Do ("tap Inbox(Clone)/closeBtn");
+		Assert.Equal ("No Alliance", Singleton<cHUD>.Instance.hudRefs.allianceNameLbl.text);
+		Assert.False (ChatRef.AllianceButton.activeSelf);
+	}
+	#endregion
+
+	#region Feedback
+	[Fact]
+	public void TheFeedbackBubbleCountsRepliesAndTheConversationOpensThroughTheHelpDesk ()
+	{
+		HelpDesk.HelpDeskService.shown = null;
+		HelpDesk.HelpDeskService.unreadReplies = 2;
+		Launch ();
+		Assert.True (Singleton<cHUD>.Instance.hudRefs.userFeedbackNotificationBubble.activeSelf);
+		Assert.Equal ("2", Singleton<cHUD>.Instance.hudRefs.userFeedbackNotificationCount.text);
+
+		Do ("tap userFeedbackBtn");
+		Assert.Equal ("conversation", HelpDesk.HelpDeskService.shown);
+		Assert.Equal ("Aldric", HelpDesk.HelpDeskService.userName);
+		Assert.False (Singleton<cHUD>.Instance.hudRefs.userFeedbackNotificationBubble.activeSelf);
+	}
+
+	[Fact]
+	public void FaqOpensThroughTheHelpDesk ()
+	{
+		HelpDesk.HelpDeskService.shown = null;
+		Launch ();
+		// The HUD layout has no FAQ button yet: the HUD's handler is called as its button would.
+		Find ("HUD").SendMessage ("FaqClicked");
+		Assert.Equal ("faqs", HelpDesk.HelpDeskService.shown);
 	}
 	#endregion
 }

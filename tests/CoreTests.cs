@@ -192,7 +192,7 @@ public class CoreTests : GameTest
 		Assert.Equal ("This player could not be found.", Label ("ErrorDialog/messageLabel"));
 		Assert.Equal ("Error code: E-3", Label ("ErrorDialog/errorCodeLabel"));
 
-		Singleton<cErrorHandler>.Instance.connectionError = false;
+		Singleton<cErrorHandler>.Instance.connectionError = false; // as the dialog's Reconnect does
 		Singleton<cServer>.Instance.SendGetRequest ("q/smart", d => { });
 		Host.Run (1f);
 		Assert.Equal ("Come back tomorrow.", Label ("ErrorDialog/messageLabel"));

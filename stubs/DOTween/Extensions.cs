@@ -212,3 +212,19 @@ namespace DG.Tweening
         }
     }
 }
+
+// DOTween's Kill and IsPlaying are extension methods that do nothing on a null tween. They stand in
+// the global namespace because a caller (IsoGestureController) names DG.Tweening types without its
+// using line.
+public static class DOTweenNullSafeExtensions
+{
+    public static void Kill(this DG.Tweening.Tween t, bool complete = false)
+    {
+        if (t != null) t.Kill(complete);
+    }
+
+    public static bool IsPlaying(this DG.Tweening.Tween t)
+    {
+        return t != null && t.Playing();
+    }
+}

@@ -121,12 +121,12 @@ namespace DG.Tweening
             LoopStarted();
         }
 
-        public bool IsPlaying()
+        internal bool Playing()
         {
             return !killed && playing && !isComplete;
         }
 
-        public void Kill(bool complete = false)
+        internal void Kill(bool complete = false)
         {
             if (killed) return;
             if (complete && !isComplete && LoopCount > 0) Goto(FullDuration);

@@ -65,6 +65,8 @@ namespace UnityEngine
         internal static void Reset()
         {
             isQuitRequested = false;
+            logMessageReceived = null;
+            logMessageReceivedThreaded = null;
             lastOpenedURL = null;
             targetFrameRate = -1;
             internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;

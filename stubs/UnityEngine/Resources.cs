@@ -104,7 +104,7 @@ namespace UnityEngine
             foreach (var (go, el) in nodes)
             {
                 if (el.TryGetProperty("values", out JsonElement values))
-                    foreach (JsonProperty p in values.EnumerateObject()) SetValue(go, p.Name, p.Value);
+                    foreach (JsonProperty p in values.EnumerateObject()) SetValue(go, root, p.Name, p.Value);
             }
             foreach (var (go, el) in nodes)
                 foreach (string eventName in new[] { "onClick", "onChange", "onSubmit" })
@@ -151,8 +151,19 @@ namespace UnityEngine
             return all.FirstOrDefault(x => x.FullName == name) ?? all.FirstOrDefault(x => x.Namespace == null) ?? all.FirstOrDefault(x => x.Namespace == "UnityEngine") ?? all.FirstOrDefault();
         }
 
-        static void SetValue(GameObject go, string member, JsonElement value)
+        static void SetValue(GameObject go, GameObject root, string member, JsonElement value)
         {
+            // "#path" names an object of this layout by its path from the root ("#" alone: the root).
+            if (value.ValueKind == JsonValueKind.String && value.GetString().StartsWith("#"))
+            {
+                string path = value.GetString().Substring(1);
+                GameObject node = path.Length == 0 ? root : root.transform.Find(path)?.gameObject;
+                foreach (Component c in go.components)
+                {
+                    FieldInfo f = c.GetType().GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    if (f != null) { f.SetValue(c, As(node, f.FieldType)); return; }
+                }
+            }
             const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
             foreach (Component c in go.components)
             {
