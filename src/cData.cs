@@ -83,6 +83,7 @@ public class cData : Singleton<cData>
 			data.Tournament = new mTournament(new Dictionary<string, object>());
 		}
 		LoadDeviceSettings();
+		Singleton<cGeneralSettings>.Instance.ApplyAudioSettings();
 	}
 
 	/// <summary>

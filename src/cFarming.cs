@@ -219,6 +219,7 @@ public class cFarming : Singleton<cFarming>
 			EmptyPlot (farmPlot);
 			Singleton<cIsoUI>.Instance.HarvestComplete (farmPlot);
 			Singleton<cHUD>.Instance.RefreshHudLabels ();
+			Singleton<cDominion>.Instance.Refresh ();
 		}, () => {
 			harvestingPlots.Remove (farmPlot);
 			Singleton<cIsoUI>.Instance.CancelHarvestBar (farmPlot);

@@ -31,7 +31,7 @@ public class cInbox : Singleton<cInbox>
 	private string openEntryId;
 	private List<object> systemNews = new List<object>();
 	/// <summary>
-	/// The poll replaces the news, so the ones read are remembered here.
+	/// The poll replaces the news, so the ones read are remembered here (for the loaded player).
 	/// </summary>
 	private HashSet<string> readNewsIds = new HashSet<string>();
 	private mPlayer loadedPlayer;
@@ -128,6 +128,7 @@ public class cInbox : Singleton<cInbox>
 			return;
 		}
 		loadedPlayer = player;
+		readNewsIds.Clear();
 		Dictionary<string, object> startDict = Singleton<cLoading>.Instance.ecResponseDict;
 		if (startDict == null)
 		{

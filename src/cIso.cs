@@ -151,6 +151,7 @@ public class cIso : Singleton<cIso>
 			UpdateNotificationIcons ();
 		}
 		Singleton<cDenizenMap>.Instance.CreateDenizens ();
+		Singleton<SNSLoader>.Instance.Hide ();
 	}
 
 	/// <summary>

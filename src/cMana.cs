@@ -17,7 +17,7 @@ public class cMana : Singleton<cMana>
 	{
 		rMana = Singleton<cBattleView>.Instance.rMana;
 		attackerManaCharge = Singleton<cBattleView>.Instance.AttackerPlayer.Mana;
-		defenderManaCharge = Singleton<cBattleView>.Instance.AttackerPlayer.Mana;
+		defenderManaCharge = Singleton<cBattleView>.Instance.DefenderPlayer.Mana;
 		InitManaSprite ();
 	}
 

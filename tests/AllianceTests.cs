@@ -134,6 +134,7 @@ public class AllianceTests : GameTest
 		Do ("tap createAllinaceRefs/createBtn");
 		Host.Run (1f);
 		Assert.Equal ("201", PlayersAlliance.AllianceId);
+		Assert.Equal (130, Singleton<cData>.Instance.PlayerData.Gems);
 		Assert.Equal ("Silver Hawks", PlayersAlliance.AllianceName);
 		Assert.Equal (kServer.GSV_GUILD_RANK_OWNER, PlayersAlliance.AllianceRank);
 		Assert.Equal (3, PlayersAlliance.AllianceSigil);
@@ -146,6 +147,7 @@ public class AllianceTests : GameTest
 		Assert.False (Manager.welcometoAllianceRef.gameObject.activeSelf);
 		Do ("tap commonView/closeBtn");
 		Assert.Equal ("Silver Hawks", HudAllianceName);
+		Assert.Equal ("130", Label ("diamonds"));
 	}
 
 	[Fact]

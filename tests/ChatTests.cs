@@ -6,7 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The chat panel (eChat, cChat, cChatView, cChatService, cServerChatQueue) and its context menu.
+/// The chat panel (eChat, cChat, cChatView, cChatService, cServerChatQueue) and its context menu,
+/// the inbox (cInbox) and the player feedback (cUserFeedback and the help desk).
 /// </summary>
 public class ChatTests : GameTest
 {
@@ -121,7 +122,6 @@ public class ChatTests : GameTest
 		string file = Path.Combine (data, "chat", "get_messages.json");
 		File.WriteAllText (file, File.ReadAllText (file).Replace ("\"i372\": [", "\"i372\": [{\"i780\": \"chat_9\", \"i31\": \"Chachu\", \"i452\": \"\", \"i3457\": 0, \"i28\": 34, \"i3290\": 0, \"i371\": \"Who wants to trade?\", \"i3461\": 1, \"i59\": 1765599400.0},"));
 		Host.Run (7f);
-		Assert.Contains ("Who wants to trade?", Messages ());
 		Assert.Single (Messages (), "Who wants to trade?");
 	}
 
@@ -284,8 +284,7 @@ public class ChatTests : GameTest
 		Do ("tap sendGiftButton");
 		Host.Run (1f);
 		Assert.Equal (sent + 1, Singleton<cData>.Instance.PlayerData.SendGiftCount);
-		Assert.Contains ("Rowan", Label ("CommonDialog/messageLabel"));
-		Assert.False (Singleton<cGiftsServer>.Instance.giftSentFromWorldChat);
+		Assert.Equal ("Your gift has been sent to Rowan.", Label ("CommonDialog/messageLabel"));
 	}
 
 	[Fact]

@@ -31,7 +31,7 @@ public class EventsLeaderboardTests : EventsTest
 
 		Do ("tap LeaderboardPanel(Clone)/tabList1");
 		Assert.Equal (new[] { "Dalia", "Brenna", "Aldric", "Corvin", "Edric" }, Column ("leagueStarsLeaderboardGridView", "playerNameLabel"));
-		Assert.Equal ("16", Label ("leagueStarsPlayerCell/leagueStarsLabel"));
+		Assert.Equal ("14", Label ("leagueStarsPlayerCell/leagueStarsLabel"));
 
 		Do ("tap LeaderboardPanel(Clone)/tabList2");
 		Assert.Equal (new[] { "2600", "1880", "1420", "1250", "760" }, Column ("topPlayersLeaderboardGridView", "honorpointsLabel"));

@@ -36,9 +36,11 @@ public abstract class EventsTest : GameTest
 		return dataFolder;
 	}
 
+	/// <summary>Frames at the host's pace, for up to 15 seconds of the clock (the game's timers follow it).</summary>
 	protected static void Until (Func<bool> done)
 	{
-		for (int i = 0; i < 100 && !done (); i++) {
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew ();
+		while (clock.Elapsed.TotalSeconds < 15 && !done ()) {
 			Host.Run (0.1f);
 		}
 		Assert.True (done (), "the expected effect did not come");
@@ -120,6 +122,19 @@ public class EventsLiveEventTests : EventsTest
 		Do ("tap rewardGemCloseButton");
 		Assert.False (Shown ("EventRewardDialog(Clone)"));
 		Assert.False (Shown ("ItemPackBoughtPanel(Clone)"));
+	}
+
+	[Fact]
+	public void TheHudCountsTheEventDownAndShowsWhenItHasEnded ()
+	{
+		Start (DataWith ("gu/f.json", start => {
+			start ["i3355"].AsObject ().Remove ("7002");
+			start ["i3355"] ["7001"] ["i5012"] = 4;
+		}));
+		Assert.True (Shown ("eventIcon/eventTimer"));
+		Until (() => Shown ("eventIcon/eventIconCompleteLbl"));
+		Assert.Equal ("Event Ended", Label ("eventIcon/eventIconCompleteLbl"));
+		Assert.False (Shown ("eventIcon/eventTimer"));
 	}
 
 	[Fact]

@@ -146,6 +146,22 @@ public class MarketTests : GameTest
 	}
 
 	[Fact]
+	public void APurchaseTheServerRefusesKeepsCountAndGoldAndSaysSo ()
+	{
+		string data = CopyOfData ();
+		Answer (data, "dp/f", "{\"i8\":\"5005\",\"i161\":\"5002\",\"i55\":\"{{5}}\"}");
+		Launch (data);
+		OpenWeapons ();
+		Do ("tap grid/item0");
+		Do ("tap MultiPurchaseDlg(Clone)/buyBtn");
+		Host.Run (1f);
+		Assert.Equal ("Oops!", Label ("CommonDialog/titleLabel"));
+		Assert.Equal ("10", Owned (0));
+		Assert.Equal (15400, Gold);
+		Assert.Equal (10, Singleton<cInventory>.Instance.GetInventorytemCount (6001, 6, null));
+	}
+
+	[Fact]
 	public void GoldShortOfThePriceOffersTheVaultThenTheGoldMarket ()
 	{
 		string data = DataWithPlayer (("i22", 300), ("i172", 500));
@@ -445,10 +461,15 @@ public class MarketTests : GameTest
 		Assert.Equal ("Energy Potion", Label ("rewardItemContainer/itemNameLabel"));
 		Do ("tap rewardItemCloseButton");
 		Assert.Null (Find ("ItemPackBoughtPanel(Clone)"));
-		Assert.NotNull (Find ("VipTierUpDialog(Clone)"));
 		Assert.Equal (330, Gems);
 		Assert.Equal (5, Singleton<cInventory>.Instance.GetInventorytemCount (6002, 6, null));
 		Assert.Null (Find ("marketMenu/itemPackIcon"));
+		Assert.Equal ("V2", Label ("VipTierUpDialog(Clone)/badgeNumber"));
+		Do ("tap VipTierUpDialog(Clone)/giftButton");
+		Host.Run (1f);
+		Assert.Null (Find ("VipTierUpDialog(Clone)"));
+		Assert.Null (Find ("Market(Clone)"));
+		Assert.NotNull (Find ("Gifts(Clone)"));
 	}
 
 	[Fact]
@@ -587,7 +608,12 @@ public class MarketTests : GameTest
 		Assert.Equal ("12", Label ("attackerArmySize_value"));
 		Assert.Equal ("18", Label ("attackerEquipmentUsed_value"));
 		Assert.Equal ("40", Label ("defenderArmySize_value"));
-		Assert.Equal (2, Find ("attackerGrid").transform.childCount);
+		Assert.Equal ("x10", Label ("attackerGrid/itemArmyInfo(Clone)/itemCount"));
+		Assert.Equal ("x8", Label ("attackerGrid/itemArmyInfo(Clone)(Clone)/itemCount"));
+		Do ("tap attackerGrid/itemArmyInfo(Clone)");
+		Assert.Equal ("Iron Sword", Label ("CrateItemInfo(Clone)/nameLabel"));
+		Do ("tap CrateItemInfo(Clone)/closeButton");
+		Assert.Null (Find ("CrateItemInfo(Clone)"));
 		Do ("tap helpButton");
 		Assert.NotNull (Find ("ArmyInfoDialog(Clone)/armyHelp"));
 		Do ("tap helpCloseButton");

@@ -1,0 +1,414 @@
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Raids and battle (issue 8): the raids view and its buttons, the battle loaded, its moves and
+/// end, the battle log, level up and the tutorial battle.
+/// </summary>
+public class BattleTests : GameTest
+{
+	/// <summary>Runs frames at the host's pace until done() or the time is up.</summary>
+	static bool Until (Func<bool> done, float seconds = 15f)
+	{
+		for (float t = 0; t < seconds; t += 0.5f) {
+			if (done ()) {
+				return true;
+			}
+			Host.Run (0.5f);
+		}
+		return done ();
+	}
+
+	/// <summary>A copy of the data whose start and poll answers have these player values.</summary>
+	static string DataWithPlayer (params (string key, object value)[] values)
+	{
+		string data = CopyOfData ();
+		foreach (string command in new[] { "gu/f", "poll/f" }) {
+			Change (data, command, answer => {
+				foreach (var (key, value) in values) {
+					if (command == "gu/f" || answer ["i4"].AsObject ().ContainsKey (key)) {
+						answer ["i4"] [key] = JsonValue.Create (value);
+					}
+				}
+			});
+		}
+		return data;
+	}
+
+	/// <summary>Changes one answer of a data folder: edit gets the answer's JSON and changes it.</summary>
+	static void Change (string data, string command, Action<JsonNode> edit)
+	{
+		string file = Path.Combine (data, command + ".json");
+		JsonNode answer = JsonNode.Parse (File.ReadAllText (file));
+		edit (answer);
+		File.WriteAllText (file, answer.ToJsonString ());
+	}
+
+	static cRaidsView Raids {
+		get { return Singleton<cRaidsView>.Instance; }
+	}
+
+	static mPlayer Player {
+		get { return Singleton<cData>.Instance.PlayerData; }
+	}
+
+	/// <summary>The opponent's card in front once a scan is over.</summary>
+	static string Opponent (string label)
+	{
+		return Label ("opponent/" + Raids.cachedEnemyGameObject + "/" + label);
+	}
+
+	/// <summary>HUD attack, then frames until the scan has shown the server's opponent.</summary>
+	static void OpenRaids ()
+	{
+		Do ("tap attackBtn");
+		Assert.True (Until (() => Singleton<cRaidsServer>.Instance.raidResponseReceived && Raids.rRaidsView != null && !Raids.scanningInProgress), "no opponent");
+	}
+
+	/// <summary>Opens the raids and attacks the opponent; frames until the battle view is up.</summary>
+	static void StartBattle ()
+	{
+		OpenRaids ();
+		Do ("tap opponent/attackBtn");
+		Assert.True (Until (() => Find ("BattlePrefab(Clone)") != null && !Singleton<cBattleView>.Instance.IsAttackInProgress), "no battle");
+	}
+
+	/// <summary>How many of a side's mana gems are lit.</summary>
+	static int LitMana (bool mine)
+	{
+		rMana mana = Singleton<cBattleView>.Instance.rMana;
+		return Array.FindAll (mine ? mana.myMana : mana.enemyMana, gem => gem.GetComponent<UISprite> ().color == Color.white).Length;
+	}
+
+	static bool BattleEndShown ()
+	{
+		GameObject done = Find ("battleEndDoneBtn");
+		return done != null && done.GetComponent<UIButton> ().enabled;
+	}
+
+	[Fact]
+	public void AttackOnTheHudAsksTheServerForOpponentsAndShowsTheFirst ()
+	{
+		Launch ();
+		OpenRaids ();
+		Assert.True (Singleton<cRaids>.Instance.isOpen);
+		Assert.Null (Find ("HUD/hudContainer"));
+		Assert.Equal ("Grimbold", Opponent ("enemyName"));
+		Assert.Equal ("5", Opponent ("level"));
+		Assert.Equal ("40", Opponent ("army"));
+		Assert.Equal ("+12", Opponent ("hpWin"));
+		Assert.Equal ("-6", Opponent ("hpLose"));
+		Assert.Equal ("+30", Opponent ("xp"));
+		Assert.Equal ("Grimbold", Singleton<cRaids>.Instance.playerToAttack);
+		Assert.Equal ("Aldric", Label ("RaidsPrefab(Clone)/playerName"));
+		Assert.Equal ("7/10", Label ("staminaLbl"));
+		Assert.Equal ("12", Label ("levelLbl"));
+	}
+
+	[Fact]
+	public void TabsSwitchBetweenRaidsAndWarButNotWhileScanning ()
+	{
+		Launch ();
+		Do ("tap attackBtn");
+		Do ("tap warsBtn");
+		Assert.Equal (cRaidsView.CurrentTab.Raids, Raids.currentTab);
+		Assert.True (Until (() => !Raids.scanningInProgress));
+
+		Do ("tap warsBtn");
+		Assert.Equal (cRaidsView.CurrentTab.War, Raids.currentTab);
+		Assert.Equal ("tabSelected", Find ("warsBtn").GetComponent<UIButton> ().normalSprite);
+		Assert.Equal ("tabUnselected", Find ("raidsBtn").GetComponent<UIButton> ().normalSprite);
+		Assert.True (Raids.rRaidsView.noWarBg.activeSelf);
+		Do ("tap raidsBtn");
+		Assert.Equal (cRaidsView.CurrentTab.Raids, Raids.currentTab);
+		Assert.Equal ("tabSelected", Find ("raidsBtn").GetComponent<UIButton> ().normalSprite);
+		Assert.False (Raids.rRaidsView.noWarBg.activeSelf);
+	}
+
+	[Fact]
+	public void RaidsButtonsScanAgainOpenLeaderboardAltarAndSkillsAndCloseCloses ()
+	{
+		Launch ();
+		OpenRaids ();
+		Do ("tap scanBtn");
+		Assert.True (Raids.scanningInProgress);
+		Assert.True (Until (() => !Raids.scanningInProgress));
+		Assert.Equal ("Grimbold", Opponent ("enemyName"));
+
+		Do ("tap honourBtn");
+		Assert.True (Until (() => Find ("LeaderboardPanel(Clone)") != null));
+		Assert.False (Raids.isRaidsViewEnable);
+		if (Find ("ChampionshipRewardPanel/closeButton") != null) {
+			Do ("tap ChampionshipRewardPanel/closeButton");
+		}
+		Do ("tap LeaderboardPanel(Clone)/closeButton");
+		Assert.Null (Find ("LeaderboardPanel(Clone)"));
+		Assert.True (Raids.isRaidsViewEnable);
+
+		Do ("tap leaderTextureFrame");
+		Assert.NotNull (Find ("AltarMainPanel(Clone)"));
+		Do ("key escape");
+		Assert.Null (Find ("AltarMainPanel(Clone)"));
+
+		Do ("tap skillsButton");
+		Assert.True (Singleton<cStats>.Instance.isOpen);
+		Do ("key escape");
+
+		Do ("tap closebtn");
+		Assert.False (Singleton<cRaids>.Instance.isOpen);
+		Assert.Null (Find ("RaidsPrefab(Clone)"));
+		Assert.NotNull (Find ("HUD/hudContainer"));
+	}
+
+	[Fact]
+	public void LowReputationShowsTheLowReputationDialogInsteadOfTheRaids ()
+	{
+		// 30% of the cap 600 is 180.
+		Launch (DataWithPlayer (("i26", 179)));
+		Do ("tap attackBtn");
+		Assert.Equal ("Sorry", Label ("CommonDialog/titleLabel"));
+		Assert.Equal ("Your reputation is too low to raid. Wait for it to recover.", Label ("CommonDialog/messageLabel"));
+		Assert.Null (Find ("RaidsPrefab(Clone)"));
+		Assert.False (Singleton<cRaids>.Instance.isOpen);
+		Do ("tap CommonDialog/okButton");
+		Assert.Null (Find ("CommonDialog/okButton"));
+	}
+
+	[Fact]
+	public void NoArmyRefusesTheRaidsAndOkOpensTheSoldiersMarket ()
+	{
+		Launch (DataWithPlayer (("i15", 0)));
+		Do ("tap attackBtn");
+		Assert.Equal ("You need an army to battle.", Label ("CommonDialog/messageLabel"));
+		Assert.Null (Find ("RaidsPrefab(Clone)"));
+		Do ("tap CommonDialog/okButton");
+		Assert.True (Singleton<cMarket>.Instance.isOpen);
+	}
+
+	[Fact]
+	public void AttackLoadsTheBattleAndShowsBothArmiesWithHeroesAndMana ()
+	{
+		Launch ();
+		StartBattle ();
+		mBattle battle = Singleton<cBattle>.Instance.battleData;
+		Assert.Equal ("battle-1", battle.BattleUID);
+		Assert.Equal (3, battle.AttackerPlayer.HeroDic.Count);
+		Assert.Equal (3, battle.DefenderPlayer.HeroDic.Count);
+		Assert.Equal ("Shadow Mage", battle.DefenderPlayer.LeaderSlot.BattleHero.GetHeroName ());
+		Assert.Equal (3, battle.AttackerPlayer.Mana);
+		Assert.Equal (4, battle.DefenderPlayer.Mana);
+		Assert.Equal (250, battle.BattleStake.Battle_Win_Coins);
+
+		Assert.Equal ("Aldric", Label ("attackerNameLbl"));
+		Assert.Equal ("Grimbold", Label ("defenderNameLbl"));
+		Assert.Equal ("500/500", Label ("attackerHealthLbl"));
+		Assert.Equal ("500/500", Label ("defenderHealthLbl"));
+		Assert.Equal ("Army Attacks: 3/3", Label ("myArmyTurn"));
+		Assert.Equal ("Hero Attacks: 2/2", Label ("myHeroTurn"));
+		Assert.Equal ("30", Label ("Attacker_Frost Maiden/attack"));
+		Assert.Equal ("4", Label ("Defender_Shadow Mage/manaCostLbl"));
+		Assert.NotNull (Find ("Defender_Stone Guard"));
+		Assert.NotNull (Find ("Defender_Flame Knight"));
+		Assert.NotNull (Find ("Attacker_Flame Knight"));
+		Assert.NotNull (Find ("Attacker_Stone Guard"));
+		Assert.Equal (3, LitMana (true));
+		Assert.Equal (4, LitMana (false));
+		Assert.False (Raids.isRaidsViewEnable);
+	}
+
+	[Fact]
+	public void ArmyAttackSendsTheMoveAndAWinningStepEndsTheBattleWithItsRewards ()
+	{
+		Launch ();
+		StartBattle ();
+		Do ("tap armyAttackBtn");
+		Assert.True (Until (BattleEndShown), "no battle end");
+		Assert.Equal (1, Singleton<cBattleStepHelper>.Instance.BattleStepsCounter);
+		Assert.Equal ("440/500", Label ("attackerHealthLbl"));
+		Assert.Equal ("0/500", Label ("defenderHealthLbl"));
+		Assert.Equal ("250", Label ("battleEndCoinsLbl"));
+		Assert.Equal ("900", Label ("battleEndXpLbl"));
+		Assert.Equal ("+12", Label ("battleEndHonorPointsLbl"));
+		Assert.True (Find ("battleEndDialogParent(Clone)").GetComponent<rBattleEnd> ().battleEndWonDialog.activeSelf);
+		Assert.Equal (15650, Player.Gold);
+		Assert.Equal (1262, Player.HonourPts);
+		Assert.Equal (6, Player.Stamina);
+	}
+
+	[Fact]
+	public void HeroAttackSendsTheHerosSlotAndPlaysTheAnswersStep ()
+	{
+		Launch ();
+		StartBattle ();
+		Do ("tap Attacker_Flame Knight/heroTex");
+		Assert.True (Until (BattleEndShown), "no battle end");
+		Assert.Equal ("500/500", Label ("attackerHealthLbl"));
+		Assert.Equal ("0/500", Label ("defenderHealthLbl"));
+	}
+
+	[Fact]
+	public void ASpellSpendsTheHerosManaAndAGradeOneHeroCannotCast ()
+	{
+		Launch ();
+		StartBattle ();
+		Do ("tap Attacker_Flame Knight/skillButtonBg");
+		Host.Run (1f);
+		Assert.Equal (0, Singleton<cBattleStepHelper>.Instance.BattleStepsCounter);
+		Assert.False (Singleton<cBattleAnimationWire>.Instance.castSpell);
+
+		Do ("tap Attacker_Frost Maiden/skillButtonBg");
+		Assert.True (Until (BattleEndShown), "no battle end");
+		Assert.Equal (0, LitMana (true));
+		Assert.Equal (1, Singleton<cBattleStepHelper>.Instance.BattleStepsCounter);
+	}
+
+	[Fact]
+	public void AStepThatDoesNotEndGoesToTheDefenderAndThePlayersDefence ()
+	{
+		string data = CopyOfData ();
+		Change (data, "battle_v4/my_move", a => {
+			a ["i3133"] ["i3128"] ["i3080"] = "5003";
+			a ["i3133"] ["i3128"] ["i3155"] = "5003";
+			a ["i3133"] ["i3128"] ["i3105"] = 120;
+			a ["i3133"] ["i3128"] ["i3103"] = 380;
+		});
+		Launch (data);
+		StartBattle ();
+		Do ("tap Attacker_Flame Knight/heroTex");
+		Assert.True (Until (() => Singleton<cBattleStepHelper>.Instance.Mode == cBattleStepHelper.TurnMode.AttackerSelection), "no defender move");
+		Assert.Equal ("380/500", Label ("defenderHealthLbl"));
+		Assert.Equal ("Hero Attacks: 1/2", Singleton<cBattleView>.Instance.rBattle.myHeroTurn.text);
+		Assert.NotNull (Find ("Attacker_Frost Maiden/defendTag"));
+		Do ("tap Attacker_Frost Maiden/heroTex");
+		Assert.True (Until (BattleEndShown), "no battle end");
+		Assert.Equal ("0/500", Label ("defenderHealthLbl"));
+		Assert.True (Find ("battleEndDialogParent(Clone)").GetComponent<rBattleEnd> ().battleEndWonDialog.activeSelf);
+	}
+
+	[Fact]
+	public void FleeAsksFirstCloseStaysAndContinueLeavesBackToTheRaids ()
+	{
+		Launch ();
+		StartBattle ();
+		Do ("tap fleeBtn");
+		Assert.NotNull (Find ("fleeDialogBeforeFirstAttack"));
+		Assert.Equal ("Do you want to flee?", Label ("fleeDialogBeforeFirstAttack_Text"));
+		Do ("tap fleeCloseBtn");
+		Assert.Null (Find ("fleeDialogBeforeFirstAttack"));
+		Assert.True (Singleton<cBattle>.Instance.isOpen);
+
+		Do ("tap fleeBtn");
+		Do ("tap fleeContinueBtn");
+		Host.Run (1f);
+		Assert.False (Singleton<cBattle>.Instance.isOpen);
+		Assert.Null (Find ("BattlePrefab(Clone)"));
+		Assert.True (Raids.isRaidsViewEnable);
+		Assert.NotNull (Find ("RaidsPrefab(Clone)"));
+	}
+
+	[Fact]
+	public void DoneReturnsToTheRaidsWithTheStampAndTheLevelUpShowsItsRewards ()
+	{
+		Launch ();
+		StartBattle ();
+		Do ("tap armyAttackBtn");
+		Assert.True (Until (BattleEndShown), "no battle end");
+		Do ("tap battleEndDoneBtn");
+		Assert.Null (Find ("BattlePrefab(Clone)"));
+		Assert.True (Raids.isRaidsViewEnable);
+		Assert.True (Until (() => Find ("LevelUp(Clone)") != null), "no level up");
+		Assert.True (Raids.rRaidsView.lostStamp.activeSelf);
+		Assert.Equal ("You won the battle!", Label ("lostStampLbl"));
+		Assert.False (Raids.rRaidsView.attackBtn.isEnabled);
+
+		Assert.Equal (13, Player.Level);
+		Assert.Equal ("13", Label ("LevelUp(Clone)/lblLevelCount"));
+		Assert.Equal ("+5", Label ("LevelUp(Clone)/lblGemCount"));
+		Assert.Equal ("Farm Plot", Label ("UnlockedItem(Clone)/itemName"));
+		Do ("tap LevelUp(Clone)/closeBtn");
+		Host.Run (1f);
+		Assert.Null (Find ("LevelUp(Clone)"));
+		Assert.Equal ("15650", Label ("coinsLbl"));
+		Do ("tap closebtn");
+		Assert.Equal ("13", Label ("level"));
+		Assert.Equal ("15650", Label ("coins"));
+	}
+
+	[Fact]
+	public void SpendSkillsOnTheLevelUpOpensTheSkills ()
+	{
+		Launch (DataWithPlayer (("i34", 6300)));
+		Do ("tap attackBtn");
+		Assert.True (Until (() => Find ("LevelUp(Clone)") != null), "no level up");
+		Do ("tap spendBtn");
+		Assert.Null (Find ("LevelUp(Clone)"));
+		Assert.False (Singleton<cRaids>.Instance.isOpen);
+		Assert.True (Singleton<cStats>.Instance.isOpen);
+	}
+
+	[Fact]
+	public void BattleLogOpensWithItsTitleAndCloses ()
+	{
+		Launch ();
+		StartBattle ();
+		Do ("tap battleLogBtn");
+		Assert.NotNull (Find ("battleLogView"));
+		Assert.Equal ("Battle Log", Label ("battleLogView/titleLabel"));
+		Assert.Equal ("The battle begins.", Label ("battleLogView/introLabel"));
+		Do ("tap closeBattleLogBtn");
+		Assert.Null (Find ("battleLogView"));
+	}
+
+	[Fact]
+	public void InTheTutorialTheBattleUsesTheTutorialRequestAndItsHints ()
+	{
+		string data = DataWithPlayer (("i28", 1));
+		Change (data, "gr/f", a => a ["i71"] [0] ["i31"] = JsonNode.Parse ("{\"lang_english\": \"Grimbold\"}"));
+		StartServer (data);
+		Host.MakeScene ();
+		Engine.Step ();
+		Singleton<cData>.Instance.GameData.ServerIP = server.BaseUrl;
+		cTutorialNew tutorial = Singleton<cTutorialNew>.Instance;
+		Assert.True (Until (() => tutorial.IsTutorialStarted ()), "the tutorial did not start");
+		// The steps before the battle are other jobs': the tutorial is put at its battle step.
+		tutorial.tutorialStep = cTutorialNew.TUTORIAL_STEP.DoBattle;
+		tutorial.ExucuteTutorialStep ();
+		Do ("tap attackBtn");
+		Assert.True (Until (() => Find ("armyAssistantLbl") != null), "no tutorial battle");
+		Assert.Equal ("tutorial-1", Singleton<cBattle>.Instance.battleData.BattleUID);
+		Assert.Equal ("You", Label ("attackerNameLbl"));
+		Assert.Equal ("Grimbold", Label ("defenderNameLbl"));
+		Assert.Equal ("Attack with your army", Label ("armyAssistantLbl"));
+		Do ("tap fleeBtn");
+		Assert.Null (Find ("fleeDialogBeforeFirstAttack"));
+	}
+
+	[Fact]
+	public void NoStaminaOffersStaminaInsteadOfTheBattle ()
+	{
+		Launch (DataWithPlayer (("i16", 0)));
+		OpenRaids ();
+		Do ("tap opponent/attackBtn");
+		Host.Run (1f);
+		Assert.False (Singleton<cBattle>.Instance.isBattleActive);
+		Assert.Null (Find ("BattlePrefab(Clone)"));
+		Assert.Equal ("Refill Stamina", Label ("RefillDialog(Clone)/titleLabel"));
+	}
+
+	[Fact]
+	public void AFailedLoadAnswerShowsAnErrorAndNoBattle ()
+	{
+		string data = CopyOfData ();
+		File.WriteAllText (Path.Combine (data, "battle_v4/load_battle.json"), "{\"i8\":\"5003\",\"s2\":\"E-500\"}");
+		Launch (data);
+		OpenRaids ();
+		Do ("tap opponent/attackBtn");
+		Host.Run (2f);
+		Assert.False (Singleton<cBattle>.Instance.isOpen);
+		Assert.Null (Find ("BattlePrefab(Clone)"));
+		Assert.NotNull (Find ("ErrorDialog"));
+	}
+}
