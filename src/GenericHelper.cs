@@ -335,7 +335,6 @@ public static class GenericHelper
 		{
 		case kServer.TYPE_WEAPONS:
 		case kServer.TYPE_ARMOR:
-		case kServer.TYPE_VEHICLE:
 		case kServer.TYPE_BOOSTS:
 		case kServer.TYPE_CROPS:
 		case kServer.TYPE_SOLDIERS:

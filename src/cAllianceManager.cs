@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class cAllianceManager : Singleton<cAllianceManager>
 {
-	public const string LAYOUT = "AllianceManager";
+	public const string LAYOUT = "AllianceMenu";
 
 	/// <summary>
 	/// While true, an answer saying the player is in no alliance is explained with a dialog;
@@ -65,7 +65,7 @@ public class cAllianceManager : Singleton<cAllianceManager>
 		{
 			return false;
 		}
-		managerView = Object.Instantiate(Resources.Load(LAYOUT)) as GameObject;
+		managerView = Singleton<cViewCache>.Instance.GetView(LAYOUT);
 		managerView.transform.parent = Singleton<cHUD>.Instance.hudRefs.camera.transform;
 		managerView.transform.localPosition = Vector3.zero;
 		managerView.transform.localScale = Vector3.one;

@@ -81,6 +81,10 @@ public class cEventLeaderboardView : Singleton<cEventLeaderboardView>
 			float scale = (i == Singleton<cEvent>.Instance.eventIndex) ? 1.1f : 1f;
 			eventLeaderboardRef.eventLst[i].transform.localScale = new Vector3(scale, scale, 1f);
 		}
+		if (!isOpening)
+		{
+			ShowQualifiedTag();
+		}
 	}
 
 	/// <summary>
@@ -124,12 +128,18 @@ public class cEventLeaderboardView : Singleton<cEventLeaderboardView>
 	}
 
 	/// <summary>
-	/// The tag shows when the player has qualified in the current event, with their rank; the tabs'
-	/// badges follow the server's answer too.
+	/// The tabs' badges and the tag follow the server's answer.
 	/// </summary>
 	public void SetUserQualifiedTag()
 	{
 		SetEventLst(false);
+	}
+
+	/// <summary>
+	/// The tag shows when the player has qualified in the current event, with their rank.
+	/// </summary>
+	private void ShowQualifiedTag()
+	{
 		Dictionary<string, object> qualifiedDict = Singleton<cEventLeaderboard>.Instance.userQualifiedEventDict;
 		string eventId = Singleton<cEvent>.Instance.GetCurrentEvent().EventId;
 		bool isQualified = qualifiedDict != null && qualifiedDict.ContainsKey(eventId);

@@ -657,6 +657,9 @@ public class cIso : Singleton<cIso>
 			Singleton<cHUD>.Instance.EnableHud ();
 			return;
 		}
+		if (Singleton<cTutorialNew>.Instance.IsTutorialMode ()) {
+			Singleton<cTutorialNew>.Instance.ObjectPlacedOnIso ();
+		}
 		Singleton<cIsoUI>.Instance.PurchaseStart (item);
 		Singleton<SNSLoader>.Instance.Show (false);
 		Singleton<cMarketServer>.Instance.DoPurchase (item, Singleton<cData>.Instance.GameData.PurchaseFromVault, Mathf.Max (1, item.OwnedCount));

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using fastJSON;
 using UnityEngine;
@@ -148,10 +149,20 @@ public class cLoading : Singleton<cLoading>
 		Singleton<cTutorialNew>.Instance.ValidateTutorialState ();
 
 		if (Singleton<cTutorialNew>.Instance.IsTutorialMode ()) {
-			Singleton<cTutorialNew>.Instance.Open ();
+			StartCoroutine (OpenTutorial ());
 		} else {
 			GamePlayModeStart ();
 		}
+	}
+
+	/// <summary>
+	/// The new world resets its camera on the next frame; the tutorial's zoom starts after that.
+	/// </summary>
+	private IEnumerator OpenTutorial ()
+	{
+		yield return null;
+		Singleton<SNSLoader>.Instance.Hide ();
+		Singleton<cTutorialNew>.Instance.Open ();
 	}
 
 	/// <summary>

@@ -142,10 +142,18 @@ public class cPlayerPrefs : Singleton<cPlayerPrefs>
 		set { isHubMapOpenedPreviously = value; }
 	}
 
+	/// <summary>
+	/// Kept at once: the tutorial's end is saved when it is set.
+	/// </summary>
 	public bool IsTutorialCompleted
 	{
 		get { return isTutorialCompleted; }
-		set { isTutorialCompleted = value; }
+		set
+		{
+			isTutorialCompleted = value;
+			PlayerPrefs.SetInt(TUTORIAL_COMPLETED_KEY, value ? 1 : 0);
+			PlayerPrefs.Save();
+		}
 	}
 
 	public bool IsAutoDrinkEnable

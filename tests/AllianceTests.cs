@@ -75,7 +75,7 @@ public class AllianceTests : GameTest
 
 		Do ("tap commonView/closeBtn");
 		Assert.False (Singleton<cAllianceManager>.Instance.IsOpen);
-		Assert.Null (Find ("AllianceManager(Clone)"));
+		Assert.Null (Find ("AllianceMenu(Clone)"));
 		Assert.True (Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf);
 		Assert.Equal (ChatPanelState.Closed, Singleton<cChat>.Instance.chatPanelState);
 	}

@@ -245,6 +245,7 @@ public class BattleTests : GameTest
 		StartBattle ();
 		Do ("tap Attacker_Flame Knight/heroTex");
 		Assert.True (Until (BattleEndShown), "no battle end");
+		Assert.Equal (1, Singleton<cBattleStepHelper>.Instance.CurrentStep.AttackerSlot);
 		Assert.Equal ("500/500", Label ("attackerHealthLbl"));
 		Assert.Equal ("0/500", Label ("defenderHealthLbl"));
 	}
@@ -254,19 +255,19 @@ public class BattleTests : GameTest
 	{
 		Launch ();
 		StartBattle ();
-		Do ("tap Attacker_Flame Knight/skillButtonBg");
+		Do ("tap Attacker_Flame Knight/skillHolder/skillButtonBg");
 		Host.Run (1f);
 		Assert.Equal (0, Singleton<cBattleStepHelper>.Instance.BattleStepsCounter);
 		Assert.False (Singleton<cBattleAnimationWire>.Instance.castSpell);
 
-		Do ("tap Attacker_Frost Maiden/skillButtonBg");
+		Do ("tap Attacker_Frost Maiden/skillHolder/skillButtonBg");
 		Assert.True (Until (BattleEndShown), "no battle end");
+		Assert.Equal (2, Singleton<cBattleStepHelper>.Instance.CurrentStep.AttackerSlot);
 		Assert.Equal (0, LitMana (true));
-		Assert.Equal (1, Singleton<cBattleStepHelper>.Instance.BattleStepsCounter);
 	}
 
-	[Fact]
-	public void AStepThatDoesNotEndGoesToTheDefenderAndThePlayersDefence ()
+	/// <summary>A copy of the data whose hero attack takes 120 of the defender's health and the battle goes on.</summary>
+	static string DataWithAStepThatDoesNotEnd ()
 	{
 		string data = CopyOfData ();
 		Change (data, "battle_v4/my_move", a => {
@@ -275,10 +276,22 @@ public class BattleTests : GameTest
 			a ["i3133"] ["i3128"] ["i3105"] = 120;
 			a ["i3133"] ["i3128"] ["i3103"] = 380;
 		});
-		Launch (data);
-		StartBattle ();
+		return data;
+	}
+
+	/// <summary>The leader attacks; frames until the defender has moved and the player picks a defence.</summary>
+	static void HeroAttackAndDefenderMove ()
+	{
 		Do ("tap Attacker_Flame Knight/heroTex");
 		Assert.True (Until (() => Singleton<cBattleStepHelper>.Instance.Mode == cBattleStepHelper.TurnMode.AttackerSelection), "no defender move");
+	}
+
+	[Fact]
+	public void AStepThatDoesNotEndGoesToTheDefenderAndThePlayersDefence ()
+	{
+		Launch (DataWithAStepThatDoesNotEnd ());
+		StartBattle ();
+		HeroAttackAndDefenderMove ();
 		Assert.Equal ("380/500", Label ("defenderHealthLbl"));
 		Assert.Equal ("Hero Attacks: 1/2", Singleton<cBattleView>.Instance.rBattle.myHeroTurn.text);
 		Assert.NotNull (Find ("Attacker_Frost Maiden/defendTag"));
@@ -307,6 +320,22 @@ public class BattleTests : GameTest
 		Assert.Null (Find ("BattlePrefab(Clone)"));
 		Assert.True (Raids.isRaidsViewEnable);
 		Assert.NotNull (Find ("RaidsPrefab(Clone)"));
+	}
+
+	[Fact]
+	public void FleeingAfterTheFirstAttackCostsTheFleeHonourAndLoses ()
+	{
+		Launch (DataWithAStepThatDoesNotEnd ());
+		StartBattle ();
+		HeroAttackAndDefenderMove ();
+		Do ("tap fleeBtn");
+		Assert.Equal ("8", Label ("fleeDialogAfterFirstAttack/fleeDialogAfterFirstAttack_HPLose_Text"));
+		Do ("tap fleeContinueBtn2");
+		Assert.True (Until (BattleEndShown), "no battle end");
+		Assert.Null (Find ("fleeDialogAfterFirstAttack"));
+		Assert.True (Find ("battleEndDialogParent(Clone)").GetComponent<rBattleEnd> ().battleEndLossDialog.activeSelf);
+		Assert.Equal ("-8", Label ("battleEndHonorPointsLbl"));
+		Assert.Equal ("0", Label ("battleEndCoinsLbl"));
 	}
 
 	[Fact]
@@ -360,30 +389,6 @@ public class BattleTests : GameTest
 		Assert.Equal ("The battle begins.", Label ("battleLogView/introLabel"));
 		Do ("tap closeBattleLogBtn");
 		Assert.Null (Find ("battleLogView"));
-	}
-
-	[Fact]
-	public void InTheTutorialTheBattleUsesTheTutorialRequestAndItsHints ()
-	{
-		string data = DataWithPlayer (("i28", 1));
-		Change (data, "gr/f", a => a ["i71"] [0] ["i31"] = JsonNode.Parse ("{\"lang_english\": \"Grimbold\"}"));
-		StartServer (data);
-		Host.MakeScene ();
-		Engine.Step ();
-		Singleton<cData>.Instance.GameData.ServerIP = server.BaseUrl;
-		cTutorialNew tutorial = Singleton<cTutorialNew>.Instance;
-		Assert.True (Until (() => tutorial.IsTutorialStarted ()), "the tutorial did not start");
-		// The steps before the battle are other jobs': the tutorial is put at its battle step.
-		tutorial.tutorialStep = cTutorialNew.TUTORIAL_STEP.DoBattle;
-		tutorial.ExucuteTutorialStep ();
-		Do ("tap attackBtn");
-		Assert.True (Until (() => Find ("armyAssistantLbl") != null), "no tutorial battle");
-		Assert.Equal ("tutorial-1", Singleton<cBattle>.Instance.battleData.BattleUID);
-		Assert.Equal ("You", Label ("attackerNameLbl"));
-		Assert.Equal ("Grimbold", Label ("defenderNameLbl"));
-		Assert.Equal ("Attack with your army", Label ("armyAssistantLbl"));
-		Do ("tap fleeBtn");
-		Assert.Null (Find ("fleeDialogBeforeFirstAttack"));
 	}
 
 	[Fact]

@@ -11,6 +11,12 @@ public class EventsLeaderboardTests : EventsTest
 		Do ("tap ChampionshipRewardPanel/closeButton");
 	}
 
+	/// <summary>The scouted town's owner is named as asked, so that a test can tell whom it scouted.</summary>
+	static string ScoutEchoesTheName (string data)
+	{
+		return Change (data, "gui/f.json", answer => answer ["i4"] ["i31"] = "{{1}}");
+	}
+
 	static string TournamentRunning (bool joined)
 	{
 		return DataWith ("gu/f.json", start => {
@@ -67,7 +73,7 @@ public class EventsLeaderboardTests : EventsTest
 	[Fact]
 	public void PreviousWinnersAreListedAndOneIsScouted ()
 	{
-		Start ();
+		Start (ScoutEchoesTheName (CopyOfData ()));
 		OpenLeaderboard ();
 		Do ("tap joinScreenPreviousWinnersButton");
 		Assert.Equal ("Silver", Label ("ChampionshipWinnersPanel/leagueTypeLabel"));
@@ -75,8 +81,8 @@ public class EventsLeaderboardTests : EventsTest
 		Assert.Equal ("60", Label ("winner2/prizeLabel"));
 
 		Do ("tap winner2/scoutButton");
-		Until (() => Singleton<cData>.Instance.GameData.IsSpyMode);
-		Assert.True (Shown ("SpyHUD(Clone)"));
+		Until (() => Shown ("SpyHUD(Clone)/playerNameLabel"));
+		Assert.Equal ("Fenna", Label ("SpyHUD(Clone)/playerNameLabel"));
 	}
 
 	[Fact]
@@ -132,9 +138,9 @@ public class EventsLeaderboardTests : EventsTest
 	}
 
 	[Fact]
-	public void AJoinedPlayerSeesTheirChampionshipGroupAndRank ()
+	public void AJoinedPlayerSeesTheirChampionshipGroupAndRankAndScoutsARival ()
 	{
-		Start (TournamentRunning (true));
+		Start (ScoutEchoesTheName (TournamentRunning (true)));
 		OpenLeaderboard ();
 		Assert.Equal ("Bronze", Label ("championshipTypeLabel"));
 		Assert.Equal ("50", Label ("firstValueLabel"));
@@ -142,5 +148,9 @@ public class EventsLeaderboardTests : EventsTest
 		Assert.Equal (new[] { "Brenna", "Corvin", "Aldric", "Edric" }, Column ("leagueLeaderboardGridView", "playerNameLabel"));
 		Assert.Equal ("3.", Label ("leagueLeaderboardPlayerCell/serialNumberLabel"));
 		Assert.Equal ("1250", Label ("leagueLeaderboardPlayerCell/honorpointsLabel"));
+
+		Do ("tap leagueLeaderboardGridView/LeagueLeaderboardCell(Clone)/scoutButton");
+		Until (() => Shown ("SpyHUD(Clone)/playerNameLabel"));
+		Assert.Equal ("Brenna", Label ("SpyHUD(Clone)/playerNameLabel"));
 	}
 }

@@ -66,6 +66,27 @@ public class EventsQuestsGoalsTests : EventsTest
 	}
 
 	[Fact]
+	public void AGoalOpensAtItsLevelAndCountsAsNewOnTheHud ()
+	{
+		string data = DataWith ("job/perform_job.json", answer => answer ["i4"] ["i34"] = 6300);
+		Start (Change (data, "lu/f.json", answer => answer ["i4"] ["i28"] = 20));
+		Do ("tap goals");
+		Do ("tap GoalsPanel/closeButton");
+		OpenFirstQuest ();
+		Do ("tap questButton");
+		Until (() => Shown ("LevelUp(Clone)/closeBtn"));
+		Do ("tap LevelUp(Clone)/closeBtn");
+		Do ("tap HubHUD(Clone)/topHUD/closeButton");
+		Until (() => Shown ("goalsNotificationCount"));
+		Assert.Equal ("1", Label ("goalsNotificationCount"));
+
+		Do ("tap goals");
+		Assert.Equal ("Win 20 raids", Label ("goal6/nameLabel"));
+		Assert.True (Shown ("goal6/newIcon"));
+		Assert.False (Shown ("goal1/newIcon"));
+	}
+
+	[Fact]
 	public void AVerifiedEmailReachesTheEmailGoalWhenTheAnnouncementCloses ()
 	{
 		Start (DataWith ("gu/f.json", start => start ["i4"] ["i695"] = "2"));
@@ -115,7 +136,7 @@ public class EventsQuestsGoalsTests : EventsTest
 		Assert.True (Shown ("AnnouncementDialog(Clone)"));
 	}
 
-	[Fact (Skip = "needs the buff icon template: a child cachedBuffIcon (UISprite, UIButton, rBuff, eBuff; inactive; children countLbl, glowImg, nameImg, nameLbl) in Resources/BattlePrefab.json")]
+	[Fact]
 	public void AHerosBuffInBattleShowsItsTurnsLeftAndATapShowsItsName ()
 	{
 		Start (DataWith ("battle_v4/my_move.json", answer => {

@@ -76,6 +76,7 @@ public class EventsLiveEventTests : EventsTest
 		Do ("tap EventLeaderboard/eventLst1");
 		Assert.Equal ("Frost Festival", Label ("EventLeaderboard/titleLbl"));
 		Assert.Equal ("Starts in", Label ("EventLeaderboard/timeDesLbl"));
+		Assert.False (Shown ("eventQualifiedTag"));
 		Assert.Equal ("Frost Maiden", Label ("eventPrizeName0"));
 		Assert.Equal ("Gems", Label ("eventPrizeName1"));
 		Assert.Equal ("x 300", Label ("eventPrizeCount1"));

@@ -17,6 +17,14 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset ();
 		Engine.PrefsPath = null;
+		// The game's static state, as a new start of the app has it.
+		IsoGestureController.isoViewReloaded = false;
+		IsoGestureController.scaleToMin = false;
+		cAppCrashes.isExceptionProcessed = false;
+		foreach (System.Reflection.FieldInfo field in typeof (cViewStack).GetFields (System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)) {
+			(field.GetValue (null) as UnityEngine.Events.UnityEvent)?.RemoveAllListeners ();
+		}
+		eContextMenu.onSendGiftButtonClicked.RemoveAllListeners ();
 	}
 
 	/// <summary>The server's default data folder, copied so that a test may change it.</summary>
@@ -31,9 +39,11 @@ public abstract class GameTest : IDisposable
 		return target;
 	}
 
-	protected void StartServer (string dataFolder = null)
+	/// <summary>The server answering from the first of the folders that has an answer (default: data).</summary>
+	protected void StartServer (params string[] dataFolders)
 	{
-		server = GameServerHost.Start (0, dataFolder ?? Path.Combine (AppContext.BaseDirectory, "data"));
+		string data = Path.Combine (AppContext.BaseDirectory, "data");
+		server = GameServerHost.Start (0, dataFolders.Length == 0 || dataFolders [0] == null ? new[] { data } : dataFolders);
 	}
 
 	/// <summary>Makes the scene and runs frames until the hub is loaded.</summary>

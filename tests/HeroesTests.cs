@@ -262,6 +262,22 @@ public class HeroesTests : GameTest
 	}
 
 	[Fact]
+	public void AssigningAChampionToAnotherSlotSwapsTheTwo ()
+	{
+		string data = CopyOfData ();
+		Answer (data, "altar_of_heroes/assign_champion", "{\"i8\": \"5005\", \"i2007\": {\"i2005\": \"h5\", \"i2001\": \"h2\", \"i2002\": \"h1\"}, \"i3384\": {\"i2005\": \"h1\", \"i2001\": \"h2\", \"i2002\": \"h5\"}}");
+		OpenAltar (data);
+		Do ("tap assignButton");
+		Do ("tap championCardList2");
+		TapHero ("h1");
+		Host.Run (5f);
+		Assert.Equal ("Stone Guard", Label ("ChampionsPanel(Clone)/championCardList0/championNameLabel"));
+		Assert.Equal ("Flame Knight", Label ("ChampionsPanel(Clone)/championCardList2/championNameLabel"));
+		Assert.Equal ("h5", Player.Leader.HeroInstanceID);
+		Assert.Equal ("h1", Player.RightHand.HeroInstanceID);
+	}
+
+	[Fact]
 	public void EnhancingWithAFeederShowsTheCostAndTheResult ()
 	{
 		OpenAltar ();

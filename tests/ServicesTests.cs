@@ -15,7 +15,6 @@ using Xunit;
 public class ServicesTests : GameTest
 {
 	RecordingProxy proxy;
-	readonly bool crashLatch = cAppCrashes.isExceptionProcessed;
 
 	public ServicesTests ()
 	{
@@ -27,7 +26,6 @@ public class ServicesTests : GameTest
 		EtceteraAndroid.ScheduledNotifications.Clear ();
 		EtceteraAndroid.CancelledNotifications.Clear ();
 		CrittercismAndroid.HandledExceptions.Clear ();
-		cAppCrashes.isExceptionProcessed = false;
 	}
 
 	/// <summary>Launch as GameTest does, with every request of the game going through the proxy.</summary>
@@ -50,7 +48,6 @@ public class ServicesTests : GameTest
 	public override void Dispose ()
 	{
 		proxy?.Dispose ();
-		cAppCrashes.isExceptionProcessed = crashLatch;
 		base.Dispose ();
 	}
 

@@ -19,10 +19,6 @@ public class WorldTownTests : GameTest
 		get { return Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf; }
 	}
 
-	static float ObjectDialogY {
-		get { return Singleton<cHUD>.Instance.hudRefs.isoDlgObjTapped.transform.localPosition.y; }
-	}
-
 	void LaunchTown (string dataFolder = null)
 	{
 		Launch (dataFolder);
@@ -35,7 +31,7 @@ public class WorldTownTests : GameTest
 	{
 		LaunchTown ();
 		Do ("tap tavern_p1001");
-		Assert.Equal (-120f, ObjectDialogY, 1);
+		Assert.Same (Placed ("p1001"), Singleton<cIso>.Instance.SelectedItem);
 		Assert.Equal ("Tavern", Label ("isoDlgObjTapped/caption"));
 		Assert.NotNull (Find ("isoDlgObjTapped/sellBtn/sellBtnUIButton"));
 		Assert.Matches ("^\\d+m( \\d+s)?$", Label ("TimeBar(Clone)/barLblWidget"));

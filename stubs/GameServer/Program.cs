@@ -1,4 +1,6 @@
-// Stand-in for the game's server: answers every request with <dataFolder>/<command>.json.
+// Stand-in for the game's server: answers every request with <dataFolder>/<command>.json, from the
+// first of its data folders that has that file (data-newplayer holds only a new player's own
+// answers and goes in front of data: GameServer 8642 data-newplayer data).
 //
 // What a data file must hold so the game accepts the answer (cErrorHandler.GetValidatedDictionary,
 // cServerHelper.ValidateData):
@@ -30,7 +32,9 @@ public static class GameServerHost
     public const int DefaultPort = 8642;
     public const string SignatureSalt = "SIGNATURE_SALT_PLACEHOLDER";
 
-    public static RunningServer Start(int port, string dataFolder)
+    // Several folders: a request is answered from the first that has its command's file (a folder of
+    // a player's own answers in front of the default data).
+    public static RunningServer Start(int port, params string[] dataFolders)
     {
         if (port == 0)
         {
@@ -39,7 +43,7 @@ public static class GameServerHost
             port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
         }
-        return new RunningServer(port, ResolveFolder(dataFolder));
+        return new RunningServer(port, Array.ConvertAll(dataFolders, ResolveFolder));
     }
 
     public static string ResolveFolder(string dataFolder)
@@ -64,14 +68,8 @@ public static class GameServerHost
         return body + "signature=" + Convert.ToHexString(hash).ToLowerInvariant();
     }
 
-    // The data file answering a request path, as a path relative to the data folder, or null.
-    public static string FindCommandFile(string dataFolder, string requestPath)
-    {
-        return FindCommandFile(dataFolder, requestPath, out _);
-    }
-
-    // The same, with the path's segments that follow the command (user id, item id, ...).
-    public static string FindCommandFile(string dataFolder, string requestPath, out string[] arguments)
+    // The full path of the file answering, with the path's segments that follow the command (user id, item id, ...).
+    public static string FindCommandFile(string[] dataFolders, string requestPath, out string[] arguments)
     {
         arguments = new string[0];
         string[] parts = requestPath.Split('/', StringSplitOptions.RemoveEmptyEntries);
@@ -84,10 +82,13 @@ public static class GameServerHost
             if (Array.Exists(command, s => s == ".." || s == "." || s.Contains('\\')))
                 continue;
             string relative = string.Join("/", command) + ".json";
-            if (File.Exists(Path.Combine(dataFolder, relative)))
+            foreach (string dataFolder in dataFolders)
             {
-                arguments = Array.ConvertAll(parts[(start + n)..], Uri.UnescapeDataString);
-                return relative;
+                if (File.Exists(Path.Combine(dataFolder, relative)))
+                {
+                    arguments = Array.ConvertAll(parts[(start + n)..], Uri.UnescapeDataString);
+                    return Path.Combine(dataFolder, relative);
+                }
             }
         }
         return null;
@@ -97,13 +98,14 @@ public static class GameServerHost
     {
         private readonly HttpListener listener = new HttpListener();
         public int Port { get; }
-        public string DataFolder { get; }
+        public string DataFolder { get { return DataFolders[0]; } }
+        public string[] DataFolders { get; }
         public string BaseUrl { get { return "http://127.0.0.1:" + Port + "/"; } }
 
-        internal RunningServer(int port, string dataFolder)
+        internal RunningServer(int port, string[] dataFolders)
         {
             Port = port;
-            DataFolder = dataFolder;
+            DataFolders = dataFolders;
             listener.Prefixes.Add(BaseUrl);
             listener.Start();
             Task.Run(Loop);
@@ -129,7 +131,7 @@ public static class GameServerHost
         private void Answer(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
-            string file = FindCommandFile(DataFolder, path, out string[] arguments);
+            string file = FindCommandFile(DataFolders, path, out string[] arguments);
             string body;
             int status = 200;
             if (file == null)
@@ -144,7 +146,7 @@ public static class GameServerHost
                 // "{{name}}" stands for the field of that name in a posted form.
                 string posted = new StreamReader(context.Request.InputStream).ReadToEnd();
                 var form = System.Web.HttpUtility.ParseQueryString(posted);
-                body = Regex.Replace(File.ReadAllText(Path.Combine(DataFolder, file)).Trim(), @"\{\{(\w+)\}\}", m =>
+                body = Regex.Replace(File.ReadAllText(file).Trim(), @"\{\{(\w+)\}\}", m =>
                     int.TryParse(m.Groups[1].Value, out int n) ? (n < arguments.Length ? arguments[n] : "") : form[m.Groups[1].Value] ?? "");
                 if (!body.Contains("signature="))
                     body = Sign(body);
@@ -180,15 +182,19 @@ public static class Program
     public static int Main(string[] args)
     {
         int port = args.Length > 0 ? int.Parse(args[0]) : GameServerHost.DefaultPort;
-        string folder = GameServerHost.ResolveFolder(args.Length > 1 ? args[1] : null);
-        if (!Directory.Exists(folder))
+        string[] folders = args.Length > 1 ? args[1..] : new string[] { null };
+        folders = Array.ConvertAll(folders, GameServerHost.ResolveFolder);
+        foreach (string folder in folders)
         {
-            Console.Error.WriteLine("data folder not found: " + folder);
-            return 1;
+            if (!Directory.Exists(folder))
+            {
+                Console.Error.WriteLine("data folder not found: " + folder);
+                return 1;
+            }
         }
-        using (GameServerHost.RunningServer server = GameServerHost.Start(port, folder))
+        using (GameServerHost.RunningServer server = GameServerHost.Start(port, folders))
         {
-            Console.WriteLine("game server stand-in on " + server.BaseUrl + " answering from " + folder);
+            Console.WriteLine("game server stand-in on " + server.BaseUrl + " answering from " + string.Join(", ", folders));
             ManualResetEventSlim stop = new ManualResetEventSlim();
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
             AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Set();

@@ -61,7 +61,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (Transform t in RootTransforms.ToArray()) DestroyNow(t.gameObject);
+            // What the destroyed objects make while they go (a singleton asked for in OnDestroy) goes too.
+            for (int round = 0; round < 10 && RootTransforms.Count > 0; round++)
+                foreach (Transform t in RootTransforms.ToArray()) DestroyNow(t.gameObject);
             RootTransforms.Clear();
             live.Clear(); startQueue.Clear(); destroyQueue.Clear();
             Coroutines.running.Clear();
