@@ -25,7 +25,8 @@ public class cZone : Singleton<cZone>
         }
         else
         {
-            LoadZoneMap();
+            // The zone map opens once the server has answered with the user's jobs.
+            Singleton<cZoneServer>.Instance.GetQuestData(currentZone.ItemID);
         }
     }
 

@@ -25,6 +25,7 @@ public abstract class GameTest : IDisposable
 			(field.GetValue (null) as UnityEngine.Events.UnityEvent)?.RemoveAllListeners ();
 		}
 		eContextMenu.onSendGiftButtonClicked.RemoveAllListeners ();
+		DG.Tweening.DOTween.defaultAutoPlay = DG.Tweening.AutoPlay.All;
 	}
 
 	/// <summary>The server's default data folder, copied so that a test may change it.</summary>
