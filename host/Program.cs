@@ -1,7 +1,7 @@
 // The start: Unity's part and no more. It makes the scene (the object with eAppState and the
 // objects the game finds with FindObjectOfType, from their layouts), runs frames at 30 per second,
-// and reads commands from standard input: tap PATH, type PATH TEXT, key escape, wait SECONDS,
-// pause, resume, screen, quit.
+// and reads commands from standard input: tap PATH, type PATH TEXT, key escape, drag X1 Y1 X2 Y2,
+// pinch SCALE, wait SECONDS, pause, resume, screen, quit.
 using System;
 using System.IO;
 using System.Linq;
@@ -77,8 +77,24 @@ public static class Host
 				Engine.PressKey (KeyCode.Escape);
 			}
 			break;
+		case "drag":
+			float[] ends = Array.ConvertAll (rest.Split (' ', StringSplitOptions.RemoveEmptyEntries), Number);
+			Vector2 from = new Vector2 (ends [0], ends [1]), to = new Vector2 (ends [2], ends [3]);
+			for (int i = 0; i <= 11; i++) {
+				Feed (Finger (0, Vector2.Lerp (from, to, Mathf.Min (i, 10) / 10f), i));
+			}
+			break;
+		case "pinch":
+			float factor = Number (rest);
+			Vector2 centre = new Vector2 (Screen.width / 2f, Screen.height / 2f);
+			float start = 200f * Mathf.Max (1f, 1f / factor);
+			for (int i = 0; i <= 11; i++) {
+				Vector2 half = new Vector2 (start * Mathf.Lerp (1f, factor, Mathf.Min (i, 10) / 10f) / 2f, 0f);
+				Feed (Finger (0, centre - half, i), Finger (1, centre + half, i));
+			}
+			break;
 		case "wait":
-			Run (float.Parse (rest, System.Globalization.CultureInfo.InvariantCulture));
+			Run (Number (rest));
 			return;
 		case "pause":
 			Engine.Pause (true);
@@ -95,7 +111,7 @@ public static class Host
 			Application.Quit ();
 			break;
 		default:
-			Console.WriteLine ("commands: tap PATH, type PATH TEXT, key escape, wait SECONDS, pause, resume, screen, quit");
+			Console.WriteLine ("commands: tap PATH, type PATH TEXT, key escape, drag X1 Y1 X2 Y2, pinch SCALE, wait SECONDS, pause, resume, screen, quit");
 			break;
 		}
 		Run (0.5f);
@@ -108,6 +124,25 @@ public static class Host
 			Engine.Step (1f / 30f);
 			Thread.Sleep (5);
 		}
+	}
+
+	static float Number (string text)
+	{
+		return float.Parse (text, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	// A finger of a gesture's frame: it begins at frame 0, moves in frames 1 to 10 and ends at 11.
+	static Touch Finger (int id, Vector2 position, int frame)
+	{
+		return new Touch { fingerId = id, position = position, phase = frame == 0 ? TouchPhase.Began : frame > 10 ? TouchPhase.Ended : TouchPhase.Moved };
+	}
+
+	// One frame with these touches on the screen.
+	static void Feed (params Touch[] touches)
+	{
+		Engine.Touch (touches);
+		Engine.Step (1f / 30f);
+		Thread.Sleep (5);
 	}
 
 	// An object by its path from a root ("UI Root/HUD/moreBtn"), or the first active object whose

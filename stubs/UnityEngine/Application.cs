@@ -191,8 +191,9 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; set; }
         public static Vector3 acceleration => Vector3.zero;
-        public static Touch[] touches => new Touch[0];
-        public static int touchCount => 0;
+        static Touch[] pendingTouches = new Touch[0], current = new Touch[0];
+        public static Touch[] touches => (Touch[])current.Clone();
+        public static int touchCount => current.Length;
         public static bool multiTouchEnabled { get; set; } = true;
         public static bool touchSupported => true;
         public static bool anyKey => down.Count > 0;
@@ -209,9 +210,10 @@ namespace UnityEngine
         public static float GetAxis(string name) => 0f;
 
         internal static void Press(KeyCode key) => pending.Add(key);
-        internal static void BeginFrame() { down.Clear(); down.UnionWith(pending); pending.Clear(); }
-        internal static void EndFrame() => down.Clear();
-        internal static void Reset() { pending.Clear(); down.Clear(); mousePosition = Vector3.zero; }
+        internal static void Feed(Touch[] fed) => pendingTouches = fed;
+        internal static void BeginFrame() { down.Clear(); down.UnionWith(pending); pending.Clear(); current = pendingTouches; pendingTouches = new Touch[0]; }
+        internal static void EndFrame() { down.Clear(); current = new Touch[0]; }
+        internal static void Reset() { pending.Clear(); down.Clear(); pendingTouches = current = new Touch[0]; mousePosition = Vector3.zero; }
     }
 
     public enum KeyCode

@@ -76,6 +76,7 @@ namespace UnityEngine
         }
 
         public static void PressKey(KeyCode key) => Input.Press(key);
+        public static void Touch(params Touch[] touches) => Input.Feed(touches);
 
         public static void Pause(bool paused)
         {
