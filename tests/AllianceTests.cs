@@ -11,28 +11,8 @@ using Xunit;
 /// </summary>
 public class AllianceTests : GameTest
 {
-	/// <summary>Sets values in the player's data of the start answer (gu/f.json, "i4"), and of the poll's answer where it sends them too.</summary>
-	internal static void SetPlayer (string dataFolder, Dictionary<string, object> values)
-	{
-		foreach (string command in new[] { "gu/f", "poll/f" }) {
-			string file = Path.Combine (dataFolder, command + ".json");
-			JsonNode answer = JsonNode.Parse (File.ReadAllText (file));
-			foreach (KeyValuePair<string, object> value in values) {
-				if (command == "gu/f" || answer ["i4"].AsObject ().ContainsKey (value.Key)) {
-					answer ["i4"] [value.Key] = JsonValue.Create (value.Value);
-				}
-			}
-			File.WriteAllText (file, answer.ToJsonString ());
-		}
-	}
-
 	static string HudAllianceName {
 		get { return Singleton<cHUD>.Instance.hudRefs.allianceNameLbl.text; }
-	}
-
-	static void SetAnswer (string dataFolder, string command, string json)
-	{
-		File.WriteAllText (Path.Combine (dataFolder, command + ".json"), json);
 	}
 
 	static rAllianceManager Manager {
@@ -154,7 +134,7 @@ public class AllianceTests : GameTest
 	public void AnEmptyNameIsRefusedWithoutAsking ()
 	{
 		string data = CopyOfData ();
-		SetAnswer (data, "guild/create", "{\"i8\": \"5003\", \"s2\": \"E-500\"}");
+		Answer (data, "guild/create", "{\"i8\": \"5003\", \"s2\": \"E-500\"}");
 		Launch (data);
 		OpenAlliances ();
 		Do ("tap createTab");
@@ -170,7 +150,7 @@ public class AllianceTests : GameTest
 	public void ATakenNameIsRefusedByTheServer ()
 	{
 		string data = CopyOfData ();
-		SetAnswer (data, "guild/create", "{\"i8\": \"5005\", \"i483\": \"5002\"}");
+		Answer (data, "guild/create", "{\"i8\": \"5005\", \"i483\": \"5002\"}");
 		Launch (data);
 		OpenAlliances ();
 		Do ("tap createTab");
@@ -186,7 +166,7 @@ public class AllianceTests : GameTest
 	public void CreatingNeedsTheGemsItCosts ()
 	{
 		string data = CopyOfData ();
-		SetPlayer (data, new Dictionary<string, object> { { "i17", 40 } });
+		SetPlayer (data, ("i17", 40));
 		Launch (data);
 		OpenAlliances ();
 		Do ("tap createTab");
@@ -286,7 +266,7 @@ public class AllianceTests : GameTest
 	public void AFullAllianceRefusesTheJoin ()
 	{
 		string data = CopyOfData ();
-		SetAnswer (data, "guild/join", "{\"i8\": \"5005\", \"i517\": \"5002\"}");
+		Answer (data, "guild/join", "{\"i8\": \"5005\", \"i517\": \"5002\"}");
 		Launch (data);
 		OpenAlliances ();
 		Do ("tap SearchAllianceCell_101/infoBtn");
@@ -447,7 +427,7 @@ public class AllianceTests : GameTest
 	public void ARefusedKickKeepsTheMember ()
 	{
 		string data = ChatTests.DataWithAlliance (true);
-		SetAnswer (data, "guild/kick", "{\"i8\": \"5005\", \"i503\": \"5002\"}");
+		Answer (data, "guild/kick", "{\"i8\": \"5005\", \"i503\": \"5002\"}");
 		Launch (data);
 		OpenAlliances ();
 		Do ("tap MyAllianceMemberCell_Rowan/moreBtnGo");
@@ -473,7 +453,7 @@ public class AllianceTests : GameTest
 	public void BeingKickedShowsOnTheHudOnceThePlayerKnows ()
 	{
 		string data = ChatTests.DataWithAlliance ();
-		SetAnswer (data, "guild/get_my_guild", "{\"i8\": \"5005\", \"i525\": \"5002\"}");
+		Answer (data, "guild/get_my_guild", "{\"i8\": \"5005\", \"i525\": \"5002\"}");
 		Launch (data);
 		Directory.Delete (Path.Combine (data, "guild", "get_my_guild"), true);
 		OpenAlliances ();
@@ -610,7 +590,7 @@ public class AllianceTests : GameTest
 	public void NoGiftIsOpenedPastTheDaysLimit ()
 	{
 		string data = ChatTests.DataWithAlliance ();
-		SetPlayer (data, new Dictionary<string, object> { { "i557", 10 } });
+		SetPlayer (data, ("i557", 10));
 		Launch (data);
 		OpenGiftShop ();
 		Do ("tap GiftCard_gift_1");
@@ -623,7 +603,7 @@ public class AllianceTests : GameTest
 	public void NoGiftIsSentPastTheDaysLimit ()
 	{
 		string data = CopyOfData ();
-		SetPlayer (data, new Dictionary<string, object> { { "i550", 10 } });
+		SetPlayer (data, ("i550", 10));
 		Launch (data);
 		Do ("tap sliderButton");
 		UserCell cell = Find ("chatRef/messageList").GetComponentsInChildren<UserCell> ().First (c => c.username.text == "Rowan");

@@ -10,49 +10,8 @@ using Xunit;
 /// </summary>
 public class BattleTests : GameTest
 {
-	/// <summary>Runs frames at the host's pace until done() or the time is up.</summary>
-	static bool Until (Func<bool> done, float seconds = 15f)
-	{
-		for (float t = 0; t < seconds; t += 0.5f) {
-			if (done ()) {
-				return true;
-			}
-			Host.Run (0.5f);
-		}
-		return done ();
-	}
-
-	/// <summary>A copy of the data whose start and poll answers have these player values.</summary>
-	static string DataWithPlayer (params (string key, object value)[] values)
-	{
-		string data = CopyOfData ();
-		foreach (string command in new[] { "gu/f", "poll/f" }) {
-			Change (data, command, answer => {
-				foreach (var (key, value) in values) {
-					if (command == "gu/f" || answer ["i4"].AsObject ().ContainsKey (key)) {
-						answer ["i4"] [key] = JsonValue.Create (value);
-					}
-				}
-			});
-		}
-		return data;
-	}
-
-	/// <summary>Changes one answer of a data folder: edit gets the answer's JSON and changes it.</summary>
-	static void Change (string data, string command, Action<JsonNode> edit)
-	{
-		string file = Path.Combine (data, command + ".json");
-		JsonNode answer = JsonNode.Parse (File.ReadAllText (file));
-		edit (answer);
-		File.WriteAllText (file, answer.ToJsonString ());
-	}
-
 	static cRaidsView Raids {
 		get { return Singleton<cRaidsView>.Instance; }
-	}
-
-	static mPlayer Player {
-		get { return Singleton<cData>.Instance.PlayerData; }
 	}
 
 	/// <summary>The opponent's card in front once a scan is over.</summary>
@@ -407,7 +366,7 @@ public class BattleTests : GameTest
 	public void AFailedLoadAnswerShowsAnErrorAndNoBattle ()
 	{
 		string data = CopyOfData ();
-		File.WriteAllText (Path.Combine (data, "battle_v4/load_battle.json"), "{\"i8\":\"5003\",\"s2\":\"E-500\"}");
+		Answer (data, "battle_v4/load_battle", "{\"i8\":\"5003\",\"s2\":\"E-500\"}");
 		Launch (data);
 		OpenRaids ();
 		Do ("tap opponent/attackBtn");

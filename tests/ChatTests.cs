@@ -33,9 +33,9 @@ public class ChatTests : GameTest
 	{
 		string data = CopyOfData ();
 		if (leader) {
-			AllianceTests.SetPlayer (data, new Dictionary<string, object> { { "i451", "201" }, { "i452", "Silver Hawks" }, { "i484", 1 }, { "i3457", 3 } });
+			SetPlayer (data, ("i451", "201"), ("i452", "Silver Hawks"), ("i484", 1), ("i3457", 3));
 		} else {
-			AllianceTests.SetPlayer (data, new Dictionary<string, object> { { "i451", "101" }, { "i452", "Iron Wolves" }, { "i484", 3 }, { "i3457", 2 } });
+			SetPlayer (data, ("i451", "101"), ("i452", "Iron Wolves"), ("i484", 3), ("i3457", 2));
 		}
 		return data;
 	}
@@ -180,7 +180,7 @@ public class ChatTests : GameTest
 	public void ABanFromTheServerLocksTheGlobalInputUntilItEnds ()
 	{
 		string data = CopyOfData ();
-		File.WriteAllText (Path.Combine (data, "chat", "set_message.json"), "{\"i8\": \"5005\", \"i449\": 3}");
+		Answer (data, "chat/set_message", "{\"i8\": \"5005\", \"i449\": 3}");
 		Launch (data);
 		Do ("tap sliderButton");
 		int before = Messages ().Count;
@@ -200,7 +200,7 @@ public class ChatTests : GameTest
 	public void AMessageTheServerTakesForSpamIsNotShown ()
 	{
 		string data = CopyOfData ();
-		File.WriteAllText (Path.Combine (data, "chat", "set_message.json"), "{\"i8\": \"5005\", \"i368\": \"5002\"}");
+		Answer (data, "chat/set_message", "{\"i8\": \"5005\", \"i368\": \"5002\"}");
 		Launch (data);
 		Do ("tap sliderButton");
 		Do ("type messageInputField Buy gems cheap");
@@ -340,7 +340,7 @@ public class ChatTests : GameTest
 	public void ReportingTwiceIsRefusedByTheServer ()
 	{
 		string data = CopyOfData ();
-		File.WriteAllText (Path.Combine (data, "chat", "chat_report_user.json"), "{\"i8\": \"5005\", \"i3342\": \"5002\"}");
+		Answer (data, "chat/chat_report_user", "{\"i8\": \"5005\", \"i3342\": \"5002\"}");
 		Launch (data);
 		TapMessageOf ("DeathStroke");
 		Do ("tap reportButton");
@@ -428,7 +428,7 @@ public class ChatTests : GameTest
 	public void AMessageNeedsARecipientAndAnUnknownPlayerIsRefused ()
 	{
 		string data = CopyOfData ();
-		File.WriteAllText (Path.Combine (data, "inbox", "send_message.json"), "{\"i8\": \"5005\", \"i10\": \"5003\"}");
+		Answer (data, "inbox/send_message", "{\"i8\": \"5005\", \"i10\": \"5003\"}");
 		Launch (data);
 		Do ("tap inboxBtn");
 		Host.Run (1f);

@@ -97,19 +97,12 @@ public class CoreTests : GameTest
 	{
 		dataFolder = Path.Combine (Path.GetTempPath (), "coredata-" + Guid.NewGuid ().ToString ("N"));
 		foreach (var file in files) {
-			Answer (file.command, file.answer);
+			Answer (dataFolder, file.command, file.answer);
 		}
 		StartServer (dataFolder);
 		proxy = new RecordingProxy (server.BaseUrl);
 		Singleton<cData>.Instance.GameData.ServerIP = proxy.BaseUrl;
 		Singleton<cData>.Instance.GameData.SessionId = "s-42";
-	}
-
-	void Answer (string command, string answer)
-	{
-		string path = Path.Combine (dataFolder, command + ".json");
-		Directory.CreateDirectory (Path.GetDirectoryName (path));
-		File.WriteAllText (path, answer);
 	}
 
 	/// <summary>
@@ -216,7 +209,7 @@ public class CoreTests : GameTest
 		Assert.Equal ("Retry", Label ("ErrorDialog/actionButton/actionLabel"));
 		Assert.Equal (2, Singleton<cServer>.Instance.serverRequestQueue.Count);
 
-		Answer ("q/busy", "{\"i8\":\"5005\",\"v\":\"busy\"}");
+		Answer (dataFolder, "q/busy", "{\"i8\":\"5005\",\"v\":\"busy\"}");
 		Do ("tap ErrorDialog/actionButton");
 		Assert.True (Engine.RunUntil (() => answers.Count == 2, 10f));
 		Assert.Equal (new [] { "busy", "next" }, answers);
@@ -231,7 +224,7 @@ public class CoreTests : GameTest
 	{
 		string data = CopyOfData ();
 		string start = File.ReadAllText (Path.Combine (data, "gu", "f.json"));
-		File.WriteAllText (Path.Combine (data, "gu", "f.json"), "{\"i8\":\"5003\",\"s2\":\"E-187\"}");
+		Answer (data, "gu/f", "{\"i8\":\"5003\",\"s2\":\"E-187\"}");
 		StartServer (data);
 		proxy = new RecordingProxy (server.BaseUrl);
 		Host.MakeScene ();
@@ -244,7 +237,7 @@ public class CoreTests : GameTest
 		Assert.Equal ("Reconnect", Label ("ErrorDialog/actionButton/actionLabel"));
 		Assert.Empty (proxy.To ("/error_log"));
 
-		File.WriteAllText (Path.Combine (data, "gu", "f.json"), start);
+		Answer (data, "gu/f", start);
 		Do ("tap ErrorDialog/actionButton");
 		Assert.True (Engine.RunUntil (() => Singleton<cLoading>.Instance.loadingPhase == kLoading.LOADING_PHASE.LoadingCompleted, 30f));
 		Assert.Equal (2, proxy.To ("/gu/f").Count);

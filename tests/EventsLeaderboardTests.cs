@@ -14,12 +14,12 @@ public class EventsLeaderboardTests : EventsTest
 	/// <summary>The scouted town's owner is named as asked, so that a test can tell whom it scouted.</summary>
 	static string ScoutEchoesTheName (string data)
 	{
-		return Change (data, "gui/f.json", answer => answer ["i4"] ["i31"] = "{{1}}");
+		return Change (data, "gui/f", answer => answer ["i4"] ["i31"] = "{{1}}");
 	}
 
 	static string TournamentRunning (bool joined)
 	{
-		return DataWith ("gu/f.json", start => {
+		return DataWith ("gu/f", start => {
 			start ["i3469"] ["i3473"] = 7200;
 			if (joined) {
 				start ["i4"] ["i3462"] = "1";
@@ -31,7 +31,7 @@ public class EventsLeaderboardTests : EventsTest
 	[Fact]
 	public void LeaderboardButtonShowsEachTabFromTheServer ()
 	{
-		Start ();
+		LaunchTown ();
 		OpenLeaderboard ();
 		Assert.Equal ("Bronze", Label ("joinChampionshipLeagueContainer/leagueLabel"));
 
@@ -54,7 +54,7 @@ public class EventsLeaderboardTests : EventsTest
 	[Fact]
 	public void LeaguesInfoShowsEachLeagueAndTurnsACardToItsDivisions ()
 	{
-		Start ();
+		LaunchTown ();
 		OpenLeaderboard ();
 		Do ("tap joinLeaguesInfoButton");
 		Assert.Equal ("Bronze", Label ("leagueInfoList0/leagueInfoCard/leagueNameLabel"));
@@ -73,7 +73,7 @@ public class EventsLeaderboardTests : EventsTest
 	[Fact]
 	public void PreviousWinnersAreListedAndOneIsScouted ()
 	{
-		Start (ScoutEchoesTheName (CopyOfData ()));
+		LaunchTown (ScoutEchoesTheName (CopyOfData ()));
 		OpenLeaderboard ();
 		Do ("tap joinScreenPreviousWinnersButton");
 		Assert.Equal ("Silver", Label ("ChampionshipWinnersPanel/leagueTypeLabel"));
@@ -88,7 +88,7 @@ public class EventsLeaderboardTests : EventsTest
 	[Fact]
 	public void AChampionshipRewardIsClaimedFromTheServer ()
 	{
-		Start ();
+		LaunchTown ();
 		Do ("tap leaderboardsBtn");
 		Until (() => Shown ("ChampionshipRewardPanel/claimableRewardsContainer/claimButton"));
 		Assert.Equal ("You placed 2 in Bronze!", Label ("winnerPlaceDetailLabel"));
@@ -107,7 +107,7 @@ public class EventsLeaderboardTests : EventsTest
 	[Fact]
 	public void AnUnclaimedChampionshipRewardLeavesTheLeaderboardButtonGlowing ()
 	{
-		Start ();
+		LaunchTown ();
 		OpenLeaderboard ();
 		Assert.Equal (230, Player.Gems);
 		Assert.True (Singleton<cHUD>.Instance.hudRefs.claimChampionshipRewardIcon.gameObject.activeSelf);
@@ -116,7 +116,7 @@ public class EventsLeaderboardTests : EventsTest
 	[Fact]
 	public void BeforeTheChampionshipTheJoinScreenCountsDownToGoToRaids ()
 	{
-		Start (DataWith ("gu/f.json", start => start ["i3469"] ["i3474"] = 2));
+		LaunchTown (DataWith ("gu/f", start => start ["i3469"] ["i3474"] = 2));
 		OpenLeaderboard ();
 		Assert.Equal ("III", Label ("joinChampionshipLeagueContainer/leagueSubCategoryLabel"));
 		Assert.Equal ("Championship starts in", Label ("championshipStartLabel"));
@@ -130,7 +130,7 @@ public class EventsLeaderboardTests : EventsTest
 	[Fact]
 	public void GoToRaidsClosesTheLeaderboardForTheRaids ()
 	{
-		Start (TournamentRunning (false));
+		LaunchTown (TournamentRunning (false));
 		OpenLeaderboard ();
 		Do ("tap goToRaidsButton");
 		Assert.False (Shown ("LeaderboardPanel(Clone)"));
@@ -140,7 +140,7 @@ public class EventsLeaderboardTests : EventsTest
 	[Fact]
 	public void AJoinedPlayerSeesTheirChampionshipGroupAndRankAndScoutsARival ()
 	{
-		Start (ScoutEchoesTheName (TournamentRunning (true)));
+		LaunchTown (ScoutEchoesTheName (TournamentRunning (true)));
 		OpenLeaderboard ();
 		Assert.Equal ("Bronze", Label ("championshipTypeLabel"));
 		Assert.Equal ("50", Label ("firstValueLabel"));

@@ -20,7 +20,7 @@ public class EventsQuestsGoalsTests : EventsTest
 	[Fact]
 	public void AQuestShowsItsProgressFromTheServerAndAnAttemptMovesItOn ()
 	{
-		Start (DataWith ("gu/f.json", start => start ["i3386"] = JsonNode.Parse ("{\"i3152\":{\"8001\":{\"i3137\":1,\"i3138\":0}}}")));
+		LaunchTown (DataWith ("gu/f", start => start ["i3386"] = JsonNode.Parse ("{\"i3152\":{\"8001\":{\"i3137\":1,\"i3138\":0}}}")));
 		OpenFirstQuest ();
 		Assert.Equal ("Desert Bandits", Label ("normalQuestStrip/questName"));
 		Assert.Equal ("25%", Label ("normalQuestStrip/questProgressLabel"));
@@ -33,7 +33,7 @@ public class EventsQuestsGoalsTests : EventsTest
 	[Fact]
 	public void AFinishedQuestShowsItsRewardAndGoesToTheAltar ()
 	{
-		Start (DataWith ("job/perform_job.json", answer => {
+		LaunchTown (DataWith ("job/perform_job", answer => {
 			answer ["i212"] = 1;
 			answer ["i3152"] ["8001"] = JsonNode.Parse ("{\"i3137\":0,\"i3138\":1}");
 			answer ["i3160"] = JsonNode.Parse ("{\"h777\":{\"i57\":\"1003\",\"i28\":1}}");
@@ -53,7 +53,7 @@ public class EventsQuestsGoalsTests : EventsTest
 	[Fact]
 	public void GoalsButtonListsTheOpenGoalsWithTheirProgressAndClearsTheHudCount ()
 	{
-		Start ();
+		LaunchTown ();
 		Assert.Equal ("5", Label ("goalsNotificationCount"));
 		Do ("tap goals");
 		Assert.Equal (new[] { "Win 3 raids", "Verify your email", "Complete 2 hubs", "Fight 5 battles", "Buy a Tavern" }, Column ("GoalsPanel", "nameLabel"));
@@ -68,8 +68,8 @@ public class EventsQuestsGoalsTests : EventsTest
 	[Fact]
 	public void AGoalOpensAtItsLevelAndCountsAsNewOnTheHud ()
 	{
-		string data = DataWith ("job/perform_job.json", answer => answer ["i4"] ["i34"] = 6300);
-		Start (Change (data, "lu/f.json", answer => answer ["i4"] ["i28"] = 20));
+		string data = DataWith ("job/perform_job", answer => answer ["i4"] ["i34"] = 6300);
+		LaunchTown (Change (data, "lu/f", answer => answer ["i4"] ["i28"] = 20));
 		Do ("tap goals");
 		Do ("tap GoalsPanel/closeButton");
 		OpenFirstQuest ();
@@ -89,7 +89,7 @@ public class EventsQuestsGoalsTests : EventsTest
 	[Fact]
 	public void AVerifiedEmailReachesTheEmailGoalWhenTheAnnouncementCloses ()
 	{
-		Start (DataWith ("gu/f.json", start => start ["i4"] ["i695"] = "2"));
+		LaunchTown (DataWith ("gu/f", start => start ["i4"] ["i695"] = "2"));
 		Assert.Equal ("4", Label ("goalsNotificationCount"));
 		Do ("tap goals");
 		Assert.DoesNotContain ("Verify your email", Column ("GoalsPanel", "nameLabel"));
@@ -98,7 +98,7 @@ public class EventsQuestsGoalsTests : EventsTest
 	[Fact]
 	public void TheNewsTabListsTheNews ()
 	{
-		Start ();
+		LaunchTown ();
 		Do ("tap inboxBtn");
 		Until (() => Shown ("Inbox(Clone)/newsTab"));
 		Do ("tap Inbox(Clone)/newsTab");
@@ -131,7 +131,7 @@ public class EventsQuestsGoalsTests : EventsTest
 		Relaunch (prefs);
 		Assert.False (Shown ("AnnouncementDialog(Clone)"));
 
-		Change (data, "gu/f.json", start => start ["i3436"] ["i3433"] = 1765600000);
+		Change (data, "gu/f", start => start ["i3436"] ["i3433"] = 1765600000);
 		Relaunch (prefs);
 		Assert.True (Shown ("AnnouncementDialog(Clone)"));
 	}
@@ -139,7 +139,7 @@ public class EventsQuestsGoalsTests : EventsTest
 	[Fact]
 	public void AHerosBuffInBattleShowsItsTurnsLeftAndATapShowsItsName ()
 	{
-		Start (DataWith ("battle_v4/my_move.json", answer => {
+		LaunchTown (DataWith ("battle_v4/my_move", answer => {
 			JsonNode step = answer ["i3133"] ["i3128"];
 			step ["i3080"] = "5003";
 			step ["i3155"] = "5003";

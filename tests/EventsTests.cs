@@ -6,36 +6,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// What the events tests share: the game started with the announcement dismissed, server data
-/// changed for one test, and frames run until a server answer has had its effect.
+/// What the events tests share: frames run until a server answer has had its effect, and a
+/// look at the lists.
 /// </summary>
 public abstract class EventsTest : GameTest
 {
-	protected static mPlayer Player {
-		get { return Singleton<cData>.Instance.PlayerData; }
-	}
-
-	protected void Start (string dataFolder = null)
-	{
-		Launch (dataFolder);
-		Do ("tap AnnouncementDialog(Clone)/okButton");
-	}
-
-	/// <summary>A copy of the default data with one answer file changed.</summary>
-	protected static string DataWith (string file, Action<JsonObject> change)
-	{
-		return Change (CopyOfData (), file, change);
-	}
-
-	protected static string Change (string dataFolder, string file, Action<JsonObject> change)
-	{
-		string path = Path.Combine (dataFolder, file);
-		JsonObject answer = JsonNode.Parse (File.ReadAllText (path)).AsObject ();
-		change (answer);
-		File.WriteAllText (path, answer.ToJsonString ());
-		return dataFolder;
-	}
-
 	/// <summary>Frames at the host's pace, for up to 15 seconds of the clock (the game's timers follow it).</summary>
 	protected static void Until (Func<bool> done)
 	{
@@ -65,7 +40,7 @@ public class EventsLiveEventTests : EventsTest
 	[Fact]
 	public void EventIconOpensTheEventWithItsLeaguesAndPrizes ()
 	{
-		Start ();
+		LaunchTown ();
 		Do ("tap eventIcon");
 		Until (() => Shown ("eventLeaderboardGridView0"));
 		Assert.Equal ("Dragon Hunt", Label ("EventLeaderboard/titleLbl"));
@@ -96,7 +71,7 @@ public class EventsLiveEventTests : EventsTest
 	[Fact]
 	public void EventLeaderboardRanksThePlayersFromTheServer ()
 	{
-		Start ();
+		LaunchTown ();
 		Do ("tap eventIcon");
 		Until (() => Shown ("eventLeaderboardGridView0"));
 		Assert.Equal (new[] { "Dalia", "Brenna", "Aldric", "Corvin" }, Column ("eventLeaderboardGridView0", "playerNameLabel"));
@@ -109,7 +84,7 @@ public class EventsLiveEventTests : EventsTest
 	[Fact]
 	public void ClaimingAnEventRewardGrantsItFromTheServer ()
 	{
-		Start ();
+		LaunchTown ();
 		Do ("tap eventIcon");
 		Until (() => Shown ("EventRewardDialog(Clone)/claimButton"));
 		Assert.Equal ("Harvest Moon", Label ("EventRewardDialog(Clone)/eventNameLbl"));
@@ -128,7 +103,7 @@ public class EventsLiveEventTests : EventsTest
 	[Fact]
 	public void TheHudCountsTheEventDownAndShowsWhenItHasEnded ()
 	{
-		Start (DataWith ("gu/f.json", start => {
+		LaunchTown (DataWith ("gu/f", start => {
 			start ["i3355"].AsObject ().Remove ("7002");
 			start ["i3355"] ["7001"] ["i5012"] = 4;
 		}));
@@ -141,7 +116,7 @@ public class EventsLiveEventTests : EventsTest
 	[Fact]
 	public void WithOnlyAGoneEventsRewardLeftTheIconOffersItsClaimAndThenHides ()
 	{
-		Start (DataWith ("gu/f.json", start => start.Remove ("i3355")));
+		LaunchTown (DataWith ("gu/f", start => start.Remove ("i3355")));
 		Assert.Equal ("Claim", Label ("eventIcon/eventIconCompleteLbl"));
 
 		Do ("tap eventIcon");
@@ -156,7 +131,7 @@ public class EventsLiveEventTests : EventsTest
 	[Fact]
 	public void ARefusedClaimGrantsNothingAndKeepsTheReward ()
 	{
-		Start (DataWith ("claim_reward/f2.json", answer => {
+		LaunchTown (DataWith ("claim_reward/f2", answer => {
 			answer ["i8"] = "5003";
 			answer ["s2"] = "E-500";
 			answer.Remove ("i66");
@@ -174,7 +149,7 @@ public class EventsLiveEventTests : EventsTest
 	[Fact]
 	public void AStartedEventWithoutRanksYetShowsItsPrizes ()
 	{
-		Start (DataWith ("lb/f.json", answer => answer ["i322"].AsObject ().Remove ("7001")));
+		LaunchTown (DataWith ("lb/f", answer => answer ["i322"].AsObject ().Remove ("7001")));
 		Do ("tap eventIcon");
 		Until (() => Shown ("eventPrizePanel"));
 		Assert.Equal ("Dragon Hunt", Label ("EventLeaderboard/titleLbl"));

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -60,6 +61,17 @@ public abstract class GameTest : IDisposable
 		Host.Run (1f);
 	}
 
+	/// <summary>Launches and closes the start announcement, so that no view covers the town.</summary>
+	protected void LaunchTown (string dataFolder = null)
+	{
+		Launch (dataFolder);
+		Do ("tap AnnouncementDialog(Clone)/okButton");
+	}
+
+	protected static mPlayer Player {
+		get { return Singleton<cData>.Instance.PlayerData; }
+	}
+
 	protected static void Do (string command)
 	{
 		Host.Execute (command);
@@ -75,6 +87,71 @@ public abstract class GameTest : IDisposable
 		GameObject go = Find (path);
 		Assert.True (go != null, "no object at " + path);
 		return go.GetComponent<UILabel> ().text;
+	}
+
+	/// <summary>Runs frames at the host's pace until done() or the time is up.</summary>
+	protected static bool Until (Func<bool> done, float seconds = 15f)
+	{
+		for (float t = 0; t < seconds; t += 0.5f) {
+			if (done ()) {
+				return true;
+			}
+			Host.Run (0.5f);
+		}
+		return done ();
+	}
+
+	/// <summary>Changes one answer of a data folder (command "gu/f" → gu/f.json): edit gets the answer's JSON and changes it.</summary>
+	protected static string Change (string data, string command, Action<JsonObject> edit)
+	{
+		string file = Path.Combine (data, command + ".json");
+		JsonObject answer = JsonNode.Parse (File.ReadAllText (file)).AsObject ();
+		edit (answer);
+		File.WriteAllText (file, answer.ToJsonString ());
+		return data;
+	}
+
+	/// <summary>Replaces the server's answer to one command in a data folder.</summary>
+	protected static void Answer (string data, string command, string json)
+	{
+		string file = Path.Combine (data, command + ".json");
+		Directory.CreateDirectory (Path.GetDirectoryName (file));
+		File.WriteAllText (file, json);
+	}
+
+	/// <summary>A copy of the default data with one answer changed.</summary>
+	protected static string DataWith (string command, Action<JsonObject> edit)
+	{
+		return Change (CopyOfData (), command, edit);
+	}
+
+	/// <summary>A copy of the default data with one answer replaced.</summary>
+	protected static string DataWith (string command, string json)
+	{
+		string data = CopyOfData ();
+		Answer (data, command, json);
+		return data;
+	}
+
+	/// <summary>Sets values in the player's data of the start answer (gu/f, "i4"), and of the poll's answer where it sends them too.</summary>
+	protected static string SetPlayer (string data, params (string key, object value)[] values)
+	{
+		foreach (string command in new[] { "gu/f", "poll/f" }) {
+			Change (data, command, answer => {
+				foreach (var (key, value) in values) {
+					if (command == "gu/f" || answer ["i4"].AsObject ().ContainsKey (key)) {
+						answer ["i4"] [key] = JsonValue.Create (value);
+					}
+				}
+			});
+		}
+		return data;
+	}
+
+	/// <summary>A copy of the data whose start and poll answers have these player values (gold i22, gems i17, vault i172 ...).</summary>
+	protected static string DataWithPlayer (params (string key, object value)[] values)
+	{
+		return SetPlayer (CopyOfData (), values);
 	}
 
 	public virtual void Dispose ()

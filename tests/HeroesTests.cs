@@ -11,45 +11,6 @@ using Xunit;
 /// </summary>
 public class HeroesTests : GameTest
 {
-	/// <summary>A copy of the data whose start answer is changed by the given action.</summary>
-	static string DataWithStart (Action<JsonNode> change)
-	{
-		string data = CopyOfData ();
-		string file = Path.Combine (data, "gu", "f.json");
-		JsonNode start = JsonNode.Parse (File.ReadAllText (file));
-		change (start);
-		File.WriteAllText (file, start.ToJsonString ());
-		return data;
-	}
-
-	/// <summary>A copy of the data whose start and poll answers give the player these values (gold i22, gems i17, vault i172).</summary>
-	static string DataWithPlayer (params (string key, int value)[] values)
-	{
-		string data = DataWithStart (start => {
-			foreach (var (key, value) in values) {
-				start ["i4"] [key] = value;
-			}
-		});
-		string file = Path.Combine (data, "poll", "f.json");
-		JsonNode poll = JsonNode.Parse (File.ReadAllText (file));
-		foreach (var (key, value) in values) {
-			if (poll ["i4"].AsObject ().ContainsKey (key)) {
-				poll ["i4"] [key] = value;
-			}
-		}
-		File.WriteAllText (file, poll.ToJsonString ());
-		return data;
-	}
-
-	static void Answer (string data, string command, string json)
-	{
-		File.WriteAllText (Path.Combine (data, command + ".json"), json);
-	}
-
-	static mPlayer Player {
-		get { return Singleton<cData>.Instance.PlayerData; }
-	}
-
 	/// <summary>Taps the card of the open hero selector that shows this hero.</summary>
 	static void TapHero (string instanceId)
 	{
@@ -195,7 +156,7 @@ public class HeroesTests : GameTest
 	[Fact]
 	public void WithoutATierTheHudShowsTheFreeSummonAndTheAltarOffersNoSummon ()
 	{
-		string data = DataWithStart (start => start ["i3438"] ["i3442"] = 0);
+		string data = DataWith ("gu/f", start => start ["i3438"] ["i3442"] = 0);
 		Launch (data);
 		Assert.Null (Find ("summonTier"));
 		Assert.Equal ("Free", Label ("freeSummon/freeSummonChestLbl"));
@@ -302,7 +263,7 @@ public class HeroesTests : GameTest
 	[Fact]
 	public void FeedersLeaveOutChampionsTheHeroItselfAndHigherRaritiesAndTheCostFollowsLevelAndCount ()
 	{
-		OpenAltar (DataWithStart (start => start ["i2008"] ["h6"] ["f131"] = 3));
+		OpenAltar (DataWith ("gu/f", start => start ["i2008"] ["h6"] ["f131"] = 3));
 		Do ("tap enhanceButton");
 		Do ("tap EnhancePanel(Clone)/heroButton");
 		TapHero ("h6");
@@ -465,7 +426,7 @@ public class HeroesTests : GameTest
 	[Fact]
 	public void AGroupOfIdenticalFeedersIsPickedWithTheSlider ()
 	{
-		string data = DataWithStart (start => {
+		string data = DataWith ("gu/f", start => {
 			start ["i2008"] ["h8"] = start ["i2008"] ["h4"].DeepClone ();
 			start ["i2008"] ["h9"] = start ["i2008"] ["h4"].DeepClone ();
 		});

@@ -15,17 +15,11 @@ public class MapGestureTests : GameTest
 		get { return gState.world.isoView.transform.localScale.x; }
 	}
 
-	void LaunchTown ()
-	{
-		Launch ();
-		Do ("tap AnnouncementDialog(Clone)/okButton");
-		Do ("wait 2");
-	}
-
 	[Fact]
 	public void DraggingMovesTheViewWithTheFingerAndStopsAtTheMapEdge ()
 	{
 		LaunchTown ();
+		Do ("wait 2");
 		Vector2 before = Offset;
 		Do ("drag 500 400 300 300");
 		Assert.True (Offset.x < before.x && Offset.y < before.y, "the view did not follow the finger: " + Offset);
@@ -40,6 +34,7 @@ public class MapGestureTests : GameTest
 	public void PinchingZoomsWithinTheLimits ()
 	{
 		LaunchTown ();
+		Do ("wait 2");
 		IsoGestureController gestures = gState.world.gestureController;
 		float before = Scale;
 		Do ("pinch 1.2");

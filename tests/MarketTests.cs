@@ -9,29 +9,6 @@ using Xunit;
 /// </summary>
 public class MarketTests : GameTest
 {
-	/// <summary>A copy of the data whose start and poll answers have these player values (gold i22, gems i17, vault i172 ...).</summary>
-	static string DataWithPlayer (params (string key, object value)[] values)
-	{
-		string data = CopyOfData ();
-		foreach (string command in new[] { "gu/f", "poll/f" }) {
-			string file = Path.Combine (data, command + ".json");
-			JsonNode answer = JsonNode.Parse (File.ReadAllText (file));
-			foreach (var (key, value) in values) {
-				if (command == "gu/f" || answer ["i4"].AsObject ().ContainsKey (key)) {
-					answer ["i4"] [key] = JsonValue.Create (value);
-				}
-			}
-			File.WriteAllText (file, answer.ToJsonString ());
-		}
-		return data;
-	}
-
-	/// <summary>Replaces the server's answer to one command in a data folder.</summary>
-	static void Answer (string data, string command, string json)
-	{
-		File.WriteAllText (Path.Combine (data, command + ".json"), json);
-	}
-
 	/// <summary>The owned count shown on the open list's cell.</summary>
 	static string Owned (int item)
 	{
@@ -475,11 +452,7 @@ public class MarketTests : GameTest
 	[Fact]
 	public void DailyBonusShowsTheDaysBonusAtStartAndCloses ()
 	{
-		string data = CopyOfData ();
-		string file = Path.Combine (data, "gu", "f.json");
-		JsonNode start = JsonNode.Parse (File.ReadAllText (file));
-		start.AsObject ().Remove ("i3436");
-		File.WriteAllText (file, start.ToJsonString ());
+		string data = DataWith ("gu/f", start => start.Remove ("i3436"));
 		Launch (data);
 		Assert.Null (Find ("AnnouncementDialog(Clone)"));
 		Assert.Equal ("5", Label ("DailyBonus(Clone)/bonusCount"));
@@ -550,11 +523,7 @@ public class MarketTests : GameTest
 	[Fact]
 	public void AQuestNeedingMoreAttackShowsTheRequiredScoreAndGoesToTheMarket ()
 	{
-		string data = CopyOfData ();
-		string file = Path.Combine (data, "gu", "f.json");
-		JsonNode start = JsonNode.Parse (File.ReadAllText (file));
-		start ["i767"] ["8001"] ["requiredAttackScore"] = 500;
-		File.WriteAllText (file, start.ToJsonString ());
+		string data = DataWith ("gu/f", start => start ["i767"] ["8001"] ["requiredAttackScore"] = 500);
 		Launch (data);
 		AttemptQuest ();
 		Assert.Equal ("You need more attack for this quest.", Label ("RequiredItemPanel(Clone)/messageTextLabel"));
@@ -589,15 +558,13 @@ public class MarketTests : GameTest
 	[Fact]
 	public void ArmyInfoInBattleShowsBothArmiesTheirEquipmentAndHelp ()
 	{
-		string data = CopyOfData ();
-		string file = Path.Combine (data, "battle_v4", "load_battle.json");
-		JsonNode battle = JsonNode.Parse (File.ReadAllText (file));
-		JsonNode attacker = battle ["i3133"] ["i170"];
-		attacker ["i31"] = "Aldric";
-		attacker ["i15"] = 12;
-		attacker ["i143"] = new JsonObject { ["6001"] = 10, ["7001"] = 8 };
-		battle ["i3133"] ["i171"] ["i15"] = 40;
-		File.WriteAllText (file, battle.ToJsonString ());
+		string data = DataWith ("battle_v4/load_battle", battle => {
+			JsonNode attacker = battle ["i3133"] ["i170"];
+			attacker ["i31"] = "Aldric";
+			attacker ["i15"] = 12;
+			attacker ["i143"] = new JsonObject { ["6001"] = 10, ["7001"] = 8 };
+			battle ["i3133"] ["i171"] ["i15"] = 40;
+		});
 		Launch (data);
 		Do ("tap attackBtn");
 		Host.Run (3f);

@@ -226,7 +226,7 @@ public class ServicesTests : GameTest
 		string data = CopyOfData ();
 		string texture = "hud_" + Guid.NewGuid ().ToString ("N") + ".png";
 		string start = File.ReadAllText (Path.Combine (data, "gu", "f.json"));
-		File.WriteAllText (Path.Combine (data, "gu", "f.json"), start.Replace ("\"i3362\": \"https://events.invalid/dragon-hunt\"", "\"i3362\": \"https://events.invalid/dragon-hunt\", \"i3356\": \"" + texture + "\""));
+		Answer (data, "gu/f", start.Replace ("\"i3362\": \"https://events.invalid/dragon-hunt\"", "\"i3362\": \"https://events.invalid/dragon-hunt\", \"i3356\": \"" + texture + "\""));
 		LaunchRecorded (data);
 		string saved = GenericHelper.DirectoryPath (Singleton<cData>.Instance.GameData.DocumentsDirectory, texture);
 		try {
@@ -283,7 +283,7 @@ public class ServicesTests : GameTest
 		LaunchRecorded (data);
 		Assert.Single (proxy.To ("/poll/f/u1001/"));
 		string poll = File.ReadAllText (Path.Combine (data, "poll", "f.json"));
-		File.WriteAllText (Path.Combine (data, "poll", "f.json"), poll.Replace ("\"i22\": 15400", "\"i22\": 20150"));
+		Answer (data, "poll/f", poll.Replace ("\"i22\": 15400", "\"i22\": 20150"));
 
 		Engine.Run (Singleton<cData>.Instance.GameData.ServerPollInterval - 5);
 		Assert.Single (proxy.To ("/poll/f/u1001/"));

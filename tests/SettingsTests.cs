@@ -16,13 +16,6 @@ public class SettingsTests : GameTest
 		Do ("tap settingBtn");
 	}
 
-	static void Answer (string data, string command, string json)
-	{
-		string file = Path.Combine (data, command + ".json");
-		Directory.CreateDirectory (Path.GetDirectoryName (file));
-		File.WriteAllText (file, json);
-	}
-
 	static string Message {
 		get { return Label ("CommonDialog/messageLabel"); }
 	}
@@ -127,13 +120,7 @@ public class SettingsTests : GameTest
 	[Fact]
 	public void APaidRenameWithTooFewGemsIsNotSent ()
 	{
-		string data = CopyOfData ();
-		foreach (string command in new[] { "gu/f", "poll/f" }) {
-			string file = Path.Combine (data, command + ".json");
-			JsonNode answer = JsonNode.Parse (File.ReadAllText (file));
-			answer ["i4"] ["i17"] = 40;
-			File.WriteAllText (file, answer.ToJsonString ());
-		}
+		string data = DataWithPlayer (("i17", 40));
 		Launch (data);
 		OpenSettings ();
 		Do ("tap renamePaidButton");
@@ -264,10 +251,7 @@ public class SettingsTests : GameTest
 		Do ("tap recoverAccountButton");
 		Assert.Equal ("The game on this device will be replaced by Morwen's game. Continue?", Label ("confirmationDialogMessageLabel"));
 		// From now on the server gives this device Morwen's account.
-		string file = Path.Combine (data, "gu", "f.json");
-		JsonNode start = JsonNode.Parse (File.ReadAllText (file));
-		start ["i4"] ["i31"] = "Morwen";
-		File.WriteAllText (file, start.ToJsonString ());
+		Change (data, "gu/f", start => start ["i4"] ["i31"] = "Morwen");
 		Do ("tap confirmationDialog/okButton");
 		Host.Run (1f);
 		Assert.Equal ("Your account has been recovered. The game will now load it.", Message);

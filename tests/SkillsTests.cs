@@ -28,27 +28,7 @@ public class SkillsTests : GameTest
 		base.Dispose ();
 	}
 
-	/// <summary>A copy of the data with one answer replaced.</summary>
-	static string DataWith (string command, string json)
-	{
-		string data = CopyOfData ();
-		File.WriteAllText (Path.Combine (data, command + ".json"), json);
-		return data;
-	}
-
-	static void Change (string data, string command, Action<JsonNode> edit)
-	{
-		string file = Path.Combine (data, command + ".json");
-		JsonNode answer = JsonNode.Parse (File.ReadAllText (file));
-		edit (answer);
-		File.WriteAllText (file, answer.ToJsonString ());
-	}
-
 	const string NotEnoughGems = "You do not have enough gems. Get more gems?";
-
-	static mPlayer Player {
-		get { return Singleton<cData>.Instance.PlayerData; }
-	}
 
 	static bool Enabled (string button)
 	{
@@ -64,14 +44,6 @@ public class SkillsTests : GameTest
 	static void Tap (string skill)
 	{
 		Do ("tap skillsViewRef/" + skill + "Btn");
-	}
-
-	static bool Until (Func<bool> done, float seconds = 15f)
-	{
-		for (float t = 0; t < seconds && !done (); t += 0.5f) {
-			Host.Run (0.5f);
-		}
-		return done ();
 	}
 
 	[Fact]

@@ -10,22 +10,6 @@ using Xunit;
 /// </summary>
 public class WorldTests : GameTest
 {
-	/// <summary>Changes the JSON answer of a command in a data folder.</summary>
-	internal static void Edit (string dataFolder, string command, Action<JsonNode> change)
-	{
-		string file = Path.Combine (dataFolder, command + ".json");
-		JsonNode answer = JsonNode.Parse (File.ReadAllText (file));
-		change (answer);
-		File.WriteAllText (file, answer.ToJsonString ());
-	}
-
-	/// <summary>Launches and closes the start announcement, so that no view covers the town.</summary>
-	internal void LaunchTown (string dataFolder = null)
-	{
-		Launch (dataFolder);
-		Do ("tap AnnouncementDialog(Clone)/okButton");
-	}
-
 	static bool HudShown {
 		get { return Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf; }
 	}
@@ -92,7 +76,7 @@ public class WorldTests : GameTest
 	public void AZoneShowsItsHubsWithTheirQuestProgressAndLocksAChildHub ()
 	{
 		string data = CopyOfData ();
-		Edit (data, "gu/f", answer => answer ["i3386"] = JsonNode.Parse ("{\"i3152\": {\"8002\": {\"i3138\": 1}, \"8003\": {\"i3138\": 2}}}"));
+		Change (data, "gu/f", answer => answer ["i3386"] = JsonNode.Parse ("{\"i3152\": {\"8002\": {\"i3138\": 1}, \"8003\": {\"i3138\": 2}}}"));
 		LaunchTown (data);
 		OpenBorderlands ();
 		Assert.Equal ("BORDERLANDS", Label ("ZoneHUD(Clone)/titleBackground/titleLabel"));
@@ -179,7 +163,7 @@ public class WorldTests : GameTest
 	public void AQuestAboveThePlayersLevelShowsItsLevelAndTheStripSlidesBackDown ()
 	{
 		string data = CopyOfData ();
-		Edit (data, "gu/f", answer => answer ["i767"] ["8005"] ["unlockLevel"] = 20);
+		Change (data, "gu/f", answer => answer ["i767"] ["8005"] ["unlockLevel"] = 20);
 		LaunchTown (data);
 		OpenLonelyDesert ();
 		Do ("tap questTileList4");
@@ -196,7 +180,7 @@ public class WorldTests : GameTest
 	public void AMasteredQuestThatCompletesTheHubShowsTheRewardsThenTheCompletionDialog ()
 	{
 		string data = CopyOfData ();
-		Edit (data, "job/perform_job", answer => {
+		Change (data, "job/perform_job", answer => {
 			answer ["i212"] = 1;
 			answer ["i3150"] = 1;
 			answer ["i3160"] = JsonNode.Parse ("{\"h99\": {\"i57\": \"1001\", \"f131\": 1, \"f134\": 0, \"f135\": 1, \"f13\": 25, \"f12\": 18, \"f133\": 1, \"f132\": 1, \"f137\": \"2001\", \"f306\": 2}}");
@@ -229,7 +213,7 @@ public class WorldTests : GameTest
 	public void WithoutEnoughEnergyAQuestOffersPotionsAndTheMapWaitsForTheDialog ()
 	{
 		string data = CopyOfData ();
-		AllianceTests.SetPlayer (data, new System.Collections.Generic.Dictionary<string, object> { { "i99", 1 } });
+		SetPlayer (data, ("i99", 1));
 		LaunchTown (data);
 		OpenLonelyDesert ();
 		Do ("tap questTileList4");
@@ -250,7 +234,7 @@ public class WorldTests : GameTest
 	public void AFailedQuestAnswerShowsTheErrorAndChangesNothing ()
 	{
 		string data = CopyOfData ();
-		File.WriteAllText (Path.Combine (data, "job/perform_job.json"), "{\"i8\": \"5001\", \"s2\": \"E-1\"}");
+		Answer (data, "job/perform_job", "{\"i8\": \"5001\", \"s2\": \"E-1\"}");
 		LaunchTown (data);
 		OpenLonelyDesert ();
 		Do ("tap questTileList0");

@@ -19,12 +19,6 @@ public class WorldTownTests : GameTest
 		get { return Singleton<cHUD>.Instance.hudRefs.hudContainer.activeSelf; }
 	}
 
-	void LaunchTown (string dataFolder = null)
-	{
-		Launch (dataFolder);
-		Do ("tap AnnouncementDialog(Clone)/okButton");
-	}
-
 	#region Objects
 	[Fact]
 	public void TappingABuildingShowsItsDialogAndIncomeTimerAndInfoShowsItsFigures ()
@@ -117,7 +111,7 @@ public class WorldTownTests : GameTest
 	public void AWiltedPlotIsRevivedWithARegrowthPotionOrCleaned ()
 	{
 		string data = CopyOfData ();
-		WorldTests.Edit (data, "gu/f", answer => {
+		Change (data, "gu/f", answer => {
 			answer ["i62"] ["b5091"] = JsonNode.Parse ("{\"i57\": 5091, \"i59\": 1765599400, \"i67\": 1}");
 			answer ["i62"] ["town1011"] ["i628"] = 5602;
 			answer ["i62"] ["town1011"] ["i667"] = 1765590000;
@@ -141,7 +135,7 @@ public class WorldTownTests : GameTest
 	public void ACropThePlayerCannotPayForIsNotPlanted ()
 	{
 		string data = CopyOfData ();
-		AllianceTests.SetPlayer (data, new Dictionary<string, object> { { "i22", 30 } });
+		SetPlayer (data, ("i22", 30));
 		LaunchTown (data);
 		Do ("tap farmPlot_town1011");
 		Do ("tap plantBtnUIButton");
