@@ -12,87 +12,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A loopback listener in front of the server stand-in: it records each request (method, path,
-/// body) and passes it on, answering with the stand-in's answer.
-/// </summary>
-public sealed class RecordingProxy : IDisposable
-{
-	public sealed class Request
-	{
-		public string Method, Path, Body;
-	}
-
-	readonly HttpListener listener = new HttpListener ();
-	readonly HttpClient client = new HttpClient ();
-	readonly string target;
-	readonly List<Request> requests = new List<Request> ();
-
-	public string BaseUrl { get; }
-
-	public RecordingProxy (string targetBaseUrl)
-	{
-		target = targetBaseUrl.TrimEnd ('/');
-		TcpListener probe = new TcpListener (IPAddress.Loopback, 0);
-		probe.Start ();
-		BaseUrl = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-		probe.Stop ();
-		listener.Prefixes.Add (BaseUrl);
-		listener.Start ();
-		Task.Run (Loop);
-	}
-
-	public List<Request> Requests {
-		get { lock (requests) return new List<Request> (requests); }
-	}
-
-	/// <summary>The requests whose path starts with the given command, e.g. "/error_log/f".</summary>
-	public List<Request> To (string command)
-	{
-		return Requests.Where (r => r.Path.StartsWith (command)).ToList ();
-	}
-
-	async Task Loop ()
-	{
-		while (listener.IsListening) {
-			HttpListenerContext context;
-			try {
-				context = await listener.GetContextAsync ();
-			} catch (Exception) {
-				return;
-			}
-			string body = new StreamReader (context.Request.InputStream).ReadToEnd ();
-			lock (requests) {
-				requests.Add (new Request { Method = context.Request.HttpMethod, Path = context.Request.Url.AbsolutePath, Body = body });
-			}
-			HttpRequestMessage message = new HttpRequestMessage (new HttpMethod (context.Request.HttpMethod), target + context.Request.Url.PathAndQuery);
-			if (context.Request.HttpMethod == "POST") {
-				message.Content = new StringContent (body);
-			}
-			HttpResponseMessage answer = await client.SendAsync (message);
-			byte[] bytes = await answer.Content.ReadAsByteArrayAsync ();
-			context.Response.StatusCode = (int)answer.StatusCode;
-			context.Response.OutputStream.Write (bytes, 0, bytes.Length);
-			context.Response.Close ();
-		}
-	}
-
-	public void Dispose ()
-	{
-		listener.Stop ();
-		listener.Close ();
-		client.Dispose ();
-	}
-}
-
-/// <summary>
 /// Issue 3: the request queue of cServer against the server stand-in, and the dialogs.
 /// </summary>
 public class CoreTests : GameTest
 {
-	protected RecordingProxy proxy;
 	string dataFolder;
 
-	/// <summary>The server stand-in on a private data folder, with the proxy in front of it.</summary>
+	/// <summary>The server stand-in on a private data folder.</summary>
 	void StartRecordedServer (params (string command, string answer)[] files)
 	{
 		dataFolder = Path.Combine (Path.GetTempPath (), "coredata-" + Guid.NewGuid ().ToString ("N"));
@@ -100,8 +26,7 @@ public class CoreTests : GameTest
 			Answer (dataFolder, file.command, file.answer);
 		}
 		StartServer (dataFolder);
-		proxy = new RecordingProxy (server.BaseUrl);
-		Singleton<cData>.Instance.GameData.ServerIP = proxy.BaseUrl;
+		Singleton<cData>.Instance.GameData.ServerIP = server.BaseUrl;
 		Singleton<cData>.Instance.GameData.SessionId = "s-42";
 	}
 
@@ -109,20 +34,14 @@ public class CoreTests : GameTest
 	/// A path as cServerHelper makes it: the command, the queue, the request id, the session and last
 	/// the md5 of the salt, the url before it without its slashes and the posted text.
 	/// </summary>
-	void AssertSigned (RecordingProxy.Request request, string command, string posted)
+	void AssertSigned (GameServerHost.RunningServer.Request request, string command, string posted)
 	{
 		Assert.StartsWith ("/" + command + "/URQ/", request.Path);
 		string[] parts = request.Path.Split ('/');
 		Assert.Equal ("s-42", parts [parts.Length - 2]);
-		string signed = proxy.BaseUrl.TrimEnd ('/') + request.Path.Substring (0, request.Path.LastIndexOf ('/'));
+		string signed = server.BaseUrl.TrimEnd ('/') + request.Path.Substring (0, request.Path.LastIndexOf ('/'));
 		byte[] hash = MD5.HashData (Encoding.UTF8.GetBytes (GameServerHost.SignatureSalt + signed.Replace ("/", "") + posted));
 		Assert.Equal (Convert.ToHexString (hash).ToLowerInvariant (), parts [parts.Length - 1]);
-	}
-
-	public override void Dispose ()
-	{
-		proxy?.Dispose ();
-		base.Dispose ();
 	}
 
 	[Fact]
@@ -134,7 +53,7 @@ public class CoreTests : GameTest
 		cServer queue = Singleton<cServer>.Instance;
 		queue.SendGetRequest ("q/get/u7", d => {
 			answers.Add ((string)d ["v"]);
-			requestsWhenFirstAnswered = proxy.Requests.Count;
+			requestsWhenFirstAnswered = server.Requests.Count;
 		});
 		queue.SendPostRequest ("q/post", new Dictionary<string, string> { { "name", "Al Bo" }, { "n", "3" } }, d => answers.Add ((string)d ["v"]), null);
 		queue.SendJsonRequest ("q/json", "{\"k\":1}", d => answers.Add ((string)d ["v"]), null);
@@ -144,7 +63,7 @@ public class CoreTests : GameTest
 		Assert.Equal (1, requestsWhenFirstAnswered);
 		Assert.Empty (queue.serverRequestQueue);
 
-		List<RecordingProxy.Request> sent = proxy.Requests;
+		List<GameServerHost.RunningServer.Request> sent = server.Requests;
 		Assert.Equal (new [] { "GET", "POST", "POST" }, sent.Select (r => r.Method));
 		AssertSigned (sent [0], "q/get/u7", "");
 		AssertSigned (sent [1], "q/post", "name=Al Bo&n=3");
@@ -168,12 +87,12 @@ public class CoreTests : GameTest
 		Assert.Equal ("Error code: C-1", Label ("ErrorDialog/errorCodeLabel"));
 		Assert.Equal ("Reconnect", Label ("ErrorDialog/actionButton/actionLabel"));
 		Assert.Empty (Singleton<cServer>.Instance.serverRequestQueue);
-		Assert.Empty (proxy.To ("/q/two"));
-		Assert.Contains ("\"errorType\":\"C_HashError\"", proxy.To ("/error_log/f").Single ().Body);
+		Assert.Empty (server.To ("/q/two"));
+		Assert.Contains ("\"errorType\":\"C_HashError\"", server.To ("/error_log/f").Single ().Body);
 
 		Singleton<cServer>.Instance.SendGetRequest ("q/two", d => called = true);
 		Host.Run (1f);
-		Assert.Empty (proxy.To ("/q/two"));
+		Assert.Empty (server.To ("/q/two"));
 	}
 
 	[Fact]
@@ -213,7 +132,7 @@ public class CoreTests : GameTest
 		Do ("tap ErrorDialog/actionButton");
 		Assert.True (Engine.RunUntil (() => answers.Count == 2, 10f));
 		Assert.Equal (new [] { "busy", "next" }, answers);
-		List<RecordingProxy.Request> busy = proxy.To ("/q/busy");
+		List<GameServerHost.RunningServer.Request> busy = server.To ("/q/busy");
 		Assert.Equal (2, busy.Count);
 		Assert.Equal (busy [0].Path, busy [1].Path);
 		Assert.Null (Find ("ErrorDialog"));
@@ -226,21 +145,20 @@ public class CoreTests : GameTest
 		string start = File.ReadAllText (Path.Combine (data, "gu", "f.json"));
 		Answer (data, "gu/f", "{\"i8\":\"5003\",\"s2\":\"E-187\"}");
 		StartServer (data);
-		proxy = new RecordingProxy (server.BaseUrl);
 		Host.MakeScene ();
 		Engine.Step ();
-		Singleton<cData>.Instance.GameData.ServerIP = proxy.BaseUrl;
+		Singleton<cData>.Instance.GameData.ServerIP = server.BaseUrl;
 		Host.Run (2f);
 
 		Assert.Equal ("Maintenance", Label ("ErrorDialog/titleLabel"));
 		Assert.Equal ("The servers are down for maintenance. Please try again later.", Label ("ErrorDialog/messageLabel"));
 		Assert.Equal ("Reconnect", Label ("ErrorDialog/actionButton/actionLabel"));
-		Assert.Empty (proxy.To ("/error_log"));
+		Assert.Empty (server.To ("/error_log"));
 
 		Answer (data, "gu/f", start);
 		Do ("tap ErrorDialog/actionButton");
 		Assert.True (Engine.RunUntil (() => Singleton<cLoading>.Instance.loadingPhase == kLoading.LOADING_PHASE.LoadingCompleted, 30f));
-		Assert.Equal (2, proxy.To ("/gu/f").Count);
+		Assert.Equal (2, server.To ("/gu/f").Count);
 	}
 
 	[Fact]

@@ -10,11 +10,10 @@ using Xunit;
 
 /// <summary>
 /// Issue 12: the services beside the screens, each through its stand-in or the server stand-in
-/// (reached through a recording proxy).
+/// (which keeps the requests it answered).
 /// </summary>
 public class ServicesTests : GameTest
 {
-	RecordingProxy proxy;
 
 	public ServicesTests ()
 	{
@@ -28,33 +27,19 @@ public class ServicesTests : GameTest
 		CrittercismAndroid.HandledExceptions.Clear ();
 	}
 
-	/// <summary>Launch as GameTest does, with every request of the game going through the proxy.</summary>
-	void LaunchRecorded (string dataFolder = null)
+	/// <summary>Launch as GameTest does, then the views that open at start closed.</summary>
+	void LaunchWithNoViewOpen (string dataFolder = null)
 	{
-		if (server == null) {
-			StartServer (dataFolder);
-		}
-		proxy ??= new RecordingProxy (server.BaseUrl);
-		Host.MakeScene ();
-		Engine.Step ();
-		Singleton<cData>.Instance.GameData.ServerIP = proxy.BaseUrl;
-		Assert.True (Engine.RunUntil (() => Singleton<cLoading>.Instance.loadingPhase == kLoading.LOADING_PHASE.LoadingCompleted, 30f), "loading did not complete");
-		Host.Run (1f);
+		Launch (dataFolder);
 		while (Singleton<cViewStack>.Instance.IsViewOpen ()) {
 			Do ("key escape");
 		}
 	}
 
-	public override void Dispose ()
-	{
-		proxy?.Dispose ();
-		base.Dispose ();
-	}
-
 	[Fact]
 	public void LaunchAndHudTapsReachTheAnalyticsServices ()
 	{
-		LaunchRecorded ();
+		LaunchWithNoViewOpen ();
 		Assert.Equal ("design gameLaunch", GameAnalytics.Events.First ());
 		Assert.Equal ("event:gameLaunch", UnityEngine.Analytics.Analytics.sent.First ());
 		Assert.Equal ("ADJUST_EVENT_TOKEN_GAME_LAUNCH", Adjust.TrackedEvents.Single ().eventToken);
@@ -68,7 +53,7 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void AGemPurchaseLogsItsBusinessEventWithThePrice ()
 	{
-		LaunchRecorded ();
+		LaunchWithNoViewOpen ();
 		AppStore.SetPaid (true);
 		try {
 			Do ("tap diamondsBtn");
@@ -86,7 +71,7 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void MusicAndSoundsGoToMasterAudioByNameAndTheSettingsMuteThem ()
 	{
-		LaunchRecorded ();
+		LaunchWithNoViewOpen ();
 		PlaylistController music = PlaylistController.InstanceByName (kAudio.PLAYLIST_CONTROLLER_BGM);
 		Assert.Equal (kAudio.PLAYLIST_ISOMAP, music.CurrentPlaylist);
 		Assert.True (music.IsPlaying);
@@ -139,7 +124,7 @@ public class ServicesTests : GameTest
 		string prefs = Path.Combine (Path.GetTempPath (), "prefs-" + Guid.NewGuid ().ToString ("N") + ".json");
 		Engine.PrefsPath = prefs;
 		try {
-			LaunchRecorded ();
+			LaunchWithNoViewOpen ();
 			Do ("key escape");
 			Do ("tap YesNoDialog/yesButton");
 			Assert.True (Application.isQuitRequested);
@@ -156,7 +141,7 @@ public class ServicesTests : GameTest
 			Engine.PrefsPath = null;
 			PlayerPrefs.HasKey ("");
 			Engine.PrefsPath = prefs;
-			LaunchRecorded ();
+			LaunchWithNoViewOpen ();
 			Assert.Empty (EtceteraAndroid.ScheduledNotifications);
 			Assert.Subset (EtceteraAndroid.CancelledNotifications.ToHashSet (), ids.ToHashSet ());
 		} finally {
@@ -167,7 +152,7 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void ANotificationTurnedOffInTheSettingsIsNotScheduled ()
 	{
-		LaunchRecorded ();
+		LaunchWithNoViewOpen ();
 		Do ("tap moreBtn");
 		Do ("tap settingBtn");
 		Do ("tap tabList1");
@@ -184,7 +169,7 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void AnExceptionWhilePlayingIsSentToTheErrorLogAndCrittercismAndShowsTheCrashDialog ()
 	{
-		LaunchRecorded ();
+		LaunchWithNoViewOpen ();
 		try {
 			throw new InvalidOperationException ("boom");
 		} catch (Exception e) {
@@ -192,7 +177,7 @@ public class ServicesTests : GameTest
 		}
 		Host.Run (1f);
 
-		string report = proxy.To ("/error_log/f").Single ().Body;
+		string report = server.To ("/error_log/f").Single ().Body;
 		Assert.Contains ("\"log\":\"InvalidOperationException: boom\"", report);
 		Assert.Contains ("\"errorType\":\"U_Exception\"", report);
 		Assert.Contains ("\"uid\":\"u1001\"", report);
@@ -205,7 +190,7 @@ public class ServicesTests : GameTest
 		Debug.LogException (new InvalidOperationException ("again"));
 		Debug.LogError ("not an exception");
 		Host.Run (1f);
-		Assert.Single (proxy.To ("/error_log/f"));
+		Assert.Single (server.To ("/error_log/f"));
 		Do ("tap ErrorDialog/actionButton");
 		Assert.True (Application.isQuitRequested);
 	}
@@ -213,7 +198,7 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void ADiskFullExceptionAsksToQuitForMemory ()
 	{
-		LaunchRecorded ();
+		LaunchWithNoViewOpen ();
 		Debug.LogException (new IOException ("Disk full"));
 		Host.Run (1f);
 		Assert.Equal ("Your device is out of storage. Please free some space and restart the game.", Label ("ErrorDialog/messageLabel"));
@@ -227,12 +212,12 @@ public class ServicesTests : GameTest
 		string texture = "hud_" + Guid.NewGuid ().ToString ("N") + ".png";
 		string start = File.ReadAllText (Path.Combine (data, "gu", "f.json"));
 		Answer (data, "gu/f", start.Replace ("\"i3362\": \"https://events.invalid/dragon-hunt\"", "\"i3362\": \"https://events.invalid/dragon-hunt\", \"i3356\": \"" + texture + "\""));
-		LaunchRecorded (data);
+		LaunchWithNoViewOpen (data);
 		string saved = GenericHelper.DirectoryPath (Singleton<cData>.Instance.GameData.DocumentsDirectory, texture);
 		try {
 			Assert.Equal (new [] { "/assets/league_bronze.Android", "/assets/league_silver.Android", "/assets/" + texture },
-				proxy.To ("/assets/").Select (r => r.Path));
-			Assert.True (proxy.Requests.FindIndex (r => r.Path.StartsWith ("/assets/")) > proxy.Requests.FindIndex (r => r.Path.StartsWith ("/gu/f")));
+				server.To ("/assets/").Select (r => r.Path));
+			Assert.True (server.Requests.FindIndex (r => r.Path.StartsWith ("/assets/")) > server.Requests.FindIndex (r => r.Path.StartsWith ("/gu/f")));
 			mAssetBundleObj bronze = Singleton<cUpdates>.Instance.downloadedBundlesDict ["league_bronze"];
 			Assert.NotNull (bronze.Bundle);
 			Assert.False (string.IsNullOrEmpty (bronze.AssetId));
@@ -249,15 +234,14 @@ public class ServicesTests : GameTest
 		string data = CopyOfData ();
 		File.Move (Path.Combine (data, "assets.json"), Path.Combine (data, "assets.bak"));
 		StartServer (data);
-		proxy = new RecordingProxy (server.BaseUrl);
 		Host.MakeScene ();
 		Engine.Step ();
-		Singleton<cData>.Instance.GameData.ServerIP = proxy.BaseUrl;
+		Singleton<cData>.Instance.GameData.ServerIP = server.BaseUrl;
 		Host.Run (3f);
 
 		Assert.Equal ("Error code: C-6", Label ("ErrorDialog/errorCodeLabel"));
 		Assert.Equal (kLoading.LOADING_PHASE.DownloadAssets, Singleton<cLoading>.Instance.loadingPhase);
-		Assert.Equal (new [] { "/assets/league_bronze.Android" }, proxy.To ("/assets/").Select (r => r.Path));
+		Assert.Equal (new [] { "/assets/league_bronze.Android" }, server.To ("/assets/").Select (r => r.Path));
 		Assert.Empty (Singleton<cUpdates>.Instance.downloadedBundlesDict);
 
 		File.Move (Path.Combine (data, "assets.bak"), Path.Combine (data, "assets.json"));
@@ -269,8 +253,8 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void HousekeepingPostsThePlayersIdOnceTheGameStarts ()
 	{
-		LaunchRecorded ();
-		RecordingProxy.Request housekeeping = proxy.To ("/hk/f/HKQ/").Single ();
+		LaunchWithNoViewOpen ();
+		var housekeeping = server.To ("/hk/f/HKQ/").Single ();
 		Assert.Equal ("POST", housekeeping.Method);
 		Assert.Equal ("uid=u1001", housekeeping.Body);
 		Assert.EndsWith ("/" + Singleton<cData>.Instance.GameData.SessionId + "/" + housekeeping.Path.Split ('/').Last (), housekeeping.Path);
@@ -280,16 +264,16 @@ public class ServicesTests : GameTest
 	public void EveryPollIntervalThePollAnswerUpdatesTheFiguresAndNews ()
 	{
 		string data = CopyOfData ();
-		LaunchRecorded (data);
-		Assert.Single (proxy.To ("/poll/f/u1001/"));
+		LaunchWithNoViewOpen (data);
+		Assert.Single (server.To ("/poll/f/u1001/"));
 		string poll = File.ReadAllText (Path.Combine (data, "poll", "f.json"));
 		Answer (data, "poll/f", poll.Replace ("\"i22\": 15400", "\"i22\": 20150"));
 
 		Engine.Run (Singleton<cData>.Instance.GameData.ServerPollInterval - 5);
-		Assert.Single (proxy.To ("/poll/f/u1001/"));
+		Assert.Single (server.To ("/poll/f/u1001/"));
 		Assert.Equal ("15400", Label ("coins"));
 		Engine.Run (6f);
-		Assert.Equal (2, proxy.To ("/poll/f/u1001/").Count);
+		Assert.Equal (2, server.To ("/poll/f/u1001/").Count);
 		Assert.Equal ("20150", Label ("coins"));
 		Assert.NotNull (Singleton<cData>.Instance.PlayerData.News);
 	}
@@ -297,10 +281,10 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void ResumingPollsAtOnce ()
 	{
-		LaunchRecorded ();
-		int polls = proxy.To ("/poll/f/").Count;
+		LaunchWithNoViewOpen ();
+		int polls = server.To ("/poll/f/").Count;
 		Do ("pause");
 		Do ("resume");
-		Assert.Equal (polls + 1, proxy.To ("/poll/f/").Count);
+		Assert.Equal (polls + 1, server.To ("/poll/f/").Count);
 	}
 }

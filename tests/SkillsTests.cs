@@ -12,22 +12,6 @@ using Xunit;
 /// </summary>
 public class SkillsTests : GameTest
 {
-	RecordingProxy proxy;
-
-	/// <summary>Launches, then sends the game's requests through a proxy that records them.</summary>
-	void LaunchRecorded (string data = null)
-	{
-		Launch (data);
-		proxy = new RecordingProxy (server.BaseUrl);
-		Singleton<cData>.Instance.GameData.ServerIP = proxy.BaseUrl;
-	}
-
-	public override void Dispose ()
-	{
-		proxy?.Dispose ();
-		base.Dispose ();
-	}
-
 	const string NotEnoughGems = "You do not have enough gems. Get more gems?";
 
 	static bool Enabled (string button)
@@ -49,7 +33,7 @@ public class SkillsTests : GameTest
 	[Fact]
 	public void TheSkillsShowThePlayersFiguresAndAssignSendsThePointsSpent ()
 	{
-		LaunchRecorded ();
+		Launch ();
 		OpenSkills ();
 		Assert.Equal ("Aldric", Label ("playerInfoGrp/playerName"));
 		Assert.Equal ("12", Label ("playerInfoGrp/playerLevel"));
@@ -73,7 +57,7 @@ public class SkillsTests : GameTest
 		Do ("tap skillsViewRef/saveBtn");
 		Host.Run (1f);
 		// attack, defence, stamina, energy, health
-		Assert.StartsWith ("/sk/f/u1001/1/0/0/1/1/URQ/", proxy.To ("/sk/f/").Single ().Path);
+		Assert.StartsWith ("/sk/f/u1001/1/0/0/1/1/URQ/", server.To ("/sk/f/").Single ().Path);
 		Assert.Equal ("Your skill points have been allocated.", Label ("CommonDialog/messageLabel"));
 		Assert.Equal (0, Player.SkillPoints);
 		Assert.Equal (7, Player.SkillAttack);
@@ -86,7 +70,7 @@ public class SkillsTests : GameTest
 	[Fact]
 	public void UndoGivesThePointsBackAndWithNoneLeftNoSkillCanBeAdded ()
 	{
-		LaunchRecorded ();
+		Launch ();
 		OpenSkills ();
 		Tap ("attack");
 		Tap ("stamina");
@@ -104,7 +88,7 @@ public class SkillsTests : GameTest
 		Assert.True (Enabled ("attackBtn"));
 		Assert.False (Enabled ("undoBtn"));
 		Assert.False (Enabled ("saveBtn"));
-		Assert.Empty (proxy.To ("/sk/f/"));
+		Assert.Empty (server.To ("/sk/f/"));
 		Assert.Equal (3, Player.SkillPoints);
 	}
 
@@ -144,7 +128,7 @@ public class SkillsTests : GameTest
 	[Fact]
 	public void ClosingWithUnsavedPointsAsksToSaveThemFirst ()
 	{
-		LaunchRecorded ();
+		Launch ();
 		OpenSkills ();
 		Tap ("attack");
 		Do ("tap closeBtnSprite");
@@ -152,7 +136,7 @@ public class SkillsTests : GameTest
 		Do ("tap YesNoDialog/noButton");
 		Assert.Null (Find ("stats(Clone)"));
 		Assert.False (Singleton<cStats>.Instance.isOpen);
-		Assert.Empty (proxy.To ("/sk/f/"));
+		Assert.Empty (server.To ("/sk/f/"));
 
 		OpenSkills ();
 		Assert.Equal ("3", Label ("currentSkillPoints"));
@@ -161,7 +145,7 @@ public class SkillsTests : GameTest
 		Do ("tap closeBtnSprite");
 		Do ("tap YesNoDialog/yesButton");
 		Host.Run (1f);
-		Assert.StartsWith ("/sk/f/u1001/1/0/0/0/0/", proxy.To ("/sk/f/").Single ().Path);
+		Assert.StartsWith ("/sk/f/u1001/1/0/0/0/0/", server.To ("/sk/f/").Single ().Path);
 		Assert.NotNull (Find ("stats(Clone)"));
 		Do ("tap CommonDialog/okButton");
 		Assert.Null (Find ("stats(Clone)"));
@@ -171,18 +155,18 @@ public class SkillsTests : GameTest
 	[Fact]
 	public void ReallocateAsksThenResetsTheSkillsForItsGems ()
 	{
-		LaunchRecorded ();
+		Launch ();
 		OpenSkills ();
 		Assert.Equal ("20", Label ("reallocationCost"));
 		Do ("tap reallocationBtn");
 		Assert.Equal ("Are you sure you want to reallocate your skill points?", Label ("YesNoDialog/messageLabel"));
 		Do ("tap YesNoDialog/noButton");
-		Assert.Empty (proxy.To ("/sr/f/"));
+		Assert.Empty (server.To ("/sr/f/"));
 
 		Do ("tap reallocationBtn");
 		Do ("tap YesNoDialog/yesButton");
 		Host.Run (1f);
-		Assert.Single (proxy.To ("/sr/f/u1001/"));
+		Assert.Single (server.To ("/sr/f/u1001/"));
 		Assert.Equal ("Your skill points have been reset.", Label ("CommonDialog/messageLabel"));
 		Assert.Equal (23, Player.SkillPoints);
 		Assert.Equal (210, Player.Gems);
@@ -198,12 +182,12 @@ public class SkillsTests : GameTest
 		string data = CopyOfData ();
 		Change (data, "gu/f", start => start ["i4"] ["i17"] = 19);
 		Change (data, "poll/f", poll => poll ["i4"] ["i17"] = 19);
-		LaunchRecorded (data);
+		Launch (data);
 		OpenSkills ();
 		Do ("tap reallocationBtn");
 		Do ("tap YesNoDialog/yesButton");
 		Assert.Equal (NotEnoughGems, Label ("YesNoDialog/messageLabel"));
-		Assert.Empty (proxy.To ("/sr/f/"));
+		Assert.Empty (server.To ("/sr/f/"));
 		Assert.Equal (3, Player.SkillPoints);
 	}
 
@@ -246,7 +230,7 @@ public class SkillsTests : GameTest
 	[Fact]
 	public void TheAltarsHeroBuyerListsTheCatalogAndBuyingAddsTheHero ()
 	{
-		LaunchRecorded ();
+		Launch ();
 		Do ("tap summonTier");
 		Host.Run (1f);
 		Do ("tap heroBuyerButton");
@@ -256,7 +240,7 @@ public class SkillsTests : GameTest
 
 		cells.First (c => c.heroName.text == "Stone Guard").gameObject.SendMessage ("OnClick", SendMessageOptions.DontRequireReceiver);
 		Host.Run (1f);
-		Assert.StartsWith ("/altar_of_heroes/hero_buyer/u1001/1004/", proxy.To ("/altar_of_heroes/hero_buyer/").Single ().Path);
+		Assert.StartsWith ("/altar_of_heroes/hero_buyer/u1001/1004/", server.To ("/altar_of_heroes/hero_buyer/").Single ().Path);
 		Assert.Equal ("Hero Bought!!", Label ("CommonDialog/messageLabel"));
 		Assert.Equal (heroes + 1, Player.HeroDictionary.Count);
 		Assert.Equal (1004, Player.HeroDictionary ["h30"].HeroID);

@@ -18,6 +18,7 @@
 // The command is the longest leading part of the request path (after an "i.php" segment, if any)
 // that names a file: /i.php/lu/f/<uid>/URQ/<id>/<session>/<sig> -> lu/f.json. No file: 404.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -128,9 +129,30 @@ public static class GameServerHost
             }
         }
 
+        // The requests answered, in order (method, path, posted text): tests read what the game sent.
+        public sealed class Request
+        {
+            public string Method, Path, Body;
+        }
+
+        private readonly List<Request> requests = new List<Request>();
+
+        public List<Request> Requests
+        {
+            get { lock (requests) return new List<Request>(requests); }
+        }
+
+        // The requests whose path starts with the given command, e.g. "/error_log/f".
+        public List<Request> To(string command)
+        {
+            return Requests.FindAll(r => r.Path.StartsWith(command));
+        }
+
         private void Answer(HttpListenerContext context)
         {
             string path = context.Request.Url.AbsolutePath;
+            string posted = new StreamReader(context.Request.InputStream).ReadToEnd();
+            lock (requests) requests.Add(new Request { Method = context.Request.HttpMethod, Path = path, Body = posted });
             string file = FindCommandFile(DataFolders, path, out string[] arguments);
             string body;
             int status = 200;
@@ -144,7 +166,6 @@ public static class GameServerHost
                 // "{{N}}" in a data file stands for the request's N-th segment after the command,
                 // so that an answer can echo what was asked (a transaction id, a name).
                 // "{{name}}" stands for the field of that name in a posted form.
-                string posted = new StreamReader(context.Request.InputStream).ReadToEnd();
                 var form = System.Web.HttpUtility.ParseQueryString(posted);
                 body = Regex.Replace(File.ReadAllText(file).Trim(), @"\{\{(\w+)\}\}", m =>
                     int.TryParse(m.Groups[1].Value, out int n) ? (n < arguments.Length ? arguments[n] : "") : form[m.Groups[1].Value] ?? "");
@@ -154,7 +175,6 @@ public static class GameServerHost
             Console.WriteLine(context.Request.HttpMethod + " " + path + " -> " + (file ?? "404"));
             try
             {
-                context.Request.InputStream.CopyTo(Stream.Null);
                 byte[] bytes = new UTF8Encoding(false).GetBytes(body);
                 context.Response.StatusCode = status;
                 context.Response.ContentType = "text/plain; charset=utf-8";
