@@ -1,8 +1,9 @@
 // The start: Unity's part and no more. It makes the scene (the object with eAppState and the
 // objects the game finds with FindObjectOfType, from their layouts), runs frames at 30 per second,
-// and reads commands from standard input: tap PATH, type PATH TEXT, key escape, drag X1 Y1 X2 Y2,
-// pinch SCALE, wait SECONDS, pause, resume, screen, quit.
+// and reads commands from standard input: tap PATH, type PATH TEXT, slide PATH VALUE, key escape,
+// drag X1 Y1 X2 Y2, pinch SCALE, wait SECONDS, pause, resume, screen, quit.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -72,6 +73,16 @@ public static class Host
 				Console.WriteLine ("no input field at " + rest);
 			}
 			break;
+		case "slide":
+			int space = rest.LastIndexOf (' ');
+			GameObject thumb = space < 0 ? null : Locate (rest.Substring (0, space));
+			UISlider slider = thumb != null ? thumb.GetComponent<UISlider> () : null;
+			if (slider != null) {
+				slider.value = Number (rest.Substring (space + 1));
+			} else {
+				Console.WriteLine ("no slider at " + rest);
+			}
+			break;
 		case "key":
 			if (rest == "escape") {
 				Engine.PressKey (KeyCode.Escape);
@@ -111,7 +122,7 @@ public static class Host
 			Application.Quit ();
 			break;
 		default:
-			Console.WriteLine ("commands: tap PATH, type PATH TEXT, key escape, drag X1 Y1 X2 Y2, pinch SCALE, wait SECONDS, pause, resume, screen, quit");
+			Console.WriteLine ("commands: tap PATH, type PATH TEXT, slide PATH VALUE (0 to 1), key escape, drag X1 Y1 X2 Y2, pinch SCALE, wait SECONDS, pause, resume, screen, quit; NAME[N] in a PATH: the N-th of same-named siblings");
 			break;
 		}
 		Run (0.5f);
@@ -146,21 +157,36 @@ public static class Host
 	}
 
 	// An object by its path from a root ("UI Root/HUD/moreBtn"), or the first active object whose
-	// path ends with the given one.
+	// path ends with the given one; a name in it may be "item[2]", the second active "item" of its siblings.
 	public static GameObject Locate (string path)
 	{
 		GameObject found = GameObject.Find (path);
 		if (found != null) {
 			return found;
 		}
+		string[] names = path.Split ('/');
 		return Engine.Roots.SelectMany (root => root.GetComponentsInChildren<Transform> ())
-			.Where (t => t.gameObject.activeInHierarchy && ("/" + PathOf (t)).EndsWith ("/" + path))
+			.Where (t => t.gameObject.activeInHierarchy && EndsWith (t, names, names.Length - 1))
 			.Select (t => t.gameObject).FirstOrDefault ();
 	}
 
-	static string PathOf (Transform t)
+	// Whether the path of t ends with names[0] to names[last].
+	static bool EndsWith (Transform t, string[] names, int last)
 	{
-		return t.parent == null ? t.name : PathOf (t.parent) + "/" + t.name;
+		if (last < 0) {
+			return true;
+		}
+		if (t == null || !names [last].StartsWith (t.name)) {
+			return false;
+		}
+		return (names [last] == t.name || names [last] == t.name + "[" + (Namesakes (t).IndexOf (t) + 1) + "]") && EndsWith (t.parent, names, last - 1);
+	}
+
+	// The active siblings named like t, t among them.
+	static List<Transform> Namesakes (Transform t)
+	{
+		IEnumerable<Transform> siblings = t.parent == null ? Engine.Roots.Select (root => root.transform) : t.parent.Cast<Transform> ();
+		return siblings.Where (s => s.name == t.name && s.gameObject.activeSelf).ToList ();
 	}
 
 	static void Print (Transform t, int depth)
@@ -168,7 +194,8 @@ public static class Host
 		if (!t.gameObject.activeSelf) {
 			return;
 		}
-		string text = new string (' ', depth * 2) + t.name;
+		List<Transform> namesakes = Namesakes (t);
+		string text = new string (' ', depth * 2) + t.name + (namesakes.Count > 1 ? "[" + (namesakes.IndexOf (t) + 1) + "]" : "");
 		UILabel label = t.GetComponent<UILabel> ();
 		if (label != null && !string.IsNullOrEmpty (label.text)) {
 			text += " \"" + label.text + "\"";

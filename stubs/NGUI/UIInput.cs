@@ -50,6 +50,12 @@ public class UISlider : MonoBehaviour
         }
     }
 
+    // NGUI's slider reports its starting value once when it starts.
+    void Start()
+    {
+        EventDelegate.Execute(onChange);
+    }
+
     public float alpha
     {
         get { return mAlpha; }

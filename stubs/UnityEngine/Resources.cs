@@ -107,7 +107,7 @@ namespace UnityEngine
                     foreach (JsonProperty p in values.EnumerateObject()) SetValue(go, root, p.Name, p.Value);
             }
             foreach (var (go, el) in nodes)
-                foreach (string eventName in new[] { "onClick", "onChange", "onSubmit" })
+                foreach (string eventName in new[] { "onClick", "onChange", "onSubmit", "onEndEdit" })
                     if (el.TryGetProperty(eventName, out JsonElement clicks))
                         foreach (JsonElement c in clicks.EnumerateArray()) AddClick(go, root, c.GetString(), eventName);
             var lists = new Dictionary<GameObject, JsonElement?>();
@@ -205,7 +205,7 @@ namespace UnityEngine
         }
 
         // "Comp.Method": a component on this object with a List<T> (or UnityEvent) field named like the
-        // event (onClick, onChange, onSubmit) gets new T(target, "Method").
+        // event (onClick, onChange, onSubmit, onEndEdit) gets new T(target, "Method").
         static void AddClick(GameObject go, GameObject root, string spec, string eventName)
         {
             int dot = spec.LastIndexOf('.');
@@ -225,10 +225,10 @@ namespace UnityEngine
                     ((IList)field).Add(Activator.CreateInstance(ft.GetGenericArguments()[0], target, method));
                     return;
                 }
-                if (typeof(Events.UnityEvent).IsAssignableFrom(ft))
+                if (typeof(Events.UnityEventBase).IsAssignableFrom(ft))
                 {
                     if (field == null) { field = Activator.CreateInstance(ft); f.SetValue(c, field); }
-                    ((Events.UnityEvent)field).AddPersistent(target as MonoBehaviour, method);
+                    ((Events.UnityEventBase)field).AddPersistent(target as MonoBehaviour, method);
                     return;
                 }
             }
