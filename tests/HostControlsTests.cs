@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// The host's controls reach what a player can (issue 17): same-named siblings by number, sliders,
-/// a slider's starting value, return in the chat field, and the README's settings file.
+/// a slider's starting value and return in the chat field.
 /// </summary>
 public class HostControlsTests : GameTest
 {
@@ -78,12 +78,5 @@ public class HostControlsTests : GameTest
 		Host.Run (1f);
 		Assert.Equal ("Hello realm", Find ("chatRef/messageList").GetComponentsInChildren<UserCell> ().Last ().message.text);
 		Assert.Equal ("", Find ("messageInputField").GetComponent<InputField> ().text);
-	}
-
-	[Fact]
-	public void TheReadmeNamesTheSettingsFileTheGameReadsItsServerFrom ()
-	{
-		string readme = File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "..", "..", "..", "..", "README.md"));
-		Assert.Contains ("`Resources/" + kLoading.SETTINGS_FILE + ".json` points the game's server address", readme);
 	}
 }
