@@ -140,7 +140,7 @@ public class cLoading : Singleton<cLoading>
 		Singleton<cData>.Instance.GameData.StartGameTicker = true;
 		if (!isTickerStarted) {
 			isTickerStarted = true;
-			Singleton<cGameTick>.Instance.StartTicker ();
+			StartCoroutine (StartTicker ());
 		}
 
 		if (!Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted && Singleton<cData>.Instance.PlayerData.Level > 1) {
@@ -153,6 +153,15 @@ public class cLoading : Singleton<cLoading>
 		} else {
 			GamePlayModeStart ();
 		}
+	}
+
+	/// <summary>
+	/// The HUD made by Initialize starts before the next frame's updates; its Tick needs that Start.
+	/// </summary>
+	private IEnumerator StartTicker ()
+	{
+		yield return null;
+		Singleton<cGameTick>.Instance.StartTicker ();
 	}
 
 	/// <summary>
