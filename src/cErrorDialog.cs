@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The error dialog of the server and download checks. Its one button is the way on: Ok closes it,
-/// Retry sends the failed request again (the callback), Reconnect starts the connection over (the
-/// callback, else the loading's RetryConnection) and Quit ends the app. The back key is locked
-/// while it shows; a new error replaces the one showing.
+/// The error dialog of the server and download checks. Its one button is the way on: Ok closes it
+/// and lets requests and the game tick go on, Retry sends the failed request again (the callback),
+/// Reconnect starts the connection over (the callback, else the loading's RetryConnection) and Quit
+/// ends the app. The back key is locked while it shows; a new error replaces the one showing.
 /// </summary>
 public class cErrorDialog : Singleton<cErrorDialog>
 {
@@ -188,6 +188,10 @@ public class cErrorDialog : Singleton<cErrorDialog>
 			{
 				Singleton<cLoading>.Instance.RetryConnection();
 			}
+			break;
+		case Action.Ok:
+			Singleton<cErrorHandler>.Instance.connectionError = false;
+			Singleton<cData>.Instance.GameData.StartGameTicker = true;
 			break;
 		default:
 			if (tappedCallBack != null)

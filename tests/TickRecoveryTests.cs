@@ -19,4 +19,22 @@ public class TickRecoveryTests : GameTest
 		LaunchTown (data);
 		Assert.True (Until (() => Label ("energy") == "39/50", 40f));
 	}
+
+	[Fact]
+	public void AfterAnErrorWhoseWayOnIsOkRequestsAndPollsGoOn ()
+	{
+		string data = CopyOfData ();
+		string board = File.ReadAllText (Path.Combine (data, "lb", "f.json"));
+		Answer (data, "lb/f", "{\"i8\":\"5003\",\"s2\":\"5023\",\"s3\":\"Come back later.\",\"s6\":\"continue\"}");
+		LaunchTown (data);
+		Do ("tap leaderboardsBtn");
+		Host.Run (1f);
+		Do ("tap ErrorDialog/actionButton");
+		Answer (data, "lb/f", board);
+		Do ("tap LeaderboardPanel(Clone)/closeButton");
+		Do ("tap leaderboardsBtn");
+		Assert.True (Until (() => Find ("ChampionshipRewardPanel/closeButton") != null));
+		int polls = server.To ("/poll/f").Count;
+		Assert.True (Until (() => server.To ("/poll/f").Count > polls, 65f));
+	}
 }
