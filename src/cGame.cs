@@ -69,6 +69,12 @@ public class cGame : Singleton<cGame>
 			foreach (mIsoObjectExt obj in dict.Values) {
 				Dictionary<string, object> localDictionary = new Dictionary<string, object> ();
 
+				// A stored object is off the map: it goes as stored, with no place.
+				if (obj.IsStored) {
+					tempDict [obj.InstanceId] = new Dictionary<string, object> () { { kServer.CW_IS_STORED, 1 }, { "regionId", obj.RegionID } };
+					continue;
+				}
+
 				localDictionary.Add ("x", (obj.IsoUserData as IsoObject).locationOnMap.x);
 				localDictionary.Add ("y", (obj.IsoUserData as IsoObject).locationOnMap.y);
 				localDictionary.Add ("z", (obj.IsoUserData as IsoObject).locationOnMap.z);

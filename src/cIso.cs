@@ -62,8 +62,8 @@ public class cIso : Singleton<cIso>
 	public bool isUIOpen;
 
 	/// <summary>
-	/// Objects moved or rotated since the last edit request, keyed by instance id (mIsoObjectExt
-	/// values); EditPlistWithObject sends them.
+	/// Objects moved, rotated or stored since the last edit request, keyed by instance id
+	/// (mIsoObjectExt values); EditPlistWithObject sends them.
 	/// </summary>
 	public Dictionary<string, object> updateObjectsDictionary = new Dictionary<string, object> ();
 
@@ -420,7 +420,8 @@ public class cIso : Singleton<cIso>
 	}
 
 	/// <summary>
-	/// Positions saved from an earlier session (GameData.IsoEditedObjects) win over the inventory's.
+	/// Positions and stores saved from an earlier session (GameData.IsoEditedObjects) win over the
+	/// inventory's.
 	/// </summary>
 	private void ApplyEditedObjects (List<mIsoObjectExt> objects)
 	{
@@ -434,6 +435,7 @@ public class cIso : Singleton<cIso>
 				item.LocationX = GenericHelper.GetInt ("x", edit);
 				item.LocationY = GenericHelper.GetInt ("y", edit);
 				item.Flipped = GenericHelper.GetValue<string, object> (edit, "flipped") is bool ? (bool)edit ["flipped"] : GenericHelper.GetInt ("flipped", edit) == 1;
+				item.IsStored = GenericHelper.GetInt (kServer.CW_IS_STORED, edit) == 1;
 			}
 		}
 	}

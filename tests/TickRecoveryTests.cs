@@ -11,6 +11,16 @@ using Xunit;
 /// </summary>
 public class TickRecoveryTests : GameTest
 {
+	/// <summary>The app goes to the background, is ended, and starts again with its saved prefs.</summary>
+	void Relaunch (string prefs)
+	{
+		Do ("pause");
+		Engine.PrefsPath = null;
+		Engine.Reset ();
+		Engine.PrefsPath = prefs;
+		Launch ();
+	}
+
 	[Fact]
 	public void EnergyBelowItsMaximumRisesOnItsTimer ()
 	{
@@ -36,5 +46,25 @@ public class TickRecoveryTests : GameTest
 		Assert.True (Until (() => Find ("ChampionshipRewardPanel/closeButton") != null));
 		int polls = server.To ("/poll/f").Count;
 		Assert.True (Until (() => server.To ("/poll/f").Count > polls, 65f));
+	}
+
+	[Fact]
+	public void AStoredObjectIsSentWithTheMovesAndStaysStoredAtTheNextStart ()
+	{
+		string data = CopyOfData ();
+		string prefs = Path.Combine (data, "prefs.json");
+		Engine.PrefsPath = prefs;
+		LaunchTown (data);
+		Do ("tap tavern_p1001");
+		Do ("tap rotateBtnUIButton");
+		Do ("tap watch_tower_p1003");
+		Do ("tap storeBtnUIButton");
+		Relaunch (prefs);
+		Assert.DoesNotContain (Singleton<cIso>.Instance.objectsArray, o => o.InstanceId == "p1003");
+		Assert.True (Until (() => server.To ("/de/f").Count > 0, 35f));
+		string form = WebUtility.UrlDecode (server.To ("/de/f").Single ().Body);
+		JsonNode objects = JsonNode.Parse (form.Substring (form.IndexOf ("objects=") + "objects=".Length));
+		Assert.Equal (1, (int)objects ["p1003"] [kServer.CW_IS_STORED]);
+		Assert.True ((bool)objects ["p1001"] ["flipped"]);
 	}
 }
