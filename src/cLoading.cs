@@ -196,12 +196,16 @@ public class cLoading : Singleton<cLoading>
 	}
 
 	/// <summary>
-	/// The reconnect of the error dialogs: the queue and error state are cleared and the loading
-	/// starts over with the start request, so the game goes on once the server answers.
+	/// The reconnect of the error dialogs: the queue and error state are cleared, the open views
+	/// close and the loading starts over with the start request, so the game goes on once the
+	/// server answers.
 	/// </summary>
 	public void RetryConnection ()
 	{
 		Singleton<cServer>.Instance.Close ();
+		while (Singleton<cViewStack>.Instance.IsViewOpen ()) {
+			Singleton<cViewStack>.Instance.PeekView ();
+		}
 		Singleton<cErrorHandler>.Instance.connectionError = false;
 		Singleton<cErrorHandler>.Instance.deviceError = false;
 		Singleton<cErrorHandler>.Instance.retryRequestDelegate = null;

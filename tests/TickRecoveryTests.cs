@@ -67,4 +67,21 @@ public class TickRecoveryTests : GameTest
 		Assert.Equal (1, (int)objects ["p1003"] [kServer.CW_IS_STORED]);
 		Assert.True ((bool)objects ["p1001"] ["flipped"]);
 	}
+
+	[Fact]
+	public void AReconnectShowsTheFreshHudWithNoEarlierViewOverIt ()
+	{
+		string data = CopyOfData ();
+		string board = File.ReadAllText (Path.Combine (data, "lb", "f.json"));
+		Answer (data, "lb/f", "{\"i8\":\"5003\",\"s2\":\"5023\",\"s3\":\"Come back later.\",\"s6\":\"reconnect\"}");
+		LaunchTown (data);
+		Do ("tap leaderboardsBtn");
+		Host.Run (1f);
+		Do ("tap ErrorDialog/actionButton");
+		Assert.True (Engine.RunUntil (() => Singleton<cLoading>.Instance.loadingPhase == kLoading.LOADING_PHASE.LoadingCompleted, 30f));
+		Host.Run (1f);
+		Do ("tap AnnouncementDialog(Clone)/okButton");
+		Assert.Null (Find ("LeaderboardPanel(Clone)"));
+		Assert.NotNull (Find ("leaderboardsBtn"));
+	}
 }
