@@ -140,7 +140,7 @@ public class cLoading : Singleton<cLoading>
 		Singleton<cData>.Instance.GameData.StartGameTicker = true;
 		if (!isTickerStarted) {
 			isTickerStarted = true;
-			Singleton<cGameTick>.Instance.StartTicker ();
+			StartCoroutine (StartTicker ());
 		}
 
 		if (!Singleton<cPlayerPrefs>.Instance.IsTutorialCompleted && Singleton<cData>.Instance.PlayerData.Level > 1) {
@@ -153,6 +153,15 @@ public class cLoading : Singleton<cLoading>
 		} else {
 			GamePlayModeStart ();
 		}
+	}
+
+	/// <summary>
+	/// The HUD made by Initialize starts before the next frame's updates; its Tick needs that Start.
+	/// </summary>
+	private IEnumerator StartTicker ()
+	{
+		yield return null;
+		Singleton<cGameTick>.Instance.StartTicker ();
 	}
 
 	/// <summary>
@@ -187,12 +196,16 @@ public class cLoading : Singleton<cLoading>
 	}
 
 	/// <summary>
-	/// The reconnect of the error dialogs: the queue and error state are cleared and the loading
-	/// starts over with the start request, so the game goes on once the server answers.
+	/// The reconnect of the error dialogs: the queue and error state are cleared, the open views
+	/// close and the loading starts over with the start request, so the game goes on once the
+	/// server answers.
 	/// </summary>
 	public void RetryConnection ()
 	{
 		Singleton<cServer>.Instance.Close ();
+		while (Singleton<cViewStack>.Instance.IsViewOpen ()) {
+			Singleton<cViewStack>.Instance.PeekView ();
+		}
 		Singleton<cErrorHandler>.Instance.connectionError = false;
 		Singleton<cErrorHandler>.Instance.deviceError = false;
 		Singleton<cErrorHandler>.Instance.retryRequestDelegate = null;
