@@ -203,7 +203,9 @@ public class cLoading : Singleton<cLoading>
 	public void RetryConnection ()
 	{
 		Singleton<cServer>.Instance.Close ();
-		while (Singleton<cViewStack>.Instance.IsViewOpen ()) {
+		// A view whose close leaves it on the stack ends the loop.
+		for (GameObject closed = null; Singleton<cViewStack>.Instance.IsViewOpen () && Singleton<cViewStack>.Instance.GetTopView () != closed;) {
+			closed = Singleton<cViewStack>.Instance.GetTopView ();
 			Singleton<cViewStack>.Instance.PeekView ();
 		}
 		Singleton<cErrorHandler>.Instance.connectionError = false;
