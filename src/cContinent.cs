@@ -34,6 +34,7 @@ public class cContinent : Singleton<cContinent>
         continentIndex = Singleton<cPlayerPrefs>.Instance.CurrentContinent;
         currentContinent = continentsDataList[continentIndex];
         LoadContinentSpecificZones();
+        isContinentOpen = true;
 
         // In tutorial mode, or once the hub map has been opened before, the continent view is
         // skipped and the saved zone opens directly.
@@ -43,7 +44,6 @@ public class cContinent : Singleton<cContinent>
         }
         else
         {
-            isContinentOpen = true;
             OpenContinentView();
         }
 

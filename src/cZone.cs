@@ -17,17 +17,8 @@ public class cZone : Singleton<cZone>
 
         LoadZoneSpecificHubs();
 
-        // In the tutorial, or when the hub map was open last time, the saved hub opens straight
-        // away without the zone map.
-        if (cTutorialNew.Instance.IsTutorialMode() || cPlayerPrefs.Instance.IsHubMapOpenedPreviously)
-        {
-            OpenHub(cPlayerPrefs.Instance.CurrentHub);
-        }
-        else
-        {
-            // The zone map opens once the server has answered with the user's jobs.
-            Singleton<cZoneServer>.Instance.GetQuestData(currentZone.ItemID);
-        }
+        // The map opens once the server has answered with the user's jobs.
+        Singleton<cZoneServer>.Instance.GetQuestData(currentZone.ItemID);
     }
 
     public void OpenZoneView()
@@ -38,7 +29,16 @@ public class cZone : Singleton<cZone>
     #region LOAD ZONE MAP
     public void LoadZoneMap()
     {
-        OpenZoneView();
+        // In the tutorial, or when the hub map was open last time, the saved hub opens straight
+        // away without the zone map.
+        if (cTutorialNew.Instance.IsTutorialMode() || cPlayerPrefs.Instance.IsHubMapOpenedPreviously)
+        {
+            OpenHub(cPlayerPrefs.Instance.CurrentHub);
+        }
+        else
+        {
+            OpenZoneView();
+        }
     }
     #endregion
 
