@@ -66,6 +66,8 @@ public class cHubMapPanelView : Singleton<cHubMapPanelView>
 			bool hasQuest = i < quests.Count;
 			NGUITools.SetActive (hubMapRef.questTileList [i].gameObject, hasQuest);
 			if (!hasQuest) {
+				NGUITools.SetActive (hubMapRef.questLockedIconList [i].gameObject, false);
+				NGUITools.SetActive (hubMapRef.questCompletedIconList [i].gameObject, false);
 				continue;
 			}
 			mQuest quest = quests [i];

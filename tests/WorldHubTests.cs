@@ -30,4 +30,17 @@ public class WorldHubTests : GameTest
 		Do ("tap questTileList0");
 		Assert.Equal ("25%", Label ("normalQuestStrip/questProgressLabel"));
 	}
+
+	[Fact]
+	public void TilesWithoutAQuestHideTheirIcons ()
+	{
+		LaunchTown ();
+		OpenLonelyDesert ();
+		Assert.NotNull (Find ("questTileList4"));
+		for (int i = 5; i < 10; i++) {
+			Assert.Null (Find ("questTileList" + i));
+			Assert.Null (Find ("questLockedIconList" + i));
+			Assert.Null (Find ("questCompletedIconList" + i));
+		}
+	}
 }
