@@ -43,4 +43,28 @@ public class WorldHubTests : GameTest
 			Assert.Null (Find ("questCompletedIconList" + i));
 		}
 	}
+
+	[Fact]
+	public void TheCompletionViewShowsAStarPerEvolutionOfTheRewardHero ()
+	{
+		string data = CopyOfData ();
+		Change (data, "job/perform_job", answer => {
+			answer ["i212"] = 1;
+			answer ["i3150"] = 1;
+			answer ["i3160"] = JsonNode.Parse ("{\"h99\": {\"i57\": \"1001\", \"f135\": 3}}");
+		});
+		LaunchTown (data);
+		OpenLonelyDesert ();
+		Do ("tap questTileList0");
+		Do ("tap questButton");
+		Host.Run (4f);
+		Do ("tap QuestRewardPanel(Clone)/closeButton");
+		Host.Run (2f);
+		Do ("tap HubCompletionView(Clone)/dialogContainer/chestButton");
+		Host.Run (1f);
+		Do ("tap rewardItemContainer/rewardGemCloseButton");
+		Host.Run (1f);
+		string[] stars = Find ("HubCompletionView(Clone)").GetComponentsInChildren<UISprite> ().Where (s => s.name.StartsWith ("evolutionStar")).Select (s => s.transform.parent.name).ToArray ();
+		Assert.Equal (new[] { "rewardHeroContainer", "rewardHeroContainer", "rewardHeroContainer" }, stars);
+	}
 }
