@@ -65,7 +65,7 @@ public class cDominion : Singleton<cDominion>
 				plots++;
 				if (Singleton<cFarming>.Instance.IsFarmPlotGrown (item)) {
 					grown++;
-				} else if (!Singleton<cFarming>.Instance.IsFarmPlotEmpty (item)) {
+				} else if (!Singleton<cFarming>.Instance.IsFarmPlotEmpty (item) && !Singleton<cFarming>.Instance.IsFarmPlotWilted (item)) {
 					growing++;
 				}
 				break;

@@ -67,4 +67,14 @@ public class WorldHubTests : GameTest
 		string[] stars = Find ("HubCompletionView(Clone)").GetComponentsInChildren<UISprite> ().Where (s => s.name.StartsWith ("evolutionStar")).Select (s => s.transform.parent.name).ToArray ();
 		Assert.Equal (new[] { "rewardHeroContainer", "rewardHeroContainer", "rewardHeroContainer" }, stars);
 	}
+
+	[Fact]
+	public void DominionDoesNotCountAWiltedPlotAsGrowing ()
+	{
+		LaunchTown ();
+		Assert.True (Singleton<cFarming>.Instance.IsFarmPlotWilted (Singleton<cIso>.Instance.objectsArray.First (o => o.InstanceId == "town1013")));
+		Do ("tap moreBtn");
+		Do ("tap dominionBtn");
+		Assert.Equal ("0", Label ("DominionDialog(Clone)/growingCount"));
+	}
 }
