@@ -66,6 +66,11 @@ public class cHubHUD : Singleton<cHubHUD>
 		}
 	}
 
+	public void EnergyClicked()
+	{
+		Singleton<cQuestHudInfo>.Instance.Open(Singleton<cHubHUDView>.Instance.hubHUDRef.playerEnergy.transform);
+	}
+
 	public void UpdateHubHUD()
 	{
 		Singleton<cHubHUDView>.Instance.UpdateHUDResources();

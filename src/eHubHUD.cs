@@ -20,6 +20,11 @@ public class eHubHUD : MonoBehaviour
 		Singleton<cHubHUD>.Instance.DoQuest ();
 	}
 
+	public void EnergyTapped ()
+	{
+		Singleton<cHubHUD>.Instance.EnergyClicked ();
+	}
+
 	public void AutoDrinkBottleTapped ()
 	{
 		Singleton<cHubHUD>.Instance.ShowAutoDrinkOffConfirmation ();

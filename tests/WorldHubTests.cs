@@ -77,4 +77,16 @@ public class WorldHubTests : GameTest
 		Do ("tap dominionBtn");
 		Assert.Equal ("0", Label ("DominionDialog(Clone)/growingCount"));
 	}
+
+	[Fact]
+	public void TappingTheHubEnergyFigureOpensTheEnergyInfo ()
+	{
+		LaunchTown ();
+		OpenLonelyDesert ();
+		Do ("tap HubHUD(Clone)/topHUD/playerEnergy");
+		Host.Run (1f);
+		Assert.Equal ("Energy", Label ("playerEnergy/hudInfoDialog(Clone)/title"));
+		Do ("tap HubHUD(Clone)/topHUD/backButton");
+		Assert.Null (Find ("hudInfoDialog(Clone)"));
+	}
 }
