@@ -58,6 +58,7 @@ public class cHubHUD : Singleton<cHubHUD>
 		{
 			Singleton<cAudioUtilities>.Instance.FadeBgmToVolumeIfEnabled(1f, 1f);
 			CloseHUD();
+			Singleton<cQuestHudInfo>.Instance.Close();
 			Singleton<cHUD>.Instance.EnableHud();
 			Singleton<cPlayerPrefs>.Instance.SavePrefs();
 			Singleton<cAudioUtilities>.Instance.PlayBgmIsomap();

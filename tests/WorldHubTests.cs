@@ -79,14 +79,16 @@ public class WorldHubTests : GameTest
 	}
 
 	[Fact]
-	public void TappingTheHubEnergyFigureOpensTheEnergyInfo ()
+	public void TappingTheHubEnergyFigureOpensTheEnergyInfoOnEachVisit ()
 	{
 		LaunchTown ();
 		OpenLonelyDesert ();
 		Do ("tap HubHUD(Clone)/topHUD/playerEnergy");
-		Host.Run (1f);
 		Assert.Equal ("Energy", Label ("playerEnergy/hudInfoDialog(Clone)/title"));
-		Do ("tap HubHUD(Clone)/topHUD/backButton");
-		Assert.Null (Find ("hudInfoDialog(Clone)"));
+		Do ("tap HubHUD(Clone)/topHUD/closeButton");
+		Do ("tap questsBtn");
+		Host.Run (3f);
+		Do ("tap HubHUD(Clone)/topHUD/playerEnergy");
+		Assert.Equal ("Energy", Label ("playerEnergy/hudInfoDialog(Clone)/title"));
 	}
 }
