@@ -58,12 +58,18 @@ public class cHubHUD : Singleton<cHubHUD>
 		{
 			Singleton<cAudioUtilities>.Instance.FadeBgmToVolumeIfEnabled(1f, 1f);
 			CloseHUD();
+			Singleton<cQuestHudInfo>.Instance.Close();
 			Singleton<cHUD>.Instance.EnableHud();
 			Singleton<cPlayerPrefs>.Instance.SavePrefs();
 			Singleton<cAudioUtilities>.Instance.PlayBgmIsomap();
 			Singleton<cZone>.Instance.ClearZoneDataModels();
 			Singleton<cContinent>.Instance.ClearContinentDataModels();
 		}
+	}
+
+	public void EnergyClicked()
+	{
+		Singleton<cQuestHudInfo>.Instance.Open(Singleton<cHubHUDView>.Instance.hubHUDRef.playerEnergy.transform);
 	}
 
 	public void UpdateHubHUD()
