@@ -178,10 +178,21 @@ public class BattleTests : GameTest
 		Assert.False (Raids.isRaidsViewEnable);
 	}
 
+	/// <summary>A copy of the data whose step (the army step i2031 or the move i3128) of this answer wins the battle: the defender's health goes to 0.</summary>
+	static string DataWhereTheStepWins (string command, string step)
+	{
+		return DataWith (command, a => {
+			a ["i3133"] [step] ["i3080"] = "5002";
+			a ["i3133"] [step] ["i3155"] = "5002";
+			a ["i3133"] [step] ["i3105"] = 500;
+			a ["i3133"] [step] ["i3103"] = 0;
+		});
+	}
+
 	[Fact]
 	public void ArmyAttackSendsTheMoveAndAWinningStepEndsTheBattleWithItsRewards ()
 	{
-		Launch ();
+		Launch (DataWhereTheStepWins ("battle_v4/load_battle", "i2031"));
 		StartBattle ();
 		Do ("tap armyAttackBtn");
 		Assert.True (Until (BattleEndShown), "no battle end");
@@ -200,7 +211,7 @@ public class BattleTests : GameTest
 	[Fact]
 	public void HeroAttackSendsTheHerosSlotAndPlaysTheAnswersStep ()
 	{
-		Launch ();
+		Launch (DataWhereTheStepWins ("battle_v4/my_move", "i3128"));
 		StartBattle ();
 		Do ("tap Attacker_Flame Knight/heroTex");
 		Assert.True (Until (BattleEndShown), "no battle end");
@@ -212,7 +223,7 @@ public class BattleTests : GameTest
 	[Fact]
 	public void ASpellSpendsTheHerosManaAndAGradeOneHeroCannotCast ()
 	{
-		Launch ();
+		Launch (DataWhereTheStepWins ("battle_v4/my_move", "i3128"));
 		StartBattle ();
 		Do ("tap Attacker_Flame Knight/skillHolder/skillButtonBg");
 		Host.Run (1f);
@@ -225,19 +236,6 @@ public class BattleTests : GameTest
 		Assert.Equal (0, LitMana (true));
 	}
 
-	/// <summary>A copy of the data whose hero attack takes 120 of the defender's health and the battle goes on.</summary>
-	static string DataWithAStepThatDoesNotEnd ()
-	{
-		string data = CopyOfData ();
-		Change (data, "battle_v4/my_move", a => {
-			a ["i3133"] ["i3128"] ["i3080"] = "5003";
-			a ["i3133"] ["i3128"] ["i3155"] = "5003";
-			a ["i3133"] ["i3128"] ["i3105"] = 120;
-			a ["i3133"] ["i3128"] ["i3103"] = 380;
-		});
-		return data;
-	}
-
 	/// <summary>The leader attacks; frames until the defender has moved and the player picks a defence.</summary>
 	static void HeroAttackAndDefenderMove ()
 	{
@@ -248,7 +246,11 @@ public class BattleTests : GameTest
 	[Fact]
 	public void AStepThatDoesNotEndGoesToTheDefenderAndThePlayersDefence ()
 	{
-		Launch (DataWithAStepThatDoesNotEnd ());
+		// The player's defence wins the battle: the defender's health (i3102 in a defender's step) goes to 0.
+		Launch (DataWith ("battle_v4/my_selection", a => {
+			a ["i3133"] ["i3128"] ["i3080"] = "5002";
+			a ["i3133"] ["i3128"] ["i3102"] = 0;
+		}));
 		StartBattle ();
 		HeroAttackAndDefenderMove ();
 		Assert.Equal ("380/500", Label ("defenderHealthLbl"));
@@ -284,7 +286,7 @@ public class BattleTests : GameTest
 	[Fact]
 	public void FleeingAfterTheFirstAttackCostsTheFleeHonourAndLoses ()
 	{
-		Launch (DataWithAStepThatDoesNotEnd ());
+		Launch ();
 		StartBattle ();
 		HeroAttackAndDefenderMove ();
 		Do ("tap fleeBtn");
@@ -300,7 +302,7 @@ public class BattleTests : GameTest
 	[Fact]
 	public void DoneReturnsToTheRaidsWithTheStampAndTheLevelUpShowsItsRewards ()
 	{
-		Launch ();
+		Launch (DataWhereTheStepWins ("battle_v4/load_battle", "i2031"));
 		StartBattle ();
 		Do ("tap armyAttackBtn");
 		Assert.True (Until (BattleEndShown), "no battle end");

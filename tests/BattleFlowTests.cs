@@ -1,0 +1,49 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Battle and tutorial (issue 19): a battle that goes on for several turns, the army info, the raid
+/// list request, the battle's tutorial popups, the turn indicator and the tutorial's HUD hints.
+/// </summary>
+public class BattleFlowTests : GameTest
+{
+	static cBattleStepHelper Steps => Singleton<cBattleStepHelper>.Instance;
+
+	/// <summary>HUD attack, the scan, the opponent's attack; frames until the battle waits for the player.</summary>
+	static void StartBattle ()
+	{
+		Do ("tap attackBtn");
+		Assert.True (Until (() => Singleton<cRaidsServer>.Instance.raidResponseReceived && !Singleton<cRaidsView>.Instance.scanningInProgress), "no opponent");
+		Do ("tap opponent/attackBtn");
+		Assert.True (Until (() => Find ("BattlePrefab(Clone)") != null && !Singleton<cBattleView>.Instance.IsAttackInProgress), "no battle");
+	}
+
+	static bool BattleEndShown ()
+	{
+		GameObject done = Find ("battleEndDoneBtn");
+		return done != null && done.GetComponent<UIButton> ().enabled;
+	}
+
+	[Fact]
+	public void ABattleGoesOnThroughTheAisTurnAndThePlayersDefenceAndEndsOnALaterMove ()
+	{
+		Launch ();
+		StartBattle ();
+		Do ("tap armyAttackBtn");
+		Assert.True (Until (() => Steps.Mode == cBattleStepHelper.TurnMode.AttackerSelection), "no AI turn");
+		Assert.Equal ("440/500", Label ("defenderHealthLbl"));
+		Assert.Single (server.To ("/battle_v4/ai_move"));
+		Do ("tap Attacker_Frost Maiden/heroTex");
+		Assert.True (Until (() => Steps.Turn == cBattleStepHelper.CurrentTurn.Attacker && !Singleton<cBattleView>.Instance.IsAttackInProgress), "no turn back");
+		Assert.Single (server.To ("/battle_v4/my_selection"));
+		Assert.False (BattleEndShown ());
+		Do ("tap fleeBtn");
+		Assert.NotNull (Find ("fleeDialogAfterFirstAttack"));
+		Do ("tap fleeCloseBtn2");
+		Do ("tap armyAttackBtn");
+		Assert.True (Until (BattleEndShown), "no battle end");
+		Assert.Equal (2, Steps.BattleStepsCounter);
+		Assert.Equal ("0/500", Label ("defenderHealthLbl"));
+	}
+}
