@@ -46,4 +46,21 @@ public class BattleFlowTests : GameTest
 		Assert.Equal (2, Steps.BattleStepsCounter);
 		Assert.Equal ("0/500", Label ("defenderHealthLbl"));
 	}
+
+	[Fact]
+	public void ArmyInfoShowsBothArmiesSizesReputationBaseDefenceAndEquipment ()
+	{
+		Launch ();
+		StartBattle ();
+		Do ("tap armyInfoBtn");
+		Assert.Equal ("12", Label ("attackerArmySize_value"));
+		Assert.Equal ("12", Label ("attackerEquipmentUsed_value"));
+		Assert.Equal ("+70%", Label ("attackerHappiness_Value"));
+		Assert.Equal ("40", Label ("defenderArmySize_value"));
+		Assert.Equal ("50", Label ("defenderEquipmentUsed_value"));
+		Assert.Equal ("+50%", Label ("defenderHappiness_Value"));
+		Assert.Equal ("+30", Label ("defenderDefense_Value"));
+		Assert.Equal ("x6", Label ("attackerGrid/itemArmyInfo(Clone)(Clone)/itemCount"));
+		Assert.Equal ("x10", Label ("defenderGrid/itemArmyInfo(Clone)(Clone)/itemCount"));
+	}
 }
