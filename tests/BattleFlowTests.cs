@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -62,5 +63,14 @@ public class BattleFlowTests : GameTest
 		Assert.Equal ("+30", Label ("defenderDefense_Value"));
 		Assert.Equal ("x6", Label ("attackerGrid/itemArmyInfo(Clone)(Clone)/itemCount"));
 		Assert.Equal ("x10", Label ("defenderGrid/itemArmyInfo(Clone)(Clone)/itemCount"));
+	}
+
+	[Fact]
+	public void TheRaidListRequestSendsTheStartAnswersCatalogVersion ()
+	{
+		Launch ();
+		Do ("tap attackBtn");
+		Assert.True (Until (() => Singleton<cRaidsServer>.Instance.raidResponseReceived), "no raid list");
+		Assert.StartsWith ("/gr/f/u1001/12/5003", server.To ("/gr/f").Single ().Path);
 	}
 }
