@@ -73,4 +73,31 @@ public class BattleFlowTests : GameTest
 		Assert.True (Until (() => Singleton<cRaidsServer>.Instance.raidResponseReceived), "no raid list");
 		Assert.StartsWith ("/gr/f/u1001/12/5003", server.To ("/gr/f").Single ().Path);
 	}
+
+	[Fact]
+	public void TheBattlesTutorialPopupsStartHiddenWithTheirLabelsInside ()
+	{
+		Launch ();
+		StartBattle ();
+		Assert.Null (Find ("heroAssistantPopup"));
+		Assert.Null (Find ("armyAssistantLbl"));
+		rTutorialBattle tutorial = Singleton<cBattleView>.Instance.rTutorialBattle;
+		Assert.Same (tutorial.armyAssistantPopup.transform, tutorial.armyAssistantLbl.transform.parent);
+		Assert.Same (tutorial.heroAssistantPopup.transform, tutorial.heroAssistantLbl.transform.parent);
+	}
+
+	[Fact]
+	public void TheTurnIndicatorPulsesTheDragonsEyes ()
+	{
+		Launch ();
+		StartBattle ();
+		UISprite eyes = Find ("BattlePrefab(Clone)/holder/dragonEyes").GetComponent<UISprite> ();
+		float low = 1f, high = 0f;
+		for (int i = 0; i < 40; i++) {
+			Host.Run (0.05f);
+			low = Mathf.Min (low, eyes.color.a);
+			high = Mathf.Max (high, eyes.color.a);
+		}
+		Assert.True (low < 0.5f && high > 0.9f, low + " to " + high);
+	}
 }
