@@ -75,18 +75,6 @@ public class BattleFlowTests : GameTest
 	}
 
 	[Fact]
-	public void TheBattlesTutorialPopupsStartHiddenWithTheirLabelsInside ()
-	{
-		Launch ();
-		StartBattle ();
-		Assert.Null (Find ("heroAssistantPopup"));
-		Assert.Null (Find ("armyAssistantLbl"));
-		rTutorialBattle tutorial = Singleton<cBattleView>.Instance.rTutorialBattle;
-		Assert.Same (tutorial.armyAssistantPopup.transform, tutorial.armyAssistantLbl.transform.parent);
-		Assert.Same (tutorial.heroAssistantPopup.transform, tutorial.heroAssistantLbl.transform.parent);
-	}
-
-	[Fact]
 	public void TheTurnIndicatorPulsesTheDragonsEyes ()
 	{
 		Launch ();
@@ -99,5 +87,91 @@ public class BattleFlowTests : GameTest
 			high = Mathf.Max (high, eyes.color.a);
 		}
 		Assert.True (low < 0.5f && high > 0.9f, low + " to " + high);
+	}
+
+	static rTutorial Tutorial => Singleton<cTutorialViewNew>.Instance.refTutorial;
+
+	static void Step (string command, float seconds = 1f)
+	{
+		Do (command);
+		Host.Run (seconds);
+	}
+
+	/// <summary>A new player (the new player's answers in front of the default data); frames until the assistant's market hint.</summary>
+	void LaunchToTheMarketHint ()
+	{
+		StartServer (Path.Combine (System.AppContext.BaseDirectory, "data-newplayer"), Path.Combine (System.AppContext.BaseDirectory, "data"));
+		Host.MakeScene ();
+		Engine.Step ();
+		Singleton<cData>.Instance.GameData.ServerIP = server.BaseUrl;
+		Assert.True (Until (() => Find ("assistantLbl") != null, 30f), "no tutorial");
+		Step ("tap tapToContinue");
+		Step ("tap tapToContinue");
+	}
+
+	/// <summary>What a tap on a hint's arrow reaches: the cell it points at.</summary>
+	static void TapParentOf (GameObject arrow)
+	{
+		arrow.transform.parent.gameObject.SendMessage ("OnClick", SendMessageOptions.DontRequireReceiver);
+		Host.Run (2f);
+	}
+
+	/// <summary>The tutorial's camp, soldier and equipment, through the hints, until the quest hint.</summary>
+	static void OnToTheQuestHint ()
+	{
+		Step ("tap menuBtn");
+		TapParentOf (Tutorial.selectInfantryTentArrow);
+		Step ("tap placeBtnUIButton", 2f);
+		Step ("tap tapToContinue");
+		Step ("tap SoldierCell");
+		Step ("tap tapToContinue", 2f);
+		TapParentOf (Tutorial.selectWeaponArrow);
+		TapParentOf (Tutorial.selectArmourArrow);
+		TapParentOf (Tutorial.selectMountArrow);
+		Step ("tap placeBtnUIButton", 3f);
+		Step ("tap tapToContinue");
+	}
+
+	[Fact]
+	public void TheTutorialBattlesArmyAndHeroHintsShowOneAtATimeWithTheirLabels ()
+	{
+		LaunchToTheMarketHint ();
+		OnToTheQuestHint ();
+		Step ("tap questsBtn", 3f);
+		Step ("tap questTileList0", 2f);
+		Step ("tap tapToContinue");
+		Step ("tap questButton", 5f);
+		Step ("tap fullScreenCloseButton", 2f);
+		Step ("tap tapToContinue");
+		Step ("tap attackBtn", 5f);
+		Assert.Equal ("Attack with your army", Label ("armyAssistantPopup/armyAssistantLbl"));
+		Assert.Null (Find ("heroAssistantPopup"));
+
+		Do ("tap armyAttackBtn");
+		Assert.True (Until (() => Find ("heroAssistantPopup") != null, 20f), "no hero hint");
+		Assert.Null (Find ("armyAssistantLbl"));
+		Assert.Equal ("Attack with your hero", Label ("Attacker_Flame Knight/heroTex/heroAssistantPopup/heroAssistantLbl"));
+	}
+
+	[Fact]
+	public void TheTutorialsMarketAndQuestHintsShowOnTheHudsButtonsAboveTheFade ()
+	{
+		LaunchToTheMarketHint ();
+		GameObject fade = Tutorial.FadeBg;
+		Assert.True (fade.activeInHierarchy);
+		Assert.Same (Find ("bottomRightItems").transform, fade.transform.parent);
+		Assert.Equal (16, Find ("bottomRightItems/menuBtn").GetComponent<UISprite> ().depth);
+		Assert.Equal (15, fade.GetComponent<UISprite> ().depth);
+
+		OnToTheQuestHint ();
+		Assert.Equal ("Go to the quests", Label ("bottomRightItems/jobPopup/selectJoblLbl"));
+		Assert.Equal ("tutorialArrow", Find ("Tutorial/selectJobArrow").GetComponent<UISprite> ().spriteName);
+		Assert.Equal (16, Find ("bottomRightItems/questsBtn").GetComponent<UISprite> ().depth);
+		Assert.True (fade.activeInHierarchy);
+
+		Step ("tap questsBtn", 3f);
+		Step ("tap questTileList0", 2f);
+		Step ("tap tapToContinue");
+		Assert.Equal ("tutorialArrow", Find ("doJobArrow").GetComponent<UISprite> ().spriteName);
 	}
 }

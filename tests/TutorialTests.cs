@@ -88,7 +88,8 @@ public class TutorialTests : GameTest
 		Step ("tap attackBtn", 5f);
 		Assert.Equal ("tutorial-1", Singleton<cBattle>.Instance.battleData.BattleUID);
 		Assert.Equal ("Attack with your army", Label ("armyAssistantLbl"));
-		Step ("tap armyAttackBtn", 6f);
+		Step ("tap armyAttackBtn", 10f);
+		Step ("tap Attacker_Flame Knight/heroTex", 8f);
 		Assert.Equal (cTutorialNew.TUTORIAL_STEP.LevelUp, Tutorial.tutorialStep);
 		Step ("tap battleEndDoneBtn", 4f);
 		Assert.Equal ("Congratulations, you levelled up!", Label ("assistantLbl"));
