@@ -194,8 +194,8 @@ public class cGiftsView : Singleton<cGiftsView>
 	}
 
 	/// <summary>
-	/// The opened package's dialog. The answer's player data is taken on here, and what it added
-	/// to the player's gold and gems is shown with the number of items.
+	/// The opened package's dialog. The answer's player data and items are taken on here, and what
+	/// it added to the player's gold and gems is shown with the number of items.
 	/// </summary>
 	public void ShowOpenGiftDialog(mGiftSupply gift, Dictionary<string, object> responseDict)
 	{
@@ -209,6 +209,13 @@ public class cGiftsView : Singleton<cGiftsView>
 		}
 		mPlayer after = Singleton<cData>.Instance.PlayerData;
 		List<object> items = GenericHelper.GetList(kServer.GSI_ITEM_LIST, responseDict);
+		if (items != null)
+		{
+			foreach (object item in items)
+			{
+				Singleton<cHubServer>.Instance.ReadRewardItem(GenericHelper.GetInt(kServer.GSI_ITEM_ID, item as Dictionary<string, object>));
+			}
+		}
 
 		List<string> rewards = new List<string>();
 		if (after.Gold > gold)

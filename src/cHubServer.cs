@@ -127,7 +127,7 @@ public class cHubServer : Singleton<cHubServer>
 	/// A rewarded catalog item goes to the inventory (stackable) or to storage; null when there is
 	/// none.
 	/// </summary>
-	private mIsoObjectExt ReadRewardItem (int itemID)
+	public mIsoObjectExt ReadRewardItem (int itemID)
 	{
 		if (itemID <= 0) {
 			return null;

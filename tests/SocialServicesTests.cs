@@ -1,0 +1,56 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 20: gifts and supplies, chat, the tournament result after a poll, analytics, the crop and
+/// summon notifications, the summon icon and the HUD's language.
+/// </summary>
+public class SocialServicesTests : GameTest
+{
+	static void OpenGiftShop ()
+	{
+		Assert.True (Engine.RunUntil (() => Find ("HoveringIconGift") != null, 10f), "no gift icon");
+		Do ("tap HoveringIconGift");
+		Host.Run (0.5f);
+	}
+
+	static string[] InventoryNames ()
+	{
+		return Find ("Inventory(Clone)/scroll/grid").GetComponentsInChildren<rInventoryItem> ().Select (i => i.nameLabel.text + " " + i.count.text).ToArray ();
+	}
+
+	[Fact]
+	public void AnOpenedPackagesItemsReachTheInventory ()
+	{
+		Launch (ChatTests.DataWithAlliance ());
+		OpenGiftShop ();
+		Do ("tap GiftCard_supply_1");
+		Host.Run (1f);
+		Do ("tap GiftOpened(Clone)/closeBtn");
+		Do ("tap Gifts(Clone)/closeBtn");
+		Do ("tap moreBtn");
+		Do ("tap inventoryBtn");
+		Assert.Contains ("Dragon Blade x1", InventoryNames ());
+	}
+
+	[Fact]
+	public void TheSentGiftAndSupplyAnswersNameTheirReceiver ()
+	{
+		Launch (ChatTests.DataWithAlliance ());
+		OpenGiftShop ();
+		Do ("tap GiftCard_supply_1");
+		Host.Run (1f);
+		Do ("tap GiftOpened(Clone)/thankYouBtn");
+		Host.Run (1f);
+		Assert.Equal ("Your supplies have been sent to Chachu.", Label ("CommonDialog/messageLabel"));
+		Do ("tap CommonDialog/okButton");
+		Do ("tap Gifts(Clone)/closeBtn");
+
+		Do ("tap sliderButton");
+		Find ("chatRef/messageList").GetComponentsInChildren<UserCell> ().First (c => c.username.text == "JohnSnow").button.SendMessage ("OnClick");
+		Do ("tap sendGiftButton");
+		Host.Run (1f);
+		Assert.Equal ("Your gift has been sent to JohnSnow.", Label ("CommonDialog/messageLabel"));
+	}
+}
