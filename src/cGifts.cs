@@ -325,6 +325,7 @@ public class cGifts : Singleton<cGifts> {
 			
       if(userData != null)
 			  Singleton<cData>.Instance.UpdateUserData(userData, true);
+			Singleton<cGiftsView>.Instance.UpdateGiftSupplyOpened();
 
 			Dictionary <string, string> args = new Dictionary<string, string>();
 			string senderName = GenericHelper.GetString("i31", responseDict);
@@ -431,6 +432,8 @@ public class cGifts : Singleton<cGifts> {
 			
             if(userData != null)
 			    Singleton<cData>.Instance.UpdateUserData(userData, true);
+			Singleton<cGiftsView>.Instance.UpdateGiftSupplyOpened();
+			Singleton<cMyAllianceUpdated>.Instance.UpdateSupplyCount();
 
 			Dictionary <string, string> args1 = new Dictionary<string, string>();
 			string senderName = GenericHelper.GetString("i31", responseDict);

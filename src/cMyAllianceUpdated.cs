@@ -123,7 +123,7 @@ public class cMyAllianceUpdated : Singleton<cMyAllianceUpdated>
 		myAllianceRef.descriptionLbl.text = allianceInfo.Description;
 		myAllianceRef.myRankLbl.text = Singleton<cAllianceUtills>.Instance.GetRankTitle(ownRank, player.HonourPts);
 		myAllianceRef.rankBadge.spriteName = "alliance_rank_" + ownRank;
-		myAllianceRef.supplyLimitCountLbl.text = player.SuppliesSentCount + "/" + Singleton<cAllianceUtills>.Instance.GetSupplyLimit();
+		UpdateSupplyCount();
 		myAllianceRef.manageBtn.SetActive(ownRank == kServer.GSV_GUILD_RANK_OWNER);
 		myAllianceRef.announcementBtn.SetActive(ownRank == kServer.GSV_GUILD_RANK_OWNER || ownRank == kServer.GSV_GUILD_RANK_VP);
 
@@ -150,6 +150,17 @@ public class cMyAllianceUpdated : Singleton<cMyAllianceUpdated>
 		}
 		myAllianceRef.grid.Reposition();
 		myAllianceRef.scroll.ResetPosition();
+	}
+
+	/// <summary>
+	/// The supplies sent today against the day's limit, while the tab is shown.
+	/// </summary>
+	public void UpdateSupplyCount()
+	{
+		if (myAllianceRef != null)
+		{
+			myAllianceRef.supplyLimitCountLbl.text = Singleton<cData>.Instance.PlayerData.SuppliesSentCount + "/" + Singleton<cAllianceUtills>.Instance.GetSupplyLimit();
+		}
 	}
 
 	/// <summary>

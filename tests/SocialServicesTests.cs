@@ -53,4 +53,25 @@ public class SocialServicesTests : GameTest
 		Host.Run (1f);
 		Assert.Equal ("Your gift has been sent to JohnSnow.", Label ("CommonDialog/messageLabel"));
 	}
+
+	[Fact]
+	public void TheSentFiguresFollowASend ()
+	{
+		Launch (ChatTests.DataWithAlliance (true));
+		OpenGiftShop ();
+		Do ("tap GiftCard_gift_1");
+		Host.Run (1f);
+		Do ("tap GiftOpened(Clone)/thankYouBtn");
+		Host.Run (1f);
+		Assert.StartsWith ("Gifts sent: 1/", Label ("Gifts(Clone)/giftsSentLbl"));
+		Do ("tap CommonDialog/okButton");
+		Do ("tap Gifts(Clone)/closeBtn");
+
+		Do ("tap allianceBtn");
+		Host.Run (1f);
+		Assert.StartsWith ("0/", Label ("supplyLimitCountLbl"));
+		Do ("tap MyAllianceMemberCell_Rowan/supplyBtnGo");
+		Host.Run (1f);
+		Assert.StartsWith ("1/", Label ("supplyLimitCountLbl"));
+	}
 }
