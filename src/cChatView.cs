@@ -152,6 +152,8 @@ public class cChatView : Singleton<cChatView>
             contextMenuRef.reportButton.SetActive(true);
             contextMenuRef.supplyButton.SetActive(false);
 
+            chatRef.allianceNotJoined.SetActive(false);
+
             SetInputFieldInteractable(true);
 
             // The ban only blocks input on the global tab; switching to alliance re-enables input.

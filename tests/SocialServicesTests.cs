@@ -74,4 +74,15 @@ public class SocialServicesTests : GameTest
 		Host.Run (1f);
 		Assert.StartsWith ("1/", Label ("supplyLimitCountLbl"));
 	}
+
+	[Fact]
+	public void TheNoAllianceOverlayLeavesWithTheAllianceTab ()
+	{
+		Launch ();
+		Do ("tap sliderButton");
+		Do ("tap allianceTab");
+		Assert.NotNull (Find ("allianceNotJoined"));
+		Do ("tap globalTab");
+		Assert.Null (Find ("allianceNotJoined"));
+	}
 }
