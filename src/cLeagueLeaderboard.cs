@@ -67,6 +67,9 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard> {
 
 	//Loads the tournament leaderboard
 	public void LoadLeagueLeaderBoard() {
+		// A poll can bring the leaderboards while the board is closed.
+		if (leaderboardRef == null)
+			return;
 		LoadAndSortPlayerList(Singleton<cLeaderboard>.Instance.LeagueLeaderboardList);
 		UpdatePlayerDataOnLeaderboard();
 		leaderboardCoroutine = StartCoroutine(PopulateScrollView());

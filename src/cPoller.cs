@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The periodic poll, sent by cGameTick: its answer brings the player's current figures, new gifts
-/// and supplies, and the news.
+/// and supplies, and the news; a poll also shows the previous tournament's result once.
 /// </summary>
 public class cPoller : Singleton<cPoller>
 {
@@ -26,6 +26,16 @@ public class cPoller : Singleton<cPoller>
 		Dictionary<string, object> userData = GenericHelper.GetDictionary (kServer.GSI_USER_DATA, responseDict);
 		if (userData != null) {
 			Singleton<cData>.Instance.UpdateUserData (userData, true);
+		}
+
+		// The previous tournament's result, once while the next one runs; the flag is cleared at
+		// the next break.
+		mGameData gameData = Singleton<cData>.Instance.GameData;
+		if (Singleton<cData>.Instance.PlayerData.IsInPreviousTournament == "5002" && gameData.Tournament.isTimeRemaining () && !gameData.IsTournamentResultShown) {
+			gameData.IsTournamentResultShown = true;
+			Singleton<cPlayerPrefs>.Instance.IsTournamentResultShown = gameData.IsTournamentResultShown;
+			Singleton<cPlayerPrefs>.Instance.SavePrefs ();
+			Singleton<cLeaderboard>.Instance.GetLeaderboardAfterPoll ();
 		}
 
 		Dictionary<string, object> supplies = GenericHelper.GetDictionary (kServer.GSI_SUPPLY_LIST, responseDict);

@@ -85,4 +85,26 @@ public class SocialServicesTests : GameTest
 		Do ("tap globalTab");
 		Assert.Null (Find ("allianceNotJoined"));
 	}
+
+	[Fact]
+	public void APollShowsTheLastTournamentsResultOnce ()
+	{
+		Launch (DataWith ("gu/f", start => {
+			start ["i3469"] ["i3473"] = 7200;
+			start ["i4"] ["i3462"] = "1";
+			start ["i4"] ["i3463"] = "g7";
+		}));
+		Assert.True (Until (() => Find ("ChampionshipWinnersPanel") != null), "no result shown");
+		Assert.Equal ("Silver", Label ("ChampionshipWinnersPanel/leagueTypeLabel"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("IS_TOURNAMENT_RESULT_SHOWN"));
+		Do ("tap ChampionshipRewardPanel/closeButton");
+		Do ("tap ChampionshipWinnersPanel/closeButton");
+		int polls = server.To ("/poll/f").Count;
+		Do ("pause");
+		Do ("resume");
+		Assert.True (Until (() => server.To ("/poll/f").Count > polls));
+		Host.Run (1f);
+		Assert.Null (Find ("ChampionshipWinnersPanel"));
+		Assert.Single (server.To ("/lb/f"));
+	}
 }
