@@ -23,6 +23,7 @@ public class cDominion : Singleton<cDominion>
 		if (isOpen) {
 			return;
 		}
+		Singleton<cAnalytics>.Instance.LogEvent (kAnalytics.DOMINION_LOAD);
 		dominionDialog = Object.Instantiate (Resources.Load (DOMINION_DIALOG)) as GameObject;
 		dominionDialog.transform.parent = Singleton<cHUD>.Instance.hudRefs.camera.transform;
 		dominionDialog.transform.localPosition = Vector3.zero;

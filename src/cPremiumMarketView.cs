@@ -45,6 +45,7 @@ public class cPremiumMarketView : Singleton<cPremiumMarketView>
 			OpenTab(tab);
 			return;
 		}
+		Singleton<cAnalytics>.Instance.LogEvent(kAnalytics.GEM_MARKET_OPEN);
 
 		premiumMarket = Instantiate(Resources.Load("PremiumMarket")) as GameObject;
 		refs = premiumMarket.GetComponent<rPremiumMarket>();
@@ -221,6 +222,7 @@ public class cPremiumMarketView : Singleton<cPremiumMarketView>
 		if (currentTab == Tab.Gems)
 		{
 			vipTierBeforePurchase = Singleton<cData>.Instance.PlayerData.VipTier;
+			Singleton<cAnalytics>.Instance.LogEvent(kAnalytics.GEM_PURCHASE_ATTEMPT);
 			AppStore.Purchase(itemRefs.productID, StorePurchasePaid, StorePurchaseUnpaid);
 		}
 		else if (itemRefs.gems > Singleton<cData>.Instance.PlayerData.Gems)

@@ -44,10 +44,11 @@ public class ServicesTests : GameTest
 		Assert.Equal ("event:gameLaunch", UnityEngine.Analytics.Analytics.sent.First ());
 		Assert.Equal ("ADJUST_EVENT_TOKEN_GAME_LAUNCH", Adjust.TrackedEvents.Single ().eventToken);
 
+		// The tap opens the gem market, which logs its own event (to Adjust too); the tap has no token.
 		Do ("tap coinsBtn");
-		Assert.Equal ("design hud:gold:tap", GameAnalytics.Events.Last ());
-		Assert.Equal ("event:hud:gold:tap", UnityEngine.Analytics.Analytics.sent.Last ());
-		Assert.Single (Adjust.TrackedEvents);
+		Assert.Equal (new[] { "design hud:gold:tap", "design gemMarketOpen" }, GameAnalytics.Events.TakeLast (2));
+		Assert.Equal (new[] { "event:hud:gold:tap", "event:gemMarketOpen" }, UnityEngine.Analytics.Analytics.sent.TakeLast (2));
+		Assert.Equal (2, Adjust.TrackedEvents.Count);
 	}
 
 	[Fact]

@@ -1,4 +1,6 @@
 using System.Linq;
+using com.adjust.sdk;
+using GameAnalyticsSDK;
 using UnityEngine;
 using Xunit;
 
@@ -106,5 +108,20 @@ public class SocialServicesTests : GameTest
 		Host.Run (1f);
 		Assert.Null (Find ("ChampionshipWinnersPanel"));
 		Assert.Single (server.To ("/lb/f"));
+	}
+
+	[Fact]
+	public void DominionAndTheGemMarketLogTheirEvents ()
+	{
+		LaunchTown ();
+		GameAnalytics.Events.Clear ();
+		Adjust.TrackedEvents.Clear ();
+		Do ("tap moreBtn");
+		Do ("tap dominionBtn");
+		Do ("tap DominionDialog(Clone)/cancelButton");
+		Do ("tap diamondsBtn");
+		Do ("tap item0");
+		Assert.Equal (new[] { "design dominionLoad", "design gemMarketOpen", "design gemPurchaseAttempt" }, GameAnalytics.Events.Where (e => !e.Contains (":")));
+		Assert.Equal (new[] { "ADJUST_EVENT_TOKEN_DOMINION_LOAD", "ADJUST_EVENT_TOKEN_GEM_MARKET_OPEN", "ADJUST_EVENT_TOKEN_GEM_PURCHASE_ATTEMPT" }, Adjust.TrackedEvents.Select (e => e.eventToken));
 	}
 }
