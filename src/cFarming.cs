@@ -51,6 +51,14 @@ public class cFarming : Singleton<cFarming>
 	}
 
 	/// <summary>
+	/// Seconds until a planted crop is grown; zero or less once it is.
+	/// </summary>
+	public int SecondsUntilGrown (mIsoObjectExt farmPlot)
+	{
+		return PlantedTime (farmPlot) + farmPlot.MaturityTime - Singleton<cData>.Instance.GameData.GameTimer;
+	}
+
+	/// <summary>
 	/// Planting sets TimeStamp; a plot read from the inventory has its own crop time stamp.
 	/// </summary>
 	private int PlantedTime (mIsoObjectExt farmPlot)

@@ -24,8 +24,10 @@ public class cLocalNotification : Singleton<cLocalNotification>
 
 	/// <summary>
 	/// Stamina and energy notifications fire when the bar would be full again: the running countdown
-	/// plus one regen interval for every further missing point. The inactive-user reminders always
-	/// follow. Nothing is scheduled before the player's data has arrived or with notifications off.
+	/// plus one regen interval for every further missing point. The crops one fires when the first
+	/// growing crop is grown, the daily summon one when the free summon is back. The inactive-user
+	/// reminders always follow. Nothing is scheduled before the player's data has arrived or with
+	/// notifications off.
 	/// </summary>
 	public void ScheduleNotifications ()
 	{
@@ -47,6 +49,14 @@ public class cLocalNotification : Singleton<cLocalNotification>
 			long seconds = SecondsUntilFull (player.Energy, player.EnergyCap, gameData.NextEnergySec, gameData.EnergyRegen);
 			notifications.Add (new mLocalNotification (kNotifications.ENERGY_FULL_KEY, seconds, title, Singleton<cLocale>.Instance.GetString ("KEY_NOTIFICATION_ENERGY_FULL")));
 		}
+		long cropSeconds = SecondsUntilFirstCropGrown ();
+		if (IsEnabled (kNotifications.SETTING_CROPS) && cropSeconds > 0) {
+			notifications.Add (new mLocalNotification (kNotifications.CROPS_READY_KEY, cropSeconds, title, Singleton<cLocale>.Instance.GetString ("KEY_NOTIFICATION_CROPS_READY")));
+		}
+		long summonSeconds = Singleton<cSummon>.Instance.SecondsUntilFreeSummon ();
+		if (IsEnabled (kNotifications.SETTING_DAILY_SUMMON) && summonSeconds > 0) {
+			notifications.Add (new mLocalNotification (kNotifications.DAILY_SUMMON_KEY, summonSeconds, title, Singleton<cLocale>.Instance.GetString ("KEY_NOTIFICATION_DAILY_SUMMON")));
+		}
 		for (int i = 0; i < kNotifications.INACTIVE_USER_DAYS.Length; i++) {
 			notifications.Add (new mLocalNotification (kNotifications.INACTIVE_USER_KEY + i, kNotifications.INACTIVE_USER_DAYS [i] * 86400L, title, Singleton<cLocale>.Instance.GetString ("KEY_NOTIFICATION_COME_BACK")));
 		}
@@ -58,6 +68,23 @@ public class cLocalNotification : Singleton<cLocalNotification>
 			}
 			service.Notify (notification);
 		}
+	}
+
+	/// <summary>
+	/// The crop of the town that is grown first; zero when no crop grows.
+	/// </summary>
+	private long SecondsUntilFirstCropGrown ()
+	{
+		long seconds = 0;
+		foreach (mIsoObjectExt item in Singleton<cIso>.Instance.objectsArray) {
+			if (item.ItemType == (int)cIso.ItemType.FARM_PLOT && !Singleton<cFarming>.Instance.IsFarmPlotEmpty (item)) {
+				int left = Singleton<cFarming>.Instance.SecondsUntilGrown (item);
+				if (left > 0 && (seconds == 0 || left < seconds)) {
+					seconds = left;
+				}
+			}
+		}
+		return seconds;
 	}
 
 	private long SecondsUntilFull (int value, int cap, int nextPointSec, int regenSec)

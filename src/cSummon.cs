@@ -149,6 +149,14 @@ public class cSummon : Singleton<cSummon>
 		NGUITools.SetActive(Singleton<cHUD>.Instance.hudRefs.freeSummon, false);
 	}
 
+	/// <summary>
+	/// Seconds until the free summon is available again; zero or less when it is.
+	/// </summary>
+	public int SecondsUntilFreeSummon()
+	{
+		return Mathf.CeilToInt(freeSummonAvailableTime - Time.realtimeSinceStartup);
+	}
+
 	public string FreeSummonTimerText()
 	{
 		return GenericHelper.getTimerStringValue(Mathf.Max(0, Mathf.CeilToInt(freeSummonAvailableTime - Time.realtimeSinceStartup)));

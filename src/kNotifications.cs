@@ -6,9 +6,11 @@ public class kNotifications
 {
 	public const string STAMINA_FULL_KEY = "STAMINA_FULL_NOTIFICATION_KEY";
 	public const string ENERGY_FULL_KEY = "ENERGY_FULL_NOTIFICATION_KEY";
+	public const string CROPS_READY_KEY = "CROPS_READY_NOTIFICATION_KEY";
+	public const string DAILY_SUMMON_KEY = "DAILY_SUMMON_NOTIFICATION_KEY";
 	public const string INACTIVE_USER_KEY = "INACTIVE_USER_NOTIFICATION_KEY";
 
-	public static readonly string[] notificationsKeys = new string[] { STAMINA_FULL_KEY, ENERGY_FULL_KEY };
+	public static readonly string[] notificationsKeys = new string[] { STAMINA_FULL_KEY, ENERGY_FULL_KEY, CROPS_READY_KEY, DAILY_SUMMON_KEY };
 
 	/// <summary>
 	/// Days after quitting on which the inactive-user reminders fire, one per key suffix 0 to 10.

@@ -1,6 +1,7 @@
 using System.Linq;
 using com.adjust.sdk;
 using GameAnalyticsSDK;
+using Prime31;
 using UnityEngine;
 using Xunit;
 
@@ -123,5 +124,28 @@ public class SocialServicesTests : GameTest
 		Do ("tap item0");
 		Assert.Equal (new[] { "design dominionLoad", "design gemMarketOpen", "design gemPurchaseAttempt" }, GameAnalytics.Events.Where (e => !e.Contains (":")));
 		Assert.Equal (new[] { "ADJUST_EVENT_TOKEN_DOMINION_LOAD", "ADJUST_EVENT_TOKEN_GEM_MARKET_OPEN", "ADJUST_EVENT_TOKEN_GEM_PURCHASE_ATTEMPT" }, Adjust.TrackedEvents.Select (e => e.eventToken));
+	}
+
+	[Fact]
+	public void QuittingSchedulesTheCropAndDailySummonNotifications ()
+	{
+		LaunchTown (DataWith ("gu/f", start => {
+			start ["i62"] ["town1012"] ["i667"] = 1765599900;
+			start ["i3438"] ["i3440"] = 3600;
+		}));
+		Do ("tap moreBtn");
+		Do ("tap settingBtn");
+		Do ("tap tabList1");
+		Do ("tap donotDisturbToggleButton");
+		Do ("tap closeButton");
+		EtceteraAndroid.ScheduledNotifications.Clear ();
+		Do ("key escape");
+		Do ("tap YesNoDialog/yesButton");
+
+		// Wheat grows in 300 seconds from its planting, 100 seconds before the game's clock.
+		long crops = EtceteraAndroid.ScheduledNotifications.Values.Single (n => n.tickerText == "Your crops are ready to harvest!").secondsFromNow;
+		long summon = EtceteraAndroid.ScheduledNotifications.Values.Single (n => n.tickerText == "Your free summon is ready. Summon a new hero!").secondsFromNow;
+		Assert.InRange (crops, 150, 200);
+		Assert.InRange (summon, 3550, 3600);
 	}
 }
