@@ -71,7 +71,7 @@ public class cLocalNotification : Singleton<cLocalNotification>
 	}
 
 	/// <summary>
-	/// The crop of the town that is grown first; zero when no crop grows.
+	/// Seconds until the first growing crop of the town is grown; zero when no crop grows.
 	/// </summary>
 	private long SecondsUntilFirstCropGrown ()
 	{

@@ -86,6 +86,7 @@ public class cSummon : Singleton<cSummon>
 
 	private IEnumerator UpdateTimers()
 	{
+		bool wasSummonAvailable = CheckForSummon();
 		bool wasFreeSummonAvailable = CheckForFreeSummon();
 		while (true)
 		{
@@ -101,6 +102,13 @@ public class cSummon : Singleton<cSummon>
 					Singleton<cHUDSpecialIconPriorityQueue>.Instance.RemoveIconInSpecialSlotOnPriority(kHud.ICON_TYPE_SUMMON);
 				}
 			}
+			bool isSummonAvailable = CheckForSummon();
+			if (isSummonAvailable && !wasSummonAvailable)
+			{
+				Singleton<cHUD>.Instance.CheckAndAddSummonInPriortyQueue();
+				Singleton<cHUDSpecialIconPriorityQueue>.Instance.ShowIconInSpecialSlotOnPriority();
+			}
+			wasSummonAvailable = isSummonAvailable;
 			bool isFreeSummonAvailable = CheckForFreeSummon();
 			if (isFreeSummonAvailable && !wasFreeSummonAvailable)
 			{

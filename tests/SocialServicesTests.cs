@@ -148,4 +148,18 @@ public class SocialServicesTests : GameTest
 		Assert.InRange (crops, 150, 200);
 		Assert.InRange (summon, 3550, 3600);
 	}
+
+	[Fact]
+	public void ASummonTierOpenedDuringPlayGetsItsHudIcon ()
+	{
+		Launch (DataWith ("gu/f", start => start ["i3438"] ["i3442"] = 0));
+		Do ("tap freeSummon");
+		Host.Run (1f);
+		Do ("tap animatedChest");
+		Host.Run (3f);
+		Do ("tap HeroDetailViewPanel(Clone)/closeButton");
+		Do ("tap AltarMainPanel(Clone)/headerContainer/closeButton");
+		Host.Run (2f);
+		Assert.Matches ("^(1:00:00|59:5.)$", Label ("summonTier/summonChestLbl"));
+	}
 }
