@@ -114,7 +114,7 @@ public class cHUD : Singleton<cHUD>
         Singleton<cLiveOpsHUD>.Instance.SetLiveOpsTimers();
     }
 
-    private void SetLocalizeStrings()
+    public void SetLocalizeStrings()
     {
         Singleton<cLocale>.Instance.SetLabelString("KEY_DOMINION", this.hudRefs.dominionLbl);
         Singleton<cLocale>.Instance.SetLabelString("KEY_MARKET", this.hudRefs.menuBtnLabel);

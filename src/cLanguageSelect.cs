@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The Languages tab of the settings view: English or Chinese. Switching sets the locale and
-/// localizes the open settings view again, so its labels change at once.
+/// localizes the HUD and the open settings view again, so their labels change at once.
 /// </summary>
 public class cLanguageSelect : Singleton<cLanguageSelect>
 {
@@ -38,6 +38,8 @@ public class cLanguageSelect : Singleton<cLanguageSelect>
 			return;
 		}
 		Singleton<cLocale>.Instance.SetLanguage(language);
+		Singleton<cHUD>.Instance.SetLocalizeStrings();
+		Singleton<cHUD>.Instance.RefreshHudLabels();
 
 		if (settingsRef != null)
 		{

@@ -162,4 +162,18 @@ public class SocialServicesTests : GameTest
 		Host.Run (2f);
 		Assert.Matches ("^(1:00:00|59:5.)$", Label ("summonTier/summonChestLbl"));
 	}
+
+	[Fact]
+	public void SwitchingLanguageRelabelsTheHud ()
+	{
+		LaunchTown ();
+		Do ("tap moreBtn");
+		Do ("tap settingBtn");
+		Do ("tap tabList2");
+		Do ("tap chineseButton");
+		Do ("tap Settings(Clone)/closeButton");
+		Assert.Equal ("商店", Label ("menuBtnLabel"));
+		Assert.Equal ("战斗", Label ("attackBtnLbl"));
+		Assert.Equal ("无联盟", Label ("allianceNameLbl"));
+	}
 }
