@@ -26,15 +26,16 @@ public class SocialServicesTests : GameTest
 	[Fact]
 	public void AnOpenedPackagesItemsReachTheInventory ()
 	{
-		Launch (ChatTests.DataWithAlliance ());
+		Launch ();
 		OpenGiftShop ();
-		Do ("tap GiftCard_supply_1");
+		Do ("tap GiftCard_gift_1");
 		Host.Run (1f);
+		Assert.Contains ("+1 Items", Label ("GiftOpened(Clone)/rewardLbl"));
 		Do ("tap GiftOpened(Clone)/closeBtn");
 		Do ("tap Gifts(Clone)/closeBtn");
 		Do ("tap moreBtn");
 		Do ("tap inventoryBtn");
-		Assert.Contains ("Dragon Blade x1", InventoryNames ());
+		Assert.Contains ("Chain Mail x1", InventoryNames ());
 	}
 
 	[Fact]
