@@ -41,7 +41,7 @@ public class SocialServicesTests : GameTest
 	[Fact]
 	public void TheSentGiftAndSupplyAnswersNameTheirReceiver ()
 	{
-		Launch (ChatTests.DataWithAlliance ());
+		Launch (Change (ChatTests.DataWithAlliance (), "poll/f", poll => poll ["i3325"] ["gift_1"] ["i548"] = "JohnSnow"));
 		OpenGiftShop ();
 		Do ("tap GiftCard_supply_1");
 		Host.Run (1f);
@@ -49,11 +49,9 @@ public class SocialServicesTests : GameTest
 		Host.Run (1f);
 		Assert.Equal ("Your supplies have been sent to Chachu.", Label ("CommonDialog/messageLabel"));
 		Do ("tap CommonDialog/okButton");
-		Do ("tap Gifts(Clone)/closeBtn");
-
-		Do ("tap sliderButton");
-		Find ("chatRef/messageList").GetComponentsInChildren<UserCell> ().First (c => c.username.text == "JohnSnow").button.SendMessage ("OnClick");
-		Do ("tap sendGiftButton");
+		Do ("tap GiftCard_gift_1");
+		Host.Run (1f);
+		Do ("tap GiftOpened(Clone)/thankYouBtn");
 		Host.Run (1f);
 		Assert.Equal ("Your gift has been sent to JohnSnow.", Label ("CommonDialog/messageLabel"));
 	}
