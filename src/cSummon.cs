@@ -167,7 +167,7 @@ public class cSummon : Singleton<cSummon>
 
 	public string FreeSummonTimerText()
 	{
-		return GenericHelper.getTimerStringValue(Mathf.Max(0, Mathf.CeilToInt(freeSummonAvailableTime - Time.realtimeSinceStartup)));
+		return GenericHelper.getTimerStringValue(Mathf.Max(0, SecondsUntilFreeSummon()));
 	}
 
 	public string SummonTimerText()
