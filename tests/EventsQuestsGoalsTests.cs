@@ -159,14 +159,4 @@ public class EventsQuestsGoalsTests : EventsTest
 		Do ("tap buffb1");
 		Assert.Equal ("Frost Armor", Label ("buffb1/nameLbl"));
 	}
-
-	/// <summary>The app goes to the background, is ended, and starts again with its saved prefs.</summary>
-	void Relaunch (string prefs)
-	{
-		Do ("pause");
-		Engine.PrefsPath = null;
-		Engine.Reset ();
-		Engine.PrefsPath = prefs;
-		Launch ();
-	}
 }

@@ -68,6 +68,16 @@ public abstract class GameTest : IDisposable
 		Do ("tap AnnouncementDialog(Clone)/okButton");
 	}
 
+	/// <summary>The app goes to the background, is ended, and starts again with its saved prefs.</summary>
+	protected void Relaunch (string prefs)
+	{
+		Do ("pause");
+		Engine.PrefsPath = null;
+		Engine.Reset ();
+		Engine.PrefsPath = prefs;
+		Launch ();
+	}
+
 	protected static mPlayer Player {
 		get { return Singleton<cData>.Instance.PlayerData; }
 	}

@@ -11,16 +11,6 @@ using Xunit;
 /// </summary>
 public class TickRecoveryTests : GameTest
 {
-	/// <summary>The app goes to the background, is ended, and starts again with its saved prefs.</summary>
-	void Relaunch (string prefs)
-	{
-		Do ("pause");
-		Engine.PrefsPath = null;
-		Engine.Reset ();
-		Engine.PrefsPath = prefs;
-		Launch ();
-	}
-
 	[Fact]
 	public void EnergyBelowItsMaximumRisesOnItsTimer ()
 	{
