@@ -105,7 +105,7 @@ public static class Host
 			}
 			break;
 		case "wait":
-			Run (Number (rest));
+			Run (Number (rest), true);
 			return;
 		case "pause":
 			Engine.Pause (true);
@@ -128,12 +128,14 @@ public static class Host
 		Run (0.5f);
 	}
 
-	// Frames at 30 per second of game time, paced by the clock so that server answers arrive.
-	public static void Run (float seconds)
+	// Frames at 30 per second of game time, paced by the clock so that server answers arrive; in
+	// real time, as the wait command runs them, the game's clock-driven timers keep up with them.
+	public static void Run (float seconds, bool realTime = false)
 	{
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew ();
 		for (int i = 0; i < (int)(seconds * 30) && !Application.isQuitRequested; i++) {
 			Engine.Step (1f / 30f);
-			Thread.Sleep (5);
+			Thread.Sleep (realTime ? (int)Math.Max (5, (i + 1) * 1000 / 30 - clock.ElapsedMilliseconds) : 5);
 		}
 	}
 

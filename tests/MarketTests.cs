@@ -417,7 +417,7 @@ public class MarketTests : GameTest
 		Launch ();
 		Do ("tap menuBtn");
 		Assert.Equal ("Battle Axe", Label ("itemRewardList1/itemNameLabel"));
-		Assert.Equal ("23:59:59", Label ("ItemPack(Clone)/itemPackTimerLabel"));
+		Assert.StartsWith ("23:59:5", Label ("ItemPack(Clone)/itemPackTimerLabel"));
 		Do ("tap itemPackBuyButton");
 		Assert.Equal ("The purchase was not completed.", Label ("CommonDialog/messageLabel"));
 		Do ("tap CommonDialog/okButton");

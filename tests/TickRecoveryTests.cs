@@ -14,9 +14,7 @@ public class TickRecoveryTests : GameTest
 	[Fact]
 	public void EnergyBelowItsMaximumRisesOnItsTimer ()
 	{
-		string data = DataWith ("gu/f", start => start ["i260"] = 2);
-		Change (data, "poll/f", poll => poll ["i4"].AsObject ().Remove ("i99"));
-		LaunchTown (data);
+		LaunchTown (DataWith ("gu/f", start => start ["i260"] = 2));
 		Assert.True (Until (() => Label ("energy") == "39/50", 40f));
 	}
 
