@@ -35,7 +35,7 @@ public class cFarming : Singleton<cFarming>
 		if (IsFarmPlotEmpty (farmPlot) || IsFarmPlotWilted (farmPlot)) {
 			return false;
 		}
-		return Singleton<cData>.Instance.GameData.GameTimer >= PlantedTime (farmPlot) + farmPlot.MaturityTime;
+		return SecondsUntilGrown (farmPlot) <= 0;
 	}
 
 	/// <summary>
