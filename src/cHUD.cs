@@ -124,6 +124,8 @@ public class cHUD : Singleton<cHUD>
         Singleton<cLocale>.Instance.SetLabelString("KEY_SKILLS", this.hudRefs.skillBtnLabel);
         Singleton<cLocale>.Instance.SetLabelString("KEY_EQUIPMENT", this.hudRefs.equipmentBtnLabel);
         Singleton<cLocale>.Instance.SetLabelString("KEY_VAULT", this.hudRefs.vaultBtnLabel);
+        Singleton<cLocale>.Instance.SetLabelString("KEY_SALE", this.hudRefs.salesBannerLabel);
+        Singleton<cLocale>.Instance.SetLabelString("KEY_LIMITED", this.hudRefs.itemPackBannerLabel);
     }
 
     private void ShowPlayerLeague()

@@ -124,8 +124,8 @@ public class cHubServer : Singleton<cHubServer>
 	}
 
 	/// <summary>
-	/// A rewarded catalog item goes to the inventory (stackable) or to storage; null when there is
-	/// none.
+	/// A rewarded catalog item goes to the inventory (stackable, adding one to a held stack) or to
+	/// storage; null when there is none.
 	/// </summary>
 	public mIsoObjectExt ReadRewardItem (int itemID)
 	{
@@ -138,12 +138,16 @@ public class cHubServer : Singleton<cHubServer>
 		}
 		mIsoObjectExt item = new mIsoObjectExt (catalogItem, itemID);
 		item.OwnedCount = 1;
-		if (GenericHelper.IsStackableobject (item)) {
+		mIsoObjectExt heldItem = Singleton<cInventory>.Instance.GetNonIsoItemFromInventoryObjectsDict (itemID, null);
+		if (GenericHelper.IsStackableobject (item) && heldItem != null) {
+			heldItem.OwnedCount += 1;
+			item = heldItem;
+		} else if (GenericHelper.IsStackableobject (item)) {
 			Singleton<cInventory>.Instance.AddItemToInventory (item);
 		} else {
 			Singleton<cIso>.Instance.addToCurrentPlayerInventory (item);
-			Singleton<cData>.Instance.PlayerData.ItemCounterDic.Increment (item.ItemID, 1);
 		}
+		Singleton<cData>.Instance.PlayerData.ItemCounterDic.Increment (item.ItemID, 1);
 		return item;
 	}
 

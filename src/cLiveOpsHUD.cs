@@ -258,20 +258,12 @@ public class cLiveOpsHUD : Singleton<cLiveOpsHUD>
 		rHUD hudRefs = Singleton<cHUD>.Instance.hudRefs;
 		NGUITools.SetActive(hudRefs.salesBanner.gameObject, show);
 		NGUITools.SetActive(hudRefs.salesMarketIcon.gameObject, show);
-		if (show)
-		{
-			Singleton<cLocale>.Instance.SetLabelString("KEY_SALE", hudRefs.salesBannerLabel);
-		}
 	}
 
 	public void ShowItemPackBanner(bool show)
 	{
 		rHUD hudRefs = Singleton<cHUD>.Instance.hudRefs;
 		NGUITools.SetActive(hudRefs.itemPackBannerLabel.gameObject, show);
-		if (show)
-		{
-			Singleton<cLocale>.Instance.SetLabelString("KEY_LIMITED", hudRefs.itemPackBannerLabel);
-		}
 	}
 
 	/// <summary>

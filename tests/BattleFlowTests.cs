@@ -154,7 +154,7 @@ public class BattleFlowTests : GameTest
 	}
 
 	[Fact]
-	public void TheTutorialsMarketAndQuestHintsShowOnTheHudsButtonsAboveTheFade ()
+	public void TheTutorialsMarketQuestAndAttackHintsShowOnTheHudsButtonsAboveTheFade ()
 	{
 		LaunchToTheMarketHint ();
 		GameObject fade = Tutorial.FadeBg;
@@ -173,5 +173,13 @@ public class BattleFlowTests : GameTest
 		Step ("tap questTileList0", 2f);
 		Step ("tap tapToContinue");
 		Assert.Equal ("tutorialArrow", Find ("doJobArrow").GetComponent<UISprite> ().spriteName);
+
+		Step ("tap questButton", 5f);
+		Step ("tap fullScreenCloseButton", 2f);
+		Step ("tap tapToContinue");
+		Assert.True (Tutorial.selectAttackArrow.activeInHierarchy);
+		Assert.True (fade.activeInHierarchy);
+		Assert.Equal (16, Find ("attackBtn").GetComponent<UISprite> ().depth);
+		Assert.Equal (15, fade.GetComponent<UISprite> ().depth);
 	}
 }

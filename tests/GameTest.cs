@@ -143,22 +143,18 @@ public abstract class GameTest : IDisposable
 		return data;
 	}
 
-	/// <summary>Sets values in the player's data of the start answer (gu/f, "i4"), and of the poll's answer where it sends them too.</summary>
+	/// <summary>Sets values in the player's data of the start answer (gu/f, "i4").</summary>
 	protected static string SetPlayer (string data, params (string key, object value)[] values)
 	{
-		foreach (string command in new[] { "gu/f", "poll/f" }) {
-			Change (data, command, answer => {
-				foreach (var (key, value) in values) {
-					if (command == "gu/f" || answer ["i4"].AsObject ().ContainsKey (key)) {
-						answer ["i4"] [key] = JsonValue.Create (value);
-					}
-				}
-			});
-		}
+		Change (data, "gu/f", answer => {
+			foreach (var (key, value) in values) {
+				answer ["i4"] [key] = JsonValue.Create (value);
+			}
+		});
 		return data;
 	}
 
-	/// <summary>A copy of the data whose start and poll answers have these player values (gold i22, gems i17, vault i172 ...).</summary>
+	/// <summary>A copy of the data whose start answer has these player values (gold i22, gems i17, vault i172 ...).</summary>
 	protected static string DataWithPlayer (params (string key, object value)[] values)
 	{
 		return SetPlayer (CopyOfData (), values);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using com.adjust.sdk;
 using DarkTonic.MasterAudio;
 using GameAnalyticsSDK;
@@ -267,8 +268,7 @@ public class ServicesTests : GameTest
 		string data = CopyOfData ();
 		LaunchWithNoViewOpen (data);
 		Assert.Single (server.To ("/poll/f/u1001/"));
-		string poll = File.ReadAllText (Path.Combine (data, "poll", "f.json"));
-		Answer (data, "poll/f", poll.Replace ("\"i22\": 15400", "\"i22\": 20150"));
+		Change (data, "poll/f", poll => poll ["i4"] = new JsonObject { ["i22"] = 20150 });
 
 		Engine.Run (Singleton<cData>.Instance.GameData.ServerPollInterval - 5);
 		Assert.Single (server.To ("/poll/f/u1001/"));

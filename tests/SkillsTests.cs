@@ -181,7 +181,6 @@ public class SkillsTests : GameTest
 	{
 		string data = CopyOfData ();
 		Change (data, "gu/f", start => start ["i4"] ["i17"] = 19);
-		Change (data, "poll/f", poll => poll ["i4"] ["i17"] = 19);
 		Launch (data);
 		OpenSkills ();
 		Do ("tap reallocationBtn");

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.Json.Nodes;
 using com.adjust.sdk;
 using GameAnalyticsSDK;
 using Prime31;
@@ -36,6 +37,21 @@ public class SocialServicesTests : GameTest
 		Do ("tap moreBtn");
 		Do ("tap inventoryBtn");
 		Assert.Contains ("Chain Mail x1", InventoryNames ());
+	}
+
+	[Fact]
+	public void AnOpenedPackagesItemAddsToTheHeldStack ()
+	{
+		Launch (DataWith ("gu/f", start => start ["i62"] ["w7002"] = new JsonObject { ["i57"] = 7002, ["i59"] = 1765599400, ["i67"] = 2 }));
+		OpenGiftShop ();
+		Do ("tap GiftCard_gift_1");
+		Host.Run (1f);
+		Do ("tap GiftOpened(Clone)/closeBtn");
+		Do ("tap Gifts(Clone)/closeBtn");
+		Do ("tap moreBtn");
+		Do ("tap inventoryBtn");
+		Assert.Contains ("Chain Mail x3", InventoryNames ());
+		Assert.Equal (3, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue (7002));
 	}
 
 	[Fact]
@@ -174,5 +190,6 @@ public class SocialServicesTests : GameTest
 		Assert.Equal ("商店", Label ("menuBtnLabel"));
 		Assert.Equal ("战斗", Label ("attackBtnLbl"));
 		Assert.Equal ("无联盟", Label ("allianceNameLbl"));
+		Assert.Equal ("限时", Label ("itemPackBannerLabel"));
 	}
 }
