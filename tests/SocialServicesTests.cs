@@ -24,10 +24,9 @@ public class SocialServicesTests : GameTest
 		return Find ("Inventory(Clone)/scroll/grid").GetComponentsInChildren<rInventoryItem> ().Select (i => i.nameLabel.text + " " + i.count.text).ToArray ();
 	}
 
-	[Fact]
-	public void AnOpenedPackagesItemsReachTheInventory ()
+	/// <summary>Opens the gift package (one item), then the inventory; the inventory's names and counts.</summary>
+	static string[] OpenTheGiftThenTheInventory ()
 	{
-		Launch ();
 		OpenGiftShop ();
 		Do ("tap GiftCard_gift_1");
 		Host.Run (1f);
@@ -36,21 +35,21 @@ public class SocialServicesTests : GameTest
 		Do ("tap Gifts(Clone)/closeBtn");
 		Do ("tap moreBtn");
 		Do ("tap inventoryBtn");
-		Assert.Contains ("Chain Mail x1", InventoryNames ());
+		return InventoryNames ();
+	}
+
+	[Fact]
+	public void AnOpenedPackagesItemsReachTheInventory ()
+	{
+		Launch ();
+		Assert.Contains ("Chain Mail x1", OpenTheGiftThenTheInventory ());
 	}
 
 	[Fact]
 	public void AnOpenedPackagesItemAddsToTheHeldStack ()
 	{
 		Launch (DataWith ("gu/f", start => start ["i62"] ["w7002"] = new JsonObject { ["i57"] = 7002, ["i59"] = 1765599400, ["i67"] = 2 }));
-		OpenGiftShop ();
-		Do ("tap GiftCard_gift_1");
-		Host.Run (1f);
-		Do ("tap GiftOpened(Clone)/closeBtn");
-		Do ("tap Gifts(Clone)/closeBtn");
-		Do ("tap moreBtn");
-		Do ("tap inventoryBtn");
-		Assert.Contains ("Chain Mail x3", InventoryNames ());
+		Assert.Contains ("Chain Mail x3", OpenTheGiftThenTheInventory ());
 		Assert.Equal (3, Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue (7002));
 	}
 
