@@ -627,7 +627,7 @@ public class cEvolutionFeederSelectorScreenView : Singleton<cEvolutionFeederSele
 
     private void LoadDefaultHeroCard(int initialCellPositionX, int initialCellPositionY, int cellHeight, int cardCount)
     {
-        float cellPositionY = initialCellPositionY - cellHeight;
+        float cellPositionY = initialCellPositionY - (cardCount * cellHeight);
 
         GameObject heroSelectorScreenDefaultCard = UnityEngine.Object.Instantiate(CachedDefaultHeroCellObject()) as GameObject;
         heroSelectorScreenDefaultCard.transform.parent = this.evoFeederSelectorRef.scrollView.gameObject.transform;
