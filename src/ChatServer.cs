@@ -92,8 +92,9 @@ public class ChatServer : Singleton<ChatServer>
 	
 	private string SendMessages(string message)
 	{
-		// Player messages are posted under the first fake user, and the text is placed into the
-		// JSON unescaped.
+		// Player messages are posted under the first fake user, and backslashes and quotes in the
+		// text are escaped before it is placed into the JSON.
+		message = (message ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"");
 		message = GenerateUserMessage(USERNAMES[0], LEVELS[0], VIP_TIERS[0], message);
 		_globalMessageDatabase.Add(message);
 		              
