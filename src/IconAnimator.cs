@@ -6,14 +6,18 @@ public class IconAnimator
     public void StartAnimation(float delay, mIsoIcon icon)
     {
         Transform iconTransform = icon.IconSprite.gameObject.transform;
+
+        // Any running sequence is rewound to its start position and killed first, so two loops never drive the same transform.
+        if (icon.AnimationSequence != null)
+        {
+            icon.AnimationSequence.Rewind();
+            icon.AnimationSequence.Kill(false);
+        }
+
         Vector3 iconPos = iconTransform.localPosition;
         // The icon bobs 8 units below its start position and back.
         Vector3 targetPos = new Vector3(iconPos.x, iconPos.y - 8.0f, iconPos.z);
         var animDelay = 0.45f;
-
-        // Any running sequence is killed first, so two loops never drive the same transform.
-        if (icon.AnimationSequence != null)
-            icon.AnimationSequence.Kill(false);
 
         // A loop count of -1 repeats forever. One cycle is 0.45 s down, 0.45 s up, then the delay;
         // for example, a delay of 1 gives 1.9 s.

@@ -74,6 +74,14 @@ namespace DG.Tweening
             t.playing = false;
             return t;
         }
+
+        // Sends the tween back to its start, where it waits paused.
+        public static void Rewind(this Tween t, bool includeDelay = true)
+        {
+            if (t.killed) return;
+            t.Goto(0f);
+            t.playing = false;
+        }
     }
 
     public static class ShortcutExtensions
