@@ -320,10 +320,10 @@ public class IsoGestureController : MonoBehaviour
         }
 
 		Vector2 checkedBounds = CheckMapBounds(position.x, position.y, animateToScale);
-		// The tweens start from currentScale and from the zero position, not from the live anchor.
-		// The move tween therefore always runs from the map centre to the target.
+		// The tweens start from currentScale and from the live anchor position.
+		// The move tween therefore runs from where the map is now to the target.
 		this.animateToScale = currentScale;
-		animateToPosition = Vector2.zero;
+		animateToPosition = worldAnchor.AnchorOffsetPixels;
 		animEndCallback = callback;
 
         // Moving map
@@ -497,7 +497,7 @@ public class IsoGestureController : MonoBehaviour
 
 				// The first frame of a touch records its start point. A later Ended frame counts
 				// as a click only if the touch never moved beyond clickDelta.
-				if (!doClickHaveChance) {
+				if (!doClickHaveChance || touch.phase == TouchPhase.Began) {
 					dragStartPosition = touch.position;
 					doClickHaveChance = true;
 				} else if (touch.phase == TouchPhase.Ended) {
