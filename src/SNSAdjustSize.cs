@@ -33,7 +33,7 @@ public class SNSAdjustSize : MonoBehaviour
 		float size = (maxSize - minSize) * percentage;
 
 		size = maxSize - size;
-		// Assigning a Vector2 sets the z scale to 0.
-		gameObject.transform.localScale = new Vector2(size, size);
+		// The z scale is kept at 1 so the transform stays non-degenerate.
+		gameObject.transform.localScale = new Vector3(size, size, 1f);
 	}	
 }
