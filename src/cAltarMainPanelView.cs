@@ -15,6 +15,8 @@ public class cAltarMainPanelView : Singleton<cAltarMainPanelView>
 
 	private Sequence chestScaleSequence;
 
+	private Sequence viewHeroesCardsSequence;
+
 	public Coroutine freeSummonChestAnimationCoroutine;
 
 	/// <summary>
@@ -68,11 +70,13 @@ public class cAltarMainPanelView : Singleton<cAltarMainPanelView>
 
 	/// <summary>
 	/// One loop lasts 0.3 closed + 0.7 wait + 0.3 open + 10 wait = 11.3 seconds, and repeats
-	/// forever (-1). The sequence is not stored, so nothing here kills it.
+	/// forever (-1). The sequence is stored so a new Open or Close kills it.
 	/// </summary>
 	private void AnimateViewHeroesButtonCards()
 	{
+		this.viewHeroesCardsSequence.Kill(false);
 		Sequence sequence = DOTween.Sequence();
+		this.viewHeroesCardsSequence = sequence;
 		// Every Join runs alongside the Append before it: the three cards move and turn together
 		// while the glow fades to 0 in 0.1 seconds.
 		sequence.Append(this.altarMainPanelRef.viewHeroesButtonCard1.transform.DOLocalMove(kAltarOfHeroes.CLOSED_CARDS_POSITION, 0.3f, false)).Join(this.altarMainPanelRef.viewHeroesButtonCard1.transform.DOLocalRotate(kAltarOfHeroes.CLOSED_CARDS_ANGLE, 0.3f, RotateMode.Fast)).Join(this.altarMainPanelRef.viewHeroesButtonCard2.transform.DOLocalMove(kAltarOfHeroes.CLOSED_CARDS_POSITION, 0.3f, false)).Join(this.altarMainPanelRef.viewHeroesButtonCard2.transform.DOLocalRotate(kAltarOfHeroes.CLOSED_CARDS_ANGLE, 0.3f, RotateMode.Fast)).Join(this.altarMainPanelRef.viewHeroesButtonCard3.transform.DOLocalMove(kAltarOfHeroes.CLOSED_CARDS_POSITION, 0.3f, false)).Join(this.altarMainPanelRef.viewHeroesButtonCard3.transform.DOLocalRotate(kAltarOfHeroes.CLOSED_CARDS_ANGLE, 0.3f, RotateMode.Fast)).Join(DOTween.ToAlpha(() => this.altarMainPanelRef.viewHeroesButtonUpperGlow.color, delegate(Color x)
@@ -99,6 +103,8 @@ public class cAltarMainPanelView : Singleton<cAltarMainPanelView>
 		{
 			base.StopCoroutine(this.freeSummonChestAnimationCoroutine);
 		}
+		this.viewHeroesCardsSequence.Kill(false);
+		this.viewHeroesCardsSequence = null;
 		Singleton<cViewStack>.Instance.PopView(this.altarOfHeroes);
 		UnityEngine.Object.Destroy(this.altarMainPanelRef.gameObject);
 		// Cleared so CheckViewToDisplayParticleEffect no longer matches the top view against a
@@ -256,7 +262,7 @@ public class cAltarMainPanelView : Singleton<cAltarMainPanelView>
 		{
 			this.EnableDailySummonParticleEffect();
 		}
-		else
+		else if (this.altarMainPanelRef != null)
 		{
 			this.DisableDailySummonParticleEffect();
 		}
@@ -309,6 +315,11 @@ public class cAltarMainPanelView : Singleton<cAltarMainPanelView>
 	public void FreeSummonReset()
 	{
 		Singleton<cAltarMainPanel>.Instance.dailySummonStarted = false;
+		if (this.freeSummonChestAnimationCoroutine != null)
+		{
+			base.StopCoroutine(this.freeSummonChestAnimationCoroutine);
+			this.freeSummonChestAnimationCoroutine = null;
+		}
 		SNSUISpriteAnimation component = this.altarMainPanelRef.animatedChest.GetComponent<SNSUISpriteAnimation>();
 		component.enabled = false;
 		component.ResetToBeginning();
