@@ -47,8 +47,8 @@ public static class cAnalyticsUtils
     /// <param name="timeElapsed">Time elapsed.</param>
     public static string GetLevelUpEvent(float timeElapsed)
     {
-        // Ends at the last entry whose limit is at least the elapsed time, which is the largest
-        // limit, M_INF, for any finite value; the first key is kept only for NaN.
+        // Stops at the first entry whose limit is at least the elapsed time;
+        // the first key is kept only for NaN.
         KeyValuePair<string, float>[] mapping = kAnalytics.LEVEL_EVENTS;
         string longestEvent = mapping[0].Key;
         for (int i = 0; i < mapping.Length; i++)
@@ -56,6 +56,7 @@ public static class cAnalyticsUtils
             if (mapping[i].Value >= timeElapsed)
             {
                 longestEvent = mapping[i].Key;
+                break;
             }
         }
 
