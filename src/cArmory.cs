@@ -32,7 +32,10 @@ public class cArmory : Singleton<cArmory> {
         PopulateAllItemsLists();
 
         if(Singleton<cData>.Instance.PlayerData.ArmyCount > 0) {
-            if(!ListsInitialized || refreshList) {
+            if((!ListsInitialized || refreshList) && this.sortType == SortType.spare) {
+                this.SetSpareItems();
+            }
+            else if(!ListsInitialized || refreshList) {
                 SortAllItems(sortType);
                 this.selectedWeapons = GetSelectedItems(this.CopyList(this.allWeapons), this.sortType);
                 this.selectedArmors = GetSelectedItems(this.CopyList(this.allArmors), this.sortType);
