@@ -30,10 +30,11 @@ public class cArmoryView : Singleton<cArmoryView> {
     }
 
     public void Close() {
-        // Only the last coroutine started is kept, so only that one is stopped here.
+        // Every list coroutine started by this view is stopped here.
         if(loadEquipmentCoroutine != null) {
             StopCoroutine(loadEquipmentCoroutine);
         }        
+        StopAllCoroutines();
     }
 
     public void RefreshLabels() {
@@ -130,14 +131,8 @@ public class cArmoryView : Singleton<cArmoryView> {
 
         for(int i = 0; i < list.Count; i++) {
             mInventoryItem item = list[i];
-            if(cell == null) {
-                // The first cell comes from the prefab. Each later one is cloned from the cell
-                // before it.
-                cell = Instantiate(Resources.Load("EquipmentItem")) as GameObject;
-            }
-            else {
-                cell = (GameObject)GameObject.Instantiate(cell);
-            }
+            // Each cell comes from the prefab.
+            cell = Instantiate(Resources.Load("EquipmentItem")) as GameObject;
 
             if(i >= 6) {
                 yield return null;
@@ -173,6 +168,7 @@ public class cArmoryView : Singleton<cArmoryView> {
     }
 
     public void RenderLists() {
+        StopAllCoroutines();
         RenderWespons();
         RenderArmors();
         RenderVehicles();
@@ -181,8 +177,7 @@ public class cArmoryView : Singleton<cArmoryView> {
     public void RenderArmors() {
 
         DeleteAllChildern(refs.armorsList.transform);
-        // Each render replaces loadEquipmentCoroutine, so Close stops only the latest of the three
-        // lists.
+        // Each render replaces loadEquipmentCoroutine; Close stops all three lists.
         loadEquipmentCoroutine = StartCoroutine(RenderItemsList(Singleton<cArmory>.Instance.selectedArmors, refs.armorsList));
 
     }

@@ -219,7 +219,7 @@ public class cVipMarketView : Singleton<cVipMarketView>
 			if (listItem.GetType() != typeof(mIsoObjectExt))
 				itemRefs.image.MakePixelPerfect();
 
-			itemRefs.image.transform.localScale *= GenericHelper.GetImageScale(BOX_X, BOX_Y, itemRefs.image.width, itemRefs.image.height, true);
+			itemRefs.image.transform.localScale = Vector3.one * GenericHelper.GetImageScale(BOX_X, BOX_Y, itemRefs.image.width, itemRefs.image.height, true);
 			posX += 260f;
 		}
 	}
