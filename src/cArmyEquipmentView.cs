@@ -105,8 +105,8 @@ public class cArmyEquipmentView : Singleton<cArmyEquipmentView>
     }
 
     /// <summary>
-    /// The tutorial is only pointed at the first coin-priced unlocked item; baseCell is cleared
-    /// afterwards so later items do not trigger it again.
+    /// The tutorial is only pointed at the first coin-priced unlocked item; the loader records
+    /// that it was pointed so later items do not trigger it again.
     /// </summary>
     void ValidateTutorial(int itemId, Transform baseCell)
     {
@@ -148,6 +148,7 @@ public class cArmyEquipmentView : Singleton<cArmyEquipmentView>
         float posX = 0f;
         UIScrollView scrollView = Singleton<cArmyMarket>.Instance.armyMarketRef.itemsList.GetComponent<UIScrollView>();
         Vector2 currencyPos = new Vector2(-44f, -23.6f);
+        bool tutorialPointed = false;
         int i = 0;
         for (; i < myList.Count; i++)
         {
@@ -203,7 +204,11 @@ public class cArmyEquipmentView : Singleton<cArmyEquipmentView>
                 {
                     if (item.Coins > 0)
                     {
-                        ValidateTutorial(item.ItemID, baseCell.transform);
+                        if (!tutorialPointed)
+                        {
+                            ValidateTutorial(item.ItemID, baseCell.transform);
+                            tutorialPointed = true;
+                        }
                         baseCell = null;
                     }
                     else if (item.Diamonds > 0)
