@@ -11,6 +11,8 @@ public class cArmyStatsView : Singleton<cArmyStatsView>
 	/// </summary>
 	string red = GenericHelper.ColorToHex ((Color32)new Color (255, 0, 0));
 	string green = GenericHelper.ColorToHex ((Color32)new Color (0, 255, 0));
+	Coroutine attackerGlowPulse;
+	Coroutine defenderGlowPulse;
 
 
 	public void Open (rArmyInfo rArmyInfo)
@@ -108,10 +110,13 @@ public class cArmyStatsView : Singleton<cArmyStatsView>
 
 		if (glowON) {
 			DOTween.Sequence ().Insert (delay, DOTween.ToAlpha (() => glow.color, x => glow.color = x, 1f, animTime)).Play ();
-			StartCoroutine(StartGlowPulse (glow, animTime, delay + animTime));
+			Coroutine pulse = StartCoroutine(StartGlowPulse (glow, animTime, delay + animTime));
+			if (isAttacker) attackerGlowPulse = pulse; else defenderGlowPulse = pulse;
 		} else {
 			// Kills the looping pulse by its id before fading out; otherwise the endless loop
 			// would keep setting the alpha back up.
+			Coroutine pending = isAttacker ? attackerGlowPulse : defenderGlowPulse;
+			if (pending != null) StopCoroutine (pending);
 			DOTween.Kill ("ARMY_GLOW_TWEEN_ID");
 			DOTween.Sequence ().Insert (delay, DOTween.ToAlpha (() => glow.color, x => glow.color = x, 0f, animTime)).Play ();
 		}
