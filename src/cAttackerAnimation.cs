@@ -12,6 +12,7 @@ public class cAttackerAnimation : Singleton<cAttackerAnimation>
 	public bool isMovedToCenter = false;
 
 	private GlowState glowState = GlowState.OFF;
+	private Coroutine glowPulseCoroutine;
 
 	public mBattlePlayer AttackerPlayer { get { return Singleton<cBattle>.Instance.battleData.AttackerPlayer; } }
 	public mBattleStep CurrentStep { get { return Singleton<cBattleStepHelper>.Instance.CurrentStep; } }
@@ -329,14 +330,19 @@ public class cAttackerAnimation : Singleton<cAttackerAnimation>
 
 			sequence.Play();
 			// The pulse starts only once the fade-in ends, e.g. delay 0.2 and animTime 0.5 start
-			// it at 0.7s. The coroutine is not stopped by glow-off, so a glow-off inside that
-			// window still lets a new looping pulse start afterwards.
-			StartCoroutine(StartGlowPulse(delay + animTime));
+			// it at 0.7s. Glow-off stops the coroutine, so a glow-off inside that window starts
+			// no looping pulse afterwards.
+			glowPulseCoroutine = StartCoroutine(StartGlowPulse(delay + animTime));
 		}
 
 		if (!glowON)
 		{
 			glowState = GlowState.OFF;
+			if (glowPulseCoroutine != null)
+			{
+				StopCoroutine(glowPulseCoroutine);
+				glowPulseCoroutine = null;
+			}
 			// Kill runs before the fade-out is built so the looping pulse cannot keep writing
 			// alpha while it fades to 0.
 			DOTween.Kill("HERO_GLOW_TWEEN_ID"); //stopping the heroes glow animation

@@ -364,6 +364,8 @@ public class cBattleView : Singleton<cBattleView> {
 		Singleton<cAudioUtilities>.Instance.PlaySfxBattleMyTurn();
 	}
 
+	Coroutine myGlowPulse, myOutlinePulse;
+
 	public void ToggleTurn(bool isAttacker, bool isStartOfBattle = false)
 	{
 		cGroupAnimator coinGroup = rDragonFace.coin.GetComponent<cGroupAnimator>();
@@ -468,6 +470,9 @@ public class cBattleView : Singleton<cBattleView> {
 		}
 
 		
+		// A pulse still waiting to start from the last turn is stopped with the pulses.
+		if (myGlowPulse != null) StopCoroutine(myGlowPulse);
+		if (myOutlinePulse != null) StopCoroutine(myOutlinePulse);
 		myCircleGlowGroup.StopPulse();
 		myCircleOutlineGroup.StopPulse ();
 		
@@ -487,8 +492,8 @@ public class cBattleView : Singleton<cBattleView> {
 		
 		float delayBeforeStartPulse = 0.10f; // delay between FadeIn and Pulse
 
-		StartCoroutine(myCircleGlowGroup.StartPulse(myCircleGlowGroup.fadeInTime + delay + delayBeforeStartPulse));
-		StartCoroutine(myCircleOutlineGroup.StartPulse(myCircleOutlineGroup.fadeInTime + delay +delayBeforeStartPulse));
+		myGlowPulse = StartCoroutine(myCircleGlowGroup.StartPulse(myCircleGlowGroup.fadeInTime + delay + delayBeforeStartPulse));
+		myOutlinePulse = StartCoroutine(myCircleOutlineGroup.StartPulse(myCircleOutlineGroup.fadeInTime + delay +delayBeforeStartPulse));
 
 		DOTween.Sequence().Insert(delay, DOTween.ToAlpha(() => myTurnTextImage.color, x => myTurnTextImage.color = x, 1, animationTime/2))
 			.Insert(delay, DOTween.ToAlpha(() => enemyTurnTextImage.color, x => enemyTurnTextImage.color = x, 0, animationTime/2)).Play();
