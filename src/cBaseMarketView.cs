@@ -63,8 +63,7 @@ public class cBaseMarketView : Singleton<cBaseMarketView> {
         // Type 19 is capped by FarmPlotLimit instead of the player level: once the owned count
         // reaches the limit the card is locked and shows FarmPlotNextLevel as the level
         // requirement.
-        if(item.ItemType == 19){
-            if (Singleton<cData>.Instance.GameData.FarmPlotLimit <= Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID)) {
+        if(item.ItemType == 19 && Singleton<cData>.Instance.GameData.FarmPlotLimit <= Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID)){
                 itemRefs.isLocked = true;
                 NGUITools.SetActive(itemRefs.unlockedState, false);
                 NGUITools.SetActive(itemRefs.lockedState, true);
@@ -72,22 +71,8 @@ public class cBaseMarketView : Singleton<cBaseMarketView> {
                 Singleton<cLocale>.Instance.SetLabelString("KEY_LEVEL", itemRefs.unlockLevel);
                 itemRefs.unlockLevelCount.text = Singleton<cData>.Instance.GameData.FarmPlotNextLevel.ToString();
                 itemRefs.image.alpha = 0.6f;
-            } else {
-                itemRefs.image.alpha = 1f;
-                NGUITools.SetActive(itemRefs.unlockedState, true);
-                NGUITools.SetActive(itemRefs.description.gameObject, true);
-                NGUITools.SetActive(itemRefs.lockedState, false);
-                if (Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID)>0) {
-                    NGUITools.SetActive(itemRefs.ownedItems, true);
-                    itemRefs.ownedCount.text = Singleton<cData>.Instance.PlayerData.ItemCounterDic.GetValue(item.ItemID).ToString();
-                } else {
-                    NGUITools.SetActive(itemRefs.ownedItems, false);
-                }
-                Singleton<cLocale>.Instance.SetLabelString("KEY_FARM_PLOT_DESC", itemRefs.description);
-                itemRefs.gameObject.AddComponent<SNSUIButtonScale>();
-            }
         }
-        else if (Singleton<cData>.Instance.PlayerData.Level < item.UnlockLevel) {
+        else if (item.ItemType != 19 && Singleton<cData>.Instance.PlayerData.Level < item.UnlockLevel) {
             SetLockState(itemRefs, item);
         }else{
             SetUnlockedItemBG(itemRefs, item);
