@@ -746,6 +746,9 @@ public class cBattleView : Singleton<cBattleView> {
 		}
 		else {
 			mHero hero = GetHeroDataBySlotType (slotType, isAttacker);
+			if (hero == null) {
+				return;
+			}
 			
 			switch (hero.Order) {
 			
