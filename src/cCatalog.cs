@@ -144,6 +144,14 @@ public class cCatalog : Singleton<cCatalog>
 		if(!isoObject.IsDownloadedImage)
 		{
 			CCSprite unityImage = GetSpriteFromCollection(isoObject);
+			if(unityImage == null)
+			{
+				uiTex.mainTexture		= Resources.Load ("ShippingAssetsPrefabs/" + imageNotFound) as Texture;
+				uiTex.uvRect			= new Rect(0,0,1,1);
+				uiTex.transform.localRotation = Quaternion.identity;
+				uiTex.MakePixelPerfect();
+				return uiTex;
+			}
 			// The UITexture shows the whole first atlas page, narrowed to the sprite by uvRect
 			// below.
 			uiTex.mainTexture 	= unityImage.Collection.textures[0];
@@ -220,6 +228,8 @@ public class cCatalog : Singleton<cCatalog>
 		if(!isoObject.IsDownloadedImage)
 		{
 			CCSprite unityImage = GetSpriteFromCollection(isoObject);
+			if(unityImage == null)
+				return Resources.Load ("ShippingAssetsPrefabs/" + imageNotFound) as Texture;
 			uiImage.mainTexture 	= unityImage.Collection.textures[0];	
 
 			Rect uiRect = uiImage.uvRect;	
