@@ -155,9 +155,9 @@ public class cContinent : Singleton<cContinent>
 
     public void LoadContinent()
     {
-        // Reads the index after it was already stepped, so the map hidden is the one at the new
-        // index, not the previous one.
-        int lastContinentOpened = Singleton<cContinent>.Instance.ContinentIndex;
+        // The index has already been stepped, so the previous map is found from currentContinent,
+        // which still holds the continent shown before.
+        int lastContinentOpened = continentsDataList.IndexOf(currentContinent);
         Singleton<cContinentView>.Instance.HideLastOpenedMap(lastContinentOpened);
 
         this.currentContinent = continentsDataList[continentIndex];
