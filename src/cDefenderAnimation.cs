@@ -15,6 +15,7 @@ public class cDefenderAnimation : Singleton<cDefenderAnimation>
 	bool shouldStopDecidingForArmyAttack = false;
 
 	GlowState glowState = GlowState.OFF;
+	Coroutine glowPulseRoutine;
 
 	public void Reset()
 	{
@@ -333,14 +334,19 @@ public class cDefenderAnimation : Singleton<cDefenderAnimation>
 			}
 
 			seq.Play();
-			StartCoroutine(StartGlowPulse(delay + animTime));
+			glowPulseRoutine = StartCoroutine(StartGlowPulse(delay + animTime));
 		}
 
 		if (!glowON)
 		{
 			glowState = GlowState.OFF;
-			// At the start of a battle only the state flag is reset; no pulse is killed and no
-			// fade-out is played.
+			if (glowPulseRoutine != null)
+			{
+				StopCoroutine(glowPulseRoutine);
+				glowPulseRoutine = null;
+			}
+			// At the start of a battle only the state flag is reset and any pending pulse start is
+			// cancelled; no running pulse is killed and no fade-out is played.
 			if (isStartOfBattle)
 				return;
 
