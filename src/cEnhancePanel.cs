@@ -68,6 +68,9 @@ public class cEnhancePanel : Singleton<cEnhancePanel>
 			enhancementFeederDictionary.Clear();
 			
 		baseCost = (int) Mathf.Ceil(GenericHelper.GetInt("i3020", cData.Instance.GameData.EnhancementSettings));
+		if (enhancementFeederList != null)
+			enhancementFeederList.Clear();
+		enhancementCost = baseCost;
 		// Per-feeder cost scales with the target's level, e.g. setting 10 at level 5 gives 50.
 		costPerFeeder = (int) Mathf.Ceil((GenericHelper.GetInt("i3021", cData.Instance.GameData.EnhancementSettings) * preEnhancementHero.Level));
 		
