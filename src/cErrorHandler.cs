@@ -49,7 +49,7 @@ public class cErrorHandler : Singleton<cErrorHandler>
 			// game ticker keeps its state.
 			if(!ignoreErrorLog)
 			{
-				errorUrl = response.url;
+				errorUrl = response != null ? response.url : string.Empty;
 
 				Singleton<cData>.Instance.GameData.StartGameTicker = false;
 
