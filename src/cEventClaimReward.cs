@@ -158,11 +158,13 @@ public class cEventClaimReward : Singleton<cEventClaimReward>
 		int eventGems = GenericHelper.GetInt("i17", rewardDict);
 		int currentEventGems = GenericHelper.GetInt("i22", rewardDict);
 
+		rewardItems = null;
+		rewardHeroList = null;
 		Dictionary<string, object> eventItems = GenericHelper.GetDictionary("i62", rewardDict);
 		if(eventItems!=null && eventItems.Count > 0)
 		{
-			// Replaced only when the reply has items; otherwise the list from an earlier claim
-			// stays and is passed to the panel again. The same holds for rewardHeroList.
+			// Filled only when the reply has items; otherwise the list stays null for this claim.
+			// The same holds for rewardHeroList.
 			rewardItems = new List<mIsoObjectExt>();
 			foreach (KeyValuePair<string, object> _if in eventItems) {
 				Dictionary<string, object> _ifDict = (_if.Value as Dictionary<string, object>);
