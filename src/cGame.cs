@@ -23,7 +23,7 @@ public class cGame : Singleton<cGame>
 		if (Singleton<cData>.Instance.GameData.IsSpyMode) {
 			gState.world.isoCamera.GetComponent<Camera> ().enabled = true;
 			Singleton<cSpyHUD>.Instance.Open (Singleton<cIso>.Instance.spyState);
-		} else if (Singleton<cDominion>.Instance.isOpen || Singleton <cChat>.Instance.chatPanelState == kChat.ChatPanelSates.ChatOpen) {
+		} else if (!(Singleton<cDominion>.Instance.isOpen || Singleton <cChat>.Instance.chatPanelState == kChat.ChatPanelSates.ChatOpen)) {
 			Singleton<cHUD>.Instance.EnableHud ();
 		}
 	}
@@ -96,6 +96,8 @@ public class cGame : Singleton<cGame>
 	public void ClearIsoEditedObjects ()
 	{
 		Singleton<cPlayerPrefs>.Instance.DeletePrefKey ("BATCH_EDIT_OBJECTS");
-		Singleton <cData>.Instance.GameData.IsoEditedObjects.Clear ();
+		if (Singleton <cData>.Instance.GameData.IsoEditedObjects != null) {
+			Singleton <cData>.Instance.GameData.IsoEditedObjects.Clear ();
+		}
 	}
 }
