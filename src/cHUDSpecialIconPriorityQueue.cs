@@ -152,7 +152,10 @@ public class cHUDSpecialIconPriorityQueue : Singleton<cHUDSpecialIconPriorityQue
         {
             // Hiding the gem sale icon also turns the sale off in game data, so it is not just a
             // visual change.
-            Singleton<cData>.Instance.GameData.SalesItem.EnableSale = false;
+            if (Singleton<cData>.Instance.GameData.SalesItem != null)
+            {
+                Singleton<cData>.Instance.GameData.SalesItem.EnableSale = false;
+            }
             Singleton<cLiveOpsHUD>.Instance.ShowSalesIcon(false, true);
         }
     }
