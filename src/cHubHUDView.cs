@@ -123,7 +123,10 @@ public class cHubHUDView : Singleton<cHubHUDView>
 				.AppendInterval(2f)
 				.AppendCallback(SlideDownLowerHud);
 		}
-		sequence.AppendCallback(LowerHUDAnimationEnded);
+		else
+		{
+			sequence.AppendCallback(LowerHUDAnimationEnded);
+		}
 		
 		sequence.id = "LOWER_HUD_ANIMATION";
 		sequence.Play();
