@@ -178,6 +178,7 @@ public class cIsoUIView : Singleton<cIsoUIView>
 	{
 		//Reseting all buttons
 		infoBtn.SetActive(true);
+		sellBtn.SetActive(true);
 		plantBtn.SetActive(false);
 		ResetStoreButton();
 		ResetSellButton();
