@@ -200,7 +200,7 @@ public class cLeaderboard : Singleton<cLeaderboard> {
 	public void StopChampionshipLeaderboardCoroutine(){
 		// The league leaderboard only exists when the player has a tournament league or group;
 		// otherwise the join screen was shown and there is nothing to stop.
-		if(Singleton<cData>.Instance.PlayerData.TournamentLeague!="5010" && Singleton<cData>.Instance.PlayerData.TournamentGroup!="5010"){
+		if(Singleton<cData>.Instance.PlayerData.TournamentLeague!="5010" || Singleton<cData>.Instance.PlayerData.TournamentGroup!="5010"){
 			Singleton<cLeagueLeaderboard>.Instance.StopLeaderboardCoroutine();
 		}
 	}

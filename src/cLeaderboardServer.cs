@@ -11,7 +11,7 @@ public class cLeaderboardServer : Singleton<cLeaderboardServer> {
 	private bool isCalledFromPoll = false;
 
 	/// <summary>
-	/// The loader is hidden only on a "5005" success response. The failure callback is empty, so on
+	/// The loader is hidden once a response arrives. The failure callback is empty, so on
 	/// failure it stays visible.
 	/// </summary>
 	public void GetLeaderboards(bool isFromPoll = false){
@@ -22,7 +22,7 @@ public class cLeaderboardServer : Singleton<cLeaderboardServer> {
 	}
 
 	private void GetLeaderboardsComplete(Dictionary<string,object> responseDict){
-		// Any other response code, or a missing one, leaves the loader shown and the lists
+		// Any other response code, or a missing one, hides the loader and leaves the lists
 		// unchanged.
 		string responseCode = GenericHelper.GetString("i8", responseDict);
 		if(responseCode != null && responseCode.Equals("5005")){
@@ -54,9 +54,11 @@ public class cLeaderboardServer : Singleton<cLeaderboardServer> {
 			}
 			// The league board is loaded only for players with a tournament league or group, the
 			// same check the view uses.
-			if(Singleton<cData>.Instance.PlayerData.TournamentLeague!="5010" && Singleton<cData>.Instance.PlayerData.TournamentGroup!="5010"){
+			if(Singleton<cData>.Instance.PlayerData.TournamentLeague!="5010" || Singleton<cData>.Instance.PlayerData.TournamentGroup!="5010"){
 				Singleton<cLeaderboard>.Instance.LoadLeagueLeaderboard();
 			}
+			Singleton<SNSLoader>.Instance.Hide();
+		} else {
 			Singleton<SNSLoader>.Instance.Hide();
 		}
 	}
