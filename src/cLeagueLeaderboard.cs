@@ -165,6 +165,11 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard> {
 	//Populates the scrollview gridview
 	private IEnumerator PopulateScrollView() {
 		List<Transform> gridViewChildrenList = leaderboardRef.leagueLeaderboardGridView.GetChildList();
+		for (int j = gridViewChildrenList.Count - 1; j >= playerList.Count; j--) {
+			if (gridViewChildrenList[j] != null) {
+				NGUITools.Destroy(gridViewChildrenList[j].gameObject);
+			}
+		}
 		int i = 0;
 		while (i < playerList.Count) {
 			if (i < 6) {
@@ -173,7 +178,7 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard> {
 				yield return null;
 			rLeagueLeaderboardCell leagueLeaderboardCellRef = null;
 			// Existing grid children are reused by index; new cells are only instantiated past the
-			// end of that list, so only new cells get the alternate-row overlay.
+			// end of that list.
 			if (i < gridViewChildrenList.Count && gridViewChildrenList[i] != null) {
 				leagueLeaderboardCellRef = gridViewChildrenList[i].gameObject.GetComponent<rLeagueLeaderboardCell>();
 			} else {
@@ -188,6 +193,9 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard> {
 			mLeaderboardPlayerData leaderboardPlayerData = playerList[i];
 			leagueLeaderboardCellRef.playerNameLabel.text = leaderboardPlayerData.PlayerName;
 			if (leaderboardPlayerData.AllianceName != Singleton<cLocale>.Instance.GetString("KEY_NO_ALLIANCE")) {
+				NGUITools.SetActive(leagueLeaderboardCellRef.sigilIconHolder.gameObject, true);
+				NGUITools.SetActive(leagueLeaderboardCellRef.allianceNameLabel.gameObject, true);
+				leagueLeaderboardCellRef.playerNameLabel.transform.localPosition = (CachedLeaderboardCellObject() as GameObject).GetComponent<rLeagueLeaderboardCell>().playerNameLabel.transform.localPosition;
 				leagueLeaderboardCellRef.sigilIcon.spriteName = Singleton<cAllianceUtills>.Instance.GetAllianceSigilName(leaderboardPlayerData.SigilID);
 				leagueLeaderboardCellRef.allianceNameLabel.text = leaderboardPlayerData.AllianceName;
 			} else {
@@ -195,8 +203,8 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard> {
 				NGUITools.SetActive(leagueLeaderboardCellRef.allianceNameLabel.gameObject, false);
 				
 				Vector3 playerNameLabelLocalPosition = leagueLeaderboardCellRef.playerNameLabel.transform.localPosition;
-				// Reused cells keep whatever a previous fill did; the alliance branch never
-				// re-enables the hidden sigil or alliance label.
+				// Without an alliance line, the name label is moved to y = 0 so it sits alone
+				// in the row.
 				leagueLeaderboardCellRef.playerNameLabel.transform.localPosition = new Vector3(playerNameLabelLocalPosition.x, 0f, playerNameLabelLocalPosition.z);
 			}
 			leagueLeaderboardCellRef.honorpointsLabel.text = leaderboardPlayerData.Honorpoints.ToString();
@@ -209,6 +217,10 @@ public class cLeagueLeaderboard : Singleton<cLeagueLeaderboard> {
 				NGUITools.SetActive(leagueLeaderboardCellRef.darkOverlay.gameObject, false);
 				NGUITools.SetActive(leagueLeaderboardCellRef.playerRowBackground.gameObject, true);
 				NGUITools.SetActive(leagueLeaderboardCellRef.scoutButton.gameObject, false);
+			} else {
+				NGUITools.SetActive(leagueLeaderboardCellRef.darkOverlay.gameObject, i % 2 != 0);
+				NGUITools.SetActive(leagueLeaderboardCellRef.playerRowBackground.gameObject, false);
+				NGUITools.SetActive(leagueLeaderboardCellRef.scoutButton.gameObject, true);
 			}
 			leaderboardRef.leagueLeaderboardGridView.repositionNow = true;
 			i++;
