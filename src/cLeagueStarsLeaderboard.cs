@@ -104,6 +104,11 @@ public class cLeagueStarsLeaderboard : Singleton<cLeagueStarsLeaderboard> {
 	//Populates the scrollview gridview
 	private IEnumerator PopulateScrollView() {
 		List<Transform> gridViewChildrenList = leaderboardRef.leagueStarsLeaderboardGridView.GetChildList();
+		for (int j = gridViewChildrenList.Count - 1; j >= playerList.Count; j--) {
+			if (gridViewChildrenList[j] != null) {
+				NGUITools.Destroy(gridViewChildrenList[j].gameObject);
+			}
+		}
 		int i = 0;
 		while (i < playerList.Count) {
 			if (i < 6) {
@@ -123,10 +128,16 @@ public class cLeagueStarsLeaderboard : Singleton<cLeagueStarsLeaderboard> {
 					NGUITools.SetActive(leagueStarsLeaderboardCellRef.darkOverlay.gameObject, true);
 			}
 			mLeaderboardPlayerData leaderboardPlayerData = playerList[i];
+			NGUITools.SetActive(leagueStarsLeaderboardCellRef.darkOverlay.gameObject, i % 2 != 0);
 			leagueStarsLeaderboardCellRef.playerNameLabel.text = leaderboardPlayerData.PlayerName;
 			if (leaderboardPlayerData.AllianceName != Singleton<cLocale>.Instance.GetString("KEY_NO_ALLIANCE")) {
 				leagueStarsLeaderboardCellRef.sigilIcon.spriteName = Singleton<cAllianceUtills>.Instance.GetAllianceSigilName(leaderboardPlayerData.SigilID);
 				leagueStarsLeaderboardCellRef.allianceNameLabel.text = leaderboardPlayerData.AllianceName;
+				NGUITools.SetActive(leagueStarsLeaderboardCellRef.sigilIconHolder.gameObject, true);
+				NGUITools.SetActive(leagueStarsLeaderboardCellRef.allianceNameLabel.gameObject, true);
+				Vector3 prefabNameLabelPosition = (CachedLeaderboardCellObject() as GameObject).GetComponent<rLeagueStarsLeaderboardCell>().playerNameLabel.transform.localPosition;
+				Vector3 currentNameLabelPosition = leagueStarsLeaderboardCellRef.playerNameLabel.transform.localPosition;
+				leagueStarsLeaderboardCellRef.playerNameLabel.transform.localPosition = new Vector3(currentNameLabelPosition.x, prefabNameLabelPosition.y, currentNameLabelPosition.z);
 			} else {
 				NGUITools.SetActive(leagueStarsLeaderboardCellRef.sigilIconHolder.gameObject, false);
 				NGUITools.SetActive(leagueStarsLeaderboardCellRef.allianceNameLabel.gameObject, false);
@@ -149,6 +160,9 @@ public class cLeagueStarsLeaderboard : Singleton<cLeagueStarsLeaderboard> {
 				NGUITools.SetActive(leagueStarsLeaderboardCellRef.darkOverlay.gameObject, false);
 				NGUITools.SetActive(leagueStarsLeaderboardCellRef.playerRowBackground.gameObject, true);
 				NGUITools.SetActive(leagueStarsLeaderboardCellRef.scoutButton.gameObject, false);
+			} else {
+				NGUITools.SetActive(leagueStarsLeaderboardCellRef.playerRowBackground.gameObject, false);
+				NGUITools.SetActive(leagueStarsLeaderboardCellRef.scoutButton.gameObject, true);
 			}
 			leaderboardRef.leagueStarsLeaderboardGridView.repositionNow = true;
 			i++;
