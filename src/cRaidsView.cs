@@ -274,24 +274,26 @@ public class cRaidsView : Singleton<cRaidsView>
 		{
 			oldPlayer = playerB ;
 		}
+		rRaidsEnemy shownPlayer = oldPlayer ;
 
 
+		// Zero-length alpha tweens hide the shown opponent's name panel and reward labels at once;
+		// on the very first scan no card has been shown, so there is nothing to hide.
+		if (shownPlayer != null)
 		{
-			// A zero-length alpha tween hides the previous opponent's name panel at once.
-			// oldPlayer is null on the very first scan, so the tween's getter depends on a card
-			// having been shown before.
 			Sequence seq = DOTween.Sequence();
 			{
-				seq.Insert (0f, DOTween.ToAlpha ( () => oldPlayer.nameInfoHolder.color ,  x => oldPlayer.nameInfoHolder.color = x ,  0 , 0));
+				seq.Insert (0f, DOTween.ToAlpha ( () => shownPlayer.nameInfoHolder.color ,  x => shownPlayer.nameInfoHolder.color = x ,  0 , 0));
 			}
 			seq.Play();
 		}
+		if (shownPlayer != null)
 		{
 			Sequence seq = DOTween.Sequence();
 			{
-				seq.Insert (0f, DOTween.ToAlpha ( () => oldPlayer.hpWin.color ,  x => oldPlayer.hpWin.color = x ,  0, 0 ));
-				seq.Insert (0f, DOTween.ToAlpha ( () => oldPlayer.hpLose.color ,  x => oldPlayer.hpLose.color = x ,  0 , 0 ));
-				seq.Insert (0f, DOTween.ToAlpha ( () => oldPlayer.xp.color ,  x => oldPlayer.xp.color = x ,  0 , 0 ));
+				seq.Insert (0f, DOTween.ToAlpha ( () => shownPlayer.hpWin.color ,  x => shownPlayer.hpWin.color = x ,  0, 0 ));
+				seq.Insert (0f, DOTween.ToAlpha ( () => shownPlayer.hpLose.color ,  x => shownPlayer.hpLose.color = x ,  0 , 0 ));
+				seq.Insert (0f, DOTween.ToAlpha ( () => shownPlayer.xp.color ,  x => shownPlayer.xp.color = x ,  0 , 0 ));
 			}
 			seq.Play();
 		}
