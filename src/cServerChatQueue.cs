@@ -51,7 +51,7 @@ public class cServerChatQueue : Singleton<cServerChatQueue>
 	}
 	
 	/// <summary>
-	/// With no internet nothing runs and the request stays at the head.
+	/// With no internet nothing runs and the whole chat queue is discarded.
 	/// </summary>
 	private void ExecuteRequest()
 	{
@@ -65,6 +65,9 @@ public class cServerChatQueue : Singleton<cServerChatQueue>
 			} else {
 				ExecuteGetRequest();
 			}
+		} else {
+			serverRequestObj = null;
+			chatMessageRequestQueue = new Queue();
 		}
 	}
 	
