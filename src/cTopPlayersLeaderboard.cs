@@ -153,6 +153,11 @@ public class cTopPlayersLeaderboard : Singleton<cTopPlayersLeaderboard> {
 	/// </summary>
 	private IEnumerator PopulateScrollView() {
 		List<Transform> gridViewChildrenList = leaderboardRef.topPlayersLeaderboardGridView.GetChildList();
+		for (int j = gridViewChildrenList.Count - 1; j >= playerList.Count; j--) {
+			if (gridViewChildrenList[j] != null) {
+				NGUITools.Destroy(gridViewChildrenList[j].gameObject);
+			}
+		}
 
 		for (int i = 0; i < playerList.Count; i++) {
 			if (i >= 6) {
@@ -162,8 +167,8 @@ public class cTopPlayersLeaderboard : Singleton<cTopPlayersLeaderboard> {
 			}
 
 			rTopPlayersLeaderboardCell topPlayerLeaderboardCellRef = null;
-			// Reused cells keep any state left from earlier runs, such as hidden alliance rows or
-			// the local-player styling; only new cells get the odd-row overlay.
+			// Reused cells have their alliance row and local-player styling reset below; only new
+			// cells get the odd-row overlay here.
 			if (gridViewChildrenList.Count > i && gridViewChildrenList[i] != null) {
 				topPlayerLeaderboardCellRef = gridViewChildrenList[i].gameObject.GetComponent<rTopPlayersLeaderboardCell>();
 			} else {
@@ -187,6 +192,9 @@ public class cTopPlayersLeaderboard : Singleton<cTopPlayersLeaderboard> {
 			if (leaderboardPlayerData.AllianceName != Singleton<cLocale>.Instance.GetString("KEY_NO_ALLIANCE")) {
 				topPlayerLeaderboardCellRef.sigilIcon.spriteName = Singleton<cAllianceUtills>.Instance.GetAllianceSigilName(leaderboardPlayerData.SigilID);
 				topPlayerLeaderboardCellRef.allianceNameLabel.text = leaderboardPlayerData.AllianceName;
+				NGUITools.SetActive(topPlayerLeaderboardCellRef.sigilIconHolder.gameObject, true);
+				NGUITools.SetActive(topPlayerLeaderboardCellRef.allianceNameLabel.gameObject, true);
+				topPlayerLeaderboardCellRef.playerNameLabel.transform.localPosition = (CachedLeaderboardCellObject() as GameObject).GetComponent<rTopPlayersLeaderboardCell>().playerNameLabel.transform.localPosition;
 			} else {
 				NGUITools.SetActive(topPlayerLeaderboardCellRef.sigilIconHolder.gameObject, false);
 				NGUITools.SetActive(topPlayerLeaderboardCellRef.allianceNameLabel.gameObject, false);
@@ -213,6 +221,10 @@ public class cTopPlayersLeaderboard : Singleton<cTopPlayersLeaderboard> {
 				NGUITools.SetActive(topPlayerLeaderboardCellRef.darkOverlay.gameObject, false);
 				NGUITools.SetActive(topPlayerLeaderboardCellRef.playerRowBackground.gameObject, true);
 				NGUITools.SetActive(topPlayerLeaderboardCellRef.scoutButton.gameObject, false);
+			} else {
+				NGUITools.SetActive(topPlayerLeaderboardCellRef.darkOverlay.gameObject, i % 2 != 0);
+				NGUITools.SetActive(topPlayerLeaderboardCellRef.playerRowBackground.gameObject, false);
+				NGUITools.SetActive(topPlayerLeaderboardCellRef.scoutButton.gameObject, true);
 			}
 			leaderboardRef.topPlayersLeaderboardGridView.repositionNow = true;
 		}

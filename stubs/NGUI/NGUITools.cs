@@ -1,4 +1,4 @@
-// Stand-in for NGUI's NGUITools (SetActive, DestroyChildren) and Localization (Localize reads a dictionary the game's locale loader fills).
+// Stand-in for NGUI's NGUITools (SetActive, Destroy, DestroyChildren) and Localization (Localize reads a dictionary the game's locale loader fills).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,6 +23,11 @@ public static class NGUITools
             if (t.GetChild(i).gameObject.activeSelf) return;
         for (int i = 0; i < t.childCount; i++)
             Activate(t.GetChild(i));
+    }
+
+    public static void Destroy(Object obj)
+    {
+        if (obj != null) Object.Destroy(obj);
     }
 
     public static void DestroyChildren(Transform t)
