@@ -61,6 +61,8 @@ public class cViewStack : Singleton<cViewStack>
 		if (viewNamesLst.Contains(view.name) && closeMethodList.Contains(viewCloseMethod))
 		{
 			int index = closeMethodList.IndexOf(viewCloseMethod);
+			if (viewScreenLst[index] == ViewScreen.FullScreen) fulScreenCounter--;
+			if (viewScreenLst[index] == ViewScreen.IsoInfoView) blurrScreenCounter--;
 			viewScreenLst.RemoveAt(index);
 			viewList.RemoveAt(index);
 			viewNamesLst.RemoveAt(index);
@@ -147,6 +149,8 @@ public class cViewStack : Singleton<cViewStack>
 		{
 			if (viewList[i] == null || !viewList[i].activeSelf)
 			{
+				if (viewScreenLst[i] == ViewScreen.FullScreen && --fulScreenCounter == 0) onFullScreenViewStackEmpty.Invoke();
+				if (viewScreenLst[i] == ViewScreen.IsoInfoView && --blurrScreenCounter == 0) onFullScreenBlurrViewStackEmpty.Invoke();
 				viewList.RemoveAt(i);
 				closeMethodList.RemoveAt(i);
 				viewScreenLst.RemoveAt(i);
@@ -155,8 +159,8 @@ public class cViewStack : Singleton<cViewStack>
 		}
 	}
 	/// <summary>
-	/// The first three lists are trimmed at the view's index, but the screen type is always taken
-	/// and removed from the end of its list.
+	/// All four lists are trimmed at the view's index, and the screen type is taken from that
+	/// same index.
 	/// </summary>
 	public void PopView(GameObject view)
 	{
@@ -164,11 +168,12 @@ public class cViewStack : Singleton<cViewStack>
 		if (viewList.Count > 0)
 		{
 			int index = viewList.IndexOf(view);
+			if (index < 0) return;
 			viewNamesLst.RemoveAt(index);
 			viewList.RemoveAt(index);
 			closeMethodList.RemoveAt(index);
 
-			if (viewScreenLst[viewScreenLst.Count - 1] == ViewScreen.FullScreen)
+			if (viewScreenLst[index] == ViewScreen.FullScreen)
 			{
 				fulScreenCounter--;
 			}
@@ -176,7 +181,7 @@ public class cViewStack : Singleton<cViewStack>
 			if (IsStackEmpty())
 			{
 				onViewStackEmpty.Invoke();
-				if (viewScreenLst[viewScreenLst.Count - 1] == ViewScreen.DialogBlurr)
+				if (viewScreenLst[index] == ViewScreen.DialogBlurr)
 				{
 					onDialogBlurrViewStackEmpty.Invoke();
 				}
@@ -185,7 +190,7 @@ public class cViewStack : Singleton<cViewStack>
 			{
 				onFullScreenViewStackEmpty.Invoke();
 			}
-			if (viewScreenLst[viewScreenLst.Count - 1] == ViewScreen.IsoInfoView)
+			if (viewScreenLst[index] == ViewScreen.IsoInfoView)
 			{
 				blurrScreenCounter--;
 				if (blurrScreenCounter == 0)
@@ -193,7 +198,7 @@ public class cViewStack : Singleton<cViewStack>
 					onFullScreenBlurrViewStackEmpty.Invoke();
 				}
 			}
-			viewScreenLst.RemoveAt(viewScreenLst.Count - 1);
+			viewScreenLst.RemoveAt(index);
 
 		}
 	}
