@@ -92,7 +92,7 @@ public class cViewYourHeroesDialog: Singleton<cViewYourHeroesDialog>
     /// <summary>
     /// Walks the rarities in insertion order, legendary first. A rarity with heroes gets a header
     /// cell, then one card per group of identical heroes. loadDefault stays true until any card is
-    /// placed, so each rarity visited before the first owned one also gets a placeholder card.
+    /// placed, and if no card is placed for any rarity, one placeholder card is shown.
     /// </summary>
     public IEnumerator PopulateHeroesScrollView()
     {
@@ -104,6 +104,7 @@ public class cViewYourHeroesDialog: Singleton<cViewYourHeroesDialog>
 		int initialCellPositionX = -297;
 		int initialCellPositionY = 98;
 		int cellCount = 0;
+		int sectionPositionY = initialCellPositionY;
 		
 		foreach (KeyValuePair<string, object> entry in allUserHeroesDataStructure)
 		{
@@ -121,9 +122,9 @@ public class cViewYourHeroesDialog: Singleton<cViewYourHeroesDialog>
 				GameObject rarityNameCell = Instantiate(Resources.Load("ViewHeroesRarityCell")) as GameObject;
 				rarityNameCell.transform.parent = viewYourHeroesDialogRef.scrollView.gameObject.transform;
 				int cellPositionX = -300;
-				// The header's Y comes from the running cellCount. Card Y is recomputed in
-				// LoadHeroCard from cardCount instead.
-				int cellPositionY1 = initialCellPositionY - (cellCount * cellHeight);
+				// The header's Y comes from the running sectionPositionY. Card Y is offset from it
+				// in LoadHeroCard by cardCount.
+				int cellPositionY1 = sectionPositionY;
 				rarityNameCell.transform.localPosition = new Vector3(cellPositionX, cellPositionY1, 0);
 				rarityNameCell.transform.localScale = Vector3.one;
 				viewHeroesRarityCell = rarityNameCell.GetComponent<rViewHeroesRarityCell>();
@@ -180,7 +181,7 @@ public class cViewYourHeroesDialog: Singleton<cViewYourHeroesDialog>
 					List<mHero> sameHeroes = sameHeroesEntry.Value as List<mHero>;
 					similarHeroCount = sameHeroes.Count;
 					
-					cellPositionY = initialCellPositionY - (cellCount * cellHeight);
+					cellPositionY = sectionPositionY;
 					cellCount++;
 					// One card per identical-hero group. sameHeroes[0] represents the group, and
 					// similarHeroCount becomes the "xN" badge.
@@ -190,16 +191,18 @@ public class cViewYourHeroesDialog: Singleton<cViewYourHeroesDialog>
 					
 					loadDefault = false;
 				}
-			}
-			
-			if (loadDefault)
-			{
-				// cardCount 1 puts the placeholder in the second column of the first row: X = -297
-				// + 205 = -92.
-				cardCount = 1;
 				
-				LoadDefaultHeroCard(initialCellPositionX, initialCellPositionY, cellHeight, cardCount);
+				sectionPositionY -= ((cardCount + 3) / 4) * (cellHeight + localHeightOffsetForCell);
 			}
+		}
+		
+		if (loadDefault)
+		{
+			// cardCount 1 puts the placeholder in the second column of the first row: X = -297
+			// + 205 = -92.
+			cardCount = 1;
+			
+			LoadDefaultHeroCard(initialCellPositionX, initialCellPositionY, cellHeight, cardCount);
 		}
 		yield break;
 	}
@@ -234,12 +237,12 @@ public class cViewYourHeroesDialog: Singleton<cViewYourHeroesDialog>
                                 int similarHeroCount,
                                 int cardCount)
     {
-        // Overwrites the cellPositionY argument. Position depends only on cardCount,
-        // initialCellPositionY and cellHeight. With a 305 row height (230 + 75), cardCount 4 lands
+        // Offsets the cellPositionY argument, the top of this rarity's section, by cardCount rows.
+        // With a 305 row height (230 + 75) and a top of 98, cardCount 4 lands
         // at Y = 98 - 305 = -207.
         int horizontal_slot = cardCount % 4;
         int vertical_slot = cardCount / 4;
-        cellPositionY = initialCellPositionY - (vertical_slot * cellHeight);
+        cellPositionY = cellPositionY - (vertical_slot * cellHeight);
 		
 		GameObject cell = Instantiate(CachedHeroCellObject()) as GameObject;
 		cell.transform.parent = viewYourHeroesDialogRef.scrollView.gameObject.transform;
