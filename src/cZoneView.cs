@@ -49,6 +49,7 @@ public class cZoneView : Singleton<cZoneView> {
 	
 	public void UpdateZoneMap ()
 	{
+		DOTween.Kill (this);
 		// Hub order in ZoneSpecificHubs must match the index order of every list in rZone, since i
 		// indexes both.
 		for (int i = 0; i < Singleton<cZone>.Instance.ZoneSpecificHubs.Count; i++)
@@ -155,7 +156,7 @@ public class cZoneView : Singleton<cZoneView> {
 		Sequence fadeSeq = DOTween.Sequence ();
 		fadeSeq.Append(DOTween.ToAlpha (()=> zoneRef.hubBlueGlowList[hubNumber].color, x=> zoneRef.hubBlueGlowList[hubNumber].color = x, 0.4f, 0.75f))
 				.Append(DOTween.ToAlpha (()=> zoneRef.hubBlueGlowList[hubNumber].color, x=> zoneRef.hubBlueGlowList[hubNumber].color = x, 1.0f, 0.75f))
-				.SetLoops(-1).Play();
+				.SetLoops(-1).SetId(this).Play();
 	}
 	
 	private void LoadLockedHubIcon (int hubNumber)
@@ -194,6 +195,7 @@ public class cZoneView : Singleton<cZoneView> {
 			Singleton<cViewStack>.Instance.PopView (zonePrefab);
 			
 			zonePrefab = null;
+			DOTween.Kill (this);
 			Object.Destroy (zoneRef.gameObject);
 			zoneRef = null;
 			currentZone = null;
