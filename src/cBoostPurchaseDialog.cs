@@ -92,7 +92,8 @@ public class cBoostPurchaseDialog : Singleton<cBoostPurchaseDialog>
         {
             maxCanBuy = (boostItem.MaxCount - boostItem.OwnedCount);
         }
-        int sendLimit = Mathf.Min(maxCanBuy, 200);
+        // At least 1, so a full stock still gives one step of 1 and never a count of 0 or less.
+        int sendLimit = Mathf.Clamp(maxCanBuy, 1, 200);
         SetSliderStepsAndLimit(sendLimit);
 
         boostPurchaseDialogRef.gemsValueLabel.text = boostItem.Diamonds.ToString();
@@ -110,7 +111,7 @@ public class cBoostPurchaseDialog : Singleton<cBoostPurchaseDialog>
     void SetSliderStepsAndLimit(int limit)
     {
         // Uses the fewest steps whose top value reaches limit. For limit 7, 10 is at index 5, so
-        // there are 6 steps and sliderLimit is 7. A limit of 0 gives 1 step and sliderLimit 0.
+        // there are 6 steps and sliderLimit is 7.
         int i = 0;
         for (i = 0; i < sliderValues.Length; i++)
         {

@@ -51,11 +51,10 @@ public class cMultiPurchaseDialog : Singleton<cMultiPurchaseDialog>
 		NGUITools.SetActive(refs.coinsGrp, false);
 		int maxLimit = 200;
 		if (item.MaxCount > 0) {
-			// The limit can be zero or negative when the owned count already reaches MaxCount.
-			// SetSliderStepsAndLimit then gives one step with a limit of 0 or less.
 			maxLimit = item.MaxCount - item.OwnedCount;
 		}
-		int limit = Mathf.Min(maxLimit, 200);
+		// At least 1, so a full stock still gives one step of 1 and never a count of 0 or less.
+		int limit = Mathf.Clamp(maxLimit, 1, 200);
 
 		SetSliderStepsAndLimit (limit);
 
@@ -224,7 +223,7 @@ public class cMultiPurchaseDialog : Singleton<cMultiPurchaseDialog>
 		// 10 but the top step yields 7.
 		selectedCount =  Mathf.Min(sliderLimit, sliderValues[selectedCount - 1]);
 
-		if(selectedItem.Coins > 0) {
+		if(refs.coinsGrp.activeSelf) {
 			refs.coinsCost.text = (selectedCount * selectedItem.Coins).ToString();
 			// Show red color if playerdata has < selectedCount fro purchasing item.
 			if(Singleton<cData>.Instance.PlayerData.Gold < selectedCount * selectedItem.Coins) {
