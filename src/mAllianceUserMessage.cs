@@ -33,8 +33,11 @@ public class mAllianceUserMessage : mChatMessage
 		long leagueId = JsonUtils.GetValue<long>(jsonData, "i3461");
 		
 		mLeague leagueItem = GenericHelper.GetValue<string, mLeague>(Singleton<cData>.Instance.GameData.LeaguesData, leagueId.ToString());
-		leagueNumber = leagueItem.Category - 1;
-		leagueDivision = leagueItem.Division - 1;
+		if (leagueItem != null)
+		{
+			leagueNumber = leagueItem.Category - 1;
+			leagueDivision = leagueItem.Division - 1;
+		}
 		
 		// The rank title needs both the alliance id and the custom rank category; neither is
 		// stored on the message.

@@ -34,8 +34,11 @@ public class mUserMessage : mChatMessage
 		long leagueId = JsonUtils.GetValue <long>(jsonData, "i3461");
 
 		mLeague leagueItem = GenericHelper.GetValue<string, mLeague>(Singleton<cData>.Instance.GameData.LeaguesData, leagueId.ToString());
-		leagueNumber = leagueItem.Category - 1;
-		leagueDivision = leagueItem.Division - 1;
+		if (leagueItem != null)
+		{
+			leagueNumber = leagueItem.Category - 1;
+			leagueDivision = leagueItem.Division - 1;
+		}
 		
 		double creationTimestamp = JsonUtils.GetValue <double>(jsonData, "i59");
 		timestamp = GlobalUtils.ConvertFromUnixEpoch(creationTimestamp);
