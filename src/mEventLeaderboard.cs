@@ -94,9 +94,8 @@ public class mEventLeaderboard {
 		Score = GenericHelper.GetInt ("i3379", playerDataDictionary);
 		currentLeague = GenericHelper.GetString("i3461", playerDataDictionary);
 		
-		// A name that is missing (null) also differs from string.Empty, so it would replace the
-		// fallback with null.
-		if(GenericHelper.GetString("i452",playerDataDictionary) != string.Empty) {
+		// A name that is missing (null) or empty keeps the fallback.
+		if(!string.IsNullOrEmpty(GenericHelper.GetString("i452",playerDataDictionary))) {
 			allianceName = GenericHelper.GetString("i452",playerDataDictionary);
 		} 
 	}

@@ -37,7 +37,7 @@ public class mLeaderboardPlayerData {
 		tournamentGroup			= GenericHelper.GetString("i3463", playerDataDictionary);
 
 		// The lookup runs twice; only a non-empty value replaces the default.
-		if (GenericHelper.GetString("i452", playerDataDictionary) != string.Empty) {
+		if (!string.IsNullOrEmpty(GenericHelper.GetString("i452", playerDataDictionary))) {
 			allianceName = GenericHelper.GetString("i452", playerDataDictionary);
 		}
 	}
