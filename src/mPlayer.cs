@@ -1132,7 +1132,7 @@ public class mPlayer
     public int HealthFromSkills(int numberOfAdditionalSkills = 0)
     {
         //1 skill point = 2 hp.But static values are stored in data based on unit and its value.Get skill unit from gdt fn
-        int numberOfSkillUnits = (Singleton<cData>.Instance.PlayerData.SkillHealth + numberOfAdditionalSkills) / Singleton<cData>.Instance.GameData.HealthSkillUnit;
+        int numberOfSkillUnits = (SkillHealth + numberOfAdditionalSkills) / Singleton<cData>.Instance.GameData.HealthSkillUnit;
         // numberOfAdditionalSkills lets a caller preview the bonus after spending more points
         // before they are actually spent.
         int value = numberOfSkillUnits * Singleton<cData>.Instance.GameData.HealthUnitBonus;
