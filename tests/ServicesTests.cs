@@ -135,7 +135,8 @@ public class ServicesTests : GameTest
 			Assert.Equal (13, EtceteraAndroid.ScheduledNotifications.Count);
 			Assert.Contains (EtceteraAndroid.ScheduledNotifications.Values, n => n.tickerText == "Your stamina is full. Time to battle!" && n.title == "Your kingdom awaits");
 			Assert.Contains (EtceteraAndroid.ScheduledNotifications.Values, n => n.tickerText == "Your energy is full. Your quests are waiting!");
-			Assert.Contains (EtceteraAndroid.ScheduledNotifications.Values, n => n.secondsFromNow == 86400L);
+			// The day-one reminder is a day away, moved on to 08:00 when that falls in the ten quiet hours.
+			Assert.Contains (EtceteraAndroid.ScheduledNotifications.Values, n => n.secondsFromNow >= 86400L && n.secondsFromNow <= 86400L + 10 * 3600);
 			int[] ids = EtceteraAndroid.ScheduledNotifications.Keys.ToArray ();
 
 			// A new session: the engine's memory is gone and the prefs are read from the file again.
