@@ -92,8 +92,11 @@ public class BattleTests : GameTest
 	{
 		Launch ();
 		OpenRaids ();
+		string shown = "opponent/" + Raids.cachedEnemyGameObject;
 		Do ("tap scanBtn");
 		Assert.True (Raids.scanningInProgress);
+		// The shown opponent's name panel is hidden as the new scan starts.
+		Assert.Equal (0f, Find (shown + "/nameInfoHolder").GetComponent<UISprite> ().alpha);
 		Assert.True (Until (() => !Raids.scanningInProgress));
 		Assert.Equal ("Grimbold", Opponent ("enemyName"));
 
