@@ -257,6 +257,21 @@ public class MarketTests : GameTest
 	}
 
 	[Fact]
+	public void TheSpareTabStillListsSpareItemsAfterComingBackFromAMarket ()
+	{
+		// 5 soldiers use 5 of the 10 swords: 5 are spare.
+		Launch (DataWithPlayer (("i15", 5)));
+		Do ("tap moreBtn");
+		Do ("tap armoryBtn");
+		Do ("tap spareBtn");
+		Assert.Equal ("x5", Label ("weaponsList/item0/count"));
+		Do ("tap weaponsMarketButton");
+		Do ("tap armyMenu/closeButton");
+		Assert.Equal ("Spare equipment", Label ("equipmentsTitleLbl"));
+		Assert.Equal ("x5", Label ("weaponsList/item0/count"));
+	}
+
+	[Fact]
 	public void APotionPackIsBoughtWithGems ()
 	{
 		string data = CopyOfData ();
@@ -273,6 +288,37 @@ public class MarketTests : GameTest
 		Assert.Equal ("5", Label ("grid/marketExpansionItem(Clone)/unlockedState/ownedItems/ownedCount"));
 		Assert.Equal (225, Gems);
 		Assert.Equal ("225", Label ("expansionMenu/diamondsLabel"));
+	}
+
+	[Fact]
+	public void ThePotionSliderUpdatesTheShownGemCostEvenWhenThePackAlsoHasAGoldPrice ()
+	{
+		Launch (DataWith ("gu/f", start => start ["i767"] ["5091"] ["coins"] = 100));
+		OpenMarket ();
+		Do ("tap boostsButton");
+		Do ("tap grid/marketExpansionItem(Clone)");
+		Find ("MultiPurchaseDlg(Clone)/slider").GetComponent<UISlider> ().value = 0.2f;
+		Assert.Equal ("15", Label ("MultiPurchaseDlg(Clone)/itemQuantity"));
+		Assert.Equal ("15", Label ("MultiPurchaseDlg(Clone)/diamondsGrp/diamondsCost"));
+	}
+
+	[Fact]
+	public void APotionPackAlreadyAtItsMaxCountIsBoughtOneAtATimeNotZero ()
+	{
+		string data = DataWith ("gu/f", start => start ["i767"] ["5091"] ["maxCount"] = 5);
+		Answer (data, "dp/f", "{\"i8\":\"5005\",\"i161\":\"5005\",\"i55\":\"{{5}}\",\"i58\":\"b5091\",\"i59\":1765600000,\"i67\":5,\"i66\":{\"i17\":225}}");
+		Launch (data);
+		OpenMarket ();
+		Do ("tap boostsButton");
+		Do ("tap grid/marketExpansionItem(Clone)");
+		Do ("tap MultiPurchaseDlg(Clone)/buyBtn");
+		Host.Run (1f);
+		// 5 owned of at most 5.
+		Do ("tap grid/marketExpansionItem(Clone)");
+		Do ("tap MultiPurchaseDlg(Clone)/buyBtn");
+		Host.Run (1f);
+		// The count is the 7th value after dp/f/.
+		Assert.Equal ("1", server.To ("/dp/f") [1].Path.Split ('/') [9]);
 	}
 
 	/// <summary>Tries the first quest of the first hub of the first zone.</summary>
