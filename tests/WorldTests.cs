@@ -47,6 +47,9 @@ public class WorldTests : GameTest
 		Assert.True (Find ("continents1") != null);
 		Assert.Null (Find ("continents0"));
 		Assert.NotNull (Find ("previousButton"));
+		Host.Run (1f);
+		Assert.Equal (0f, Find ("continentMaps0").GetComponent<UITexture> ().alpha);
+		Assert.Equal (1f, Find ("continentMaps1").GetComponent<UITexture> ().alpha);
 
 		Do ("tap previousButton");
 		Assert.True (Find ("continents0") != null);

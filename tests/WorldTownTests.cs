@@ -39,6 +39,16 @@ public class WorldTownTests : GameTest
 	}
 
 	[Fact]
+	public void AfterTappingAFarmPlotABuildingStillOffersSell ()
+	{
+		LaunchTown ();
+		Do ("tap farmPlot_town1011");
+		Assert.Null (Find ("isoDlgObjTapped/sellBtn/sellBtnUIButton"));
+		Do ("tap tavern_p1001");
+		Assert.NotNull (Find ("isoDlgObjTapped/sellBtn/sellBtnUIButton"));
+	}
+
+	[Fact]
 	public void UpgradingAWatchTowerRaisesItsLevelForCoins ()
 	{
 		LaunchTown ();
@@ -173,6 +183,17 @@ public class WorldTownTests : GameTest
 		Do ("tap baseMenu/closeButton");
 		Assert.Null (Find ("Market(Clone)/baseMenu"));
 		Assert.Null (Find ("marketMenu/baseButton"));
+	}
+
+	[Fact]
+	public void TheFarmPlotCardShowsItsPriceWhileBelowTheFarmPlotLimit ()
+	{
+		LaunchTown (DataWith ("gu/f", a => a ["i183"] = 5));
+		Do ("tap menuBtn");
+		Do ("tap baseButton");
+		rBuildingMarketItem farmPlot = Singleton<cBase>.Instance.baseMarketRef.grid.GetComponentsInChildren<rBuildingMarketItem> ().Single (i => i.name.text == "Farm Plot");
+		Assert.True (farmPlot.coins.activeSelf);
+		Assert.Equal ("100", farmPlot.coinsCount.text);
 	}
 
 	[Fact]
