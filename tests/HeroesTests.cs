@@ -261,6 +261,16 @@ public class HeroesTests : GameTest
 	}
 
 	[Fact]
+	public void PickingAnotherHeroToEnhanceDropsTheFeedersPickedBefore ()
+	{
+		OpenAltar ();
+		PickHeroToEnhance ("h3", "h6");
+		Do ("tap EnhancePanel(Clone)/heroButton");
+		TapHero ("h4");
+		Assert.Equal ("Cards: 0", Label ("EnhancePanel(Clone)/cardCountLabel"));
+	}
+
+	[Fact]
 	public void FeedersLeaveOutChampionsTheHeroItselfAndHigherRaritiesAndTheCostFollowsLevelAndCount ()
 	{
 		OpenAltar (DataWith ("gu/f", start => start ["i2008"] ["h6"] ["f131"] = 3));
@@ -370,6 +380,23 @@ public class HeroesTests : GameTest
 	}
 
 	[Fact]
+	public void TheEvolutionFeederPlaceholderFollowsTheLastFeederCard ()
+	{
+		OpenAltar (DataWith ("gu/f", start => {
+			start ["i2008"] ["h8"] = start ["i2008"] ["h7"].DeepClone ();
+			start ["i2008"] ["h8"] ["f134"] = 20;
+		}));
+		Do ("tap evolveButton");
+		Do ("tap EvolvePanel(Clone)/heroButton");
+		TapHero ("h6");
+		Do ("tap EvolvePanel(Clone)/feederButton");
+		float[] cards = UnityEngine.Object.FindObjectsOfType<rHeroSelectorScreenCard> ().Where (c => c.hero != null)
+			.Select (c => c.transform.localPosition.y).OrderByDescending (y => y).ToArray ();
+		Assert.Equal (new[] { 260f, 175f }, cards);
+		Assert.Equal (90f, Find ("EvolutionFeederSelectorScreen(Clone)/scrollView/DefaultSelectorScreenCard(Clone)").transform.localPosition.y);
+	}
+
+	[Fact]
 	public void AnEvolveTheServerRefusesKeepsBothHeroes ()
 	{
 		string data = CopyOfData ();
@@ -396,6 +423,8 @@ public class HeroesTests : GameTest
 				: t.GetComponent<rViewHeroesHeroCell> () != null ? t.GetComponent<rViewHeroesHeroCell> ().hero.HeroInstanceID : null)
 			.Where (text => text != null));
 		Assert.Equal ("[rare] h3 [uncommon] h6 h2 h7 [common] h5 h1 h4", shown);
+		Assert.Equal (7, UnityEngine.Object.FindObjectsOfType<rViewHeroesHeroCell> ().Select (c => c.transform.localPosition).Distinct ().Count ());
+		Assert.DoesNotContain (Enumerable.Range (0, list.childCount), i => list.GetChild (i).name == "DefaultSelectorScreenCard(Clone)");
 		rViewHeroesHeroCell cell = UnityEngine.Object.FindObjectsOfType<rViewHeroesHeroCell> ().First (c => c.hero.HeroInstanceID == "h3");
 		cell.gameObject.SendMessage ("OnClick", SendMessageOptions.DontRequireReceiver);
 		Host.Run (2f);
