@@ -126,6 +126,35 @@ public class ChatTests : GameTest
 	}
 
 	[Fact]
+	public void ThePollResumesWhenTheConnectionComesBack ()
+	{
+		string data = CopyOfData ();
+		Launch (data);
+		Do ("tap sliderButton");
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Host.Run (6f);
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+		string file = Path.Combine (data, "chat", "get_messages.json");
+		File.WriteAllText (file, File.ReadAllText (file).Replace ("\"i372\": [", "\"i372\": [{\"i780\": \"chat_9\", \"i31\": \"Chachu\", \"i452\": \"\", \"i3457\": 0, \"i28\": 34, \"i3290\": 0, \"i371\": \"Who wants to trade?\", \"i3461\": 1, \"i59\": 1765599400.0},"));
+		Host.Run (7f);
+		Assert.Contains ("Who wants to trade?", Messages ());
+	}
+
+	[Fact]
+	public void MessagesFromPlayersWithoutALeagueAreShownOnBothChannels ()
+	{
+		Launch (Change (DataWithAlliance (), "chat/get_messages", m => {
+			m ["i372"] [2] ["i3461"] = 0;
+			m ["i534"] [0] ["i3461"] = 0;
+		}));
+		Do ("tap sliderButton");
+		Assert.Contains ("Anyone up for a raid tonight?", Messages ());
+		Do ("tap allianceTab");
+		Assert.Contains ("Supplies sent to everyone today.", Messages ());
+	}
+
+	[Fact]
 	public void TheAllianceButtonSwitchesToTheAllianceChannel ()
 	{
 		Launch (DataWithAlliance ());

@@ -101,6 +101,29 @@ public class EventsLiveEventTests : EventsTest
 	}
 
 	[Fact]
+	public void AGemsOnlyClaimAfterAHeroClaimShowsNoHero ()
+	{
+		string data = DataWith ("gu/f", start => start ["i3375"] ["r9002"] = start ["i3375"] ["r9001"].DeepClone ());
+		Change (data, "claim_reward/f2", answer => answer ["i66"] ["i3160"] = JsonNode.Parse ("{\"h90\": {\"i57\": \"1003\"}}"));
+		LaunchTown (data);
+		Do ("tap eventIcon");
+		Until (() => Shown ("EventRewardDialog(Clone)/claimButton"));
+		Do ("tap EventRewardDialog(Clone)/claimButton");
+		Until (() => Shown ("rewardGemCloseButton"));
+		Do ("tap rewardGemCloseButton");
+		Assert.True (Shown ("rewardHeroItemContainer"));
+		Do ("tap rewardHeroCloseButton");
+
+		Change (data, "claim_reward/f2", answer => answer ["i66"].AsObject ().Remove ("i3160"));
+		Until (() => Shown ("EventRewardDialog(Clone)/claimButton"));
+		Do ("tap EventRewardDialog(Clone)/claimButton");
+		Until (() => Shown ("rewardGemCloseButton"));
+		Do ("tap rewardGemCloseButton");
+		Assert.False (Shown ("rewardHeroItemContainer"));
+		Assert.False (Shown ("ItemPackBoughtPanel(Clone)"));
+	}
+
+	[Fact]
 	public void TheHudCountsTheEventDownAndShowsWhenItHasEnded ()
 	{
 		LaunchTown (DataWith ("gu/f", start => {
