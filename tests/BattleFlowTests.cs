@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Battle and tutorial (issue 19): a battle that goes on for several turns, the army info, the raid
+/// Battle and tutorial: a battle that goes on for several turns, the army info, the raid
 /// list request, the battle's tutorial popups, the turn indicator and the tutorial's HUD hints.
 /// </summary>
 public class BattleFlowTests : GameTest

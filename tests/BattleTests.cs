@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Raids and battle (issue 8): the raids view and its buttons, the battle loaded, its moves and
+/// Raids and battle: the raids view and its buttons, the battle loaded, its moves and
 /// end, the battle log, level up and the tutorial battle.
 /// </summary>
 public class BattleTests : GameTest

@@ -12,7 +12,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 3: the request queue of cServer against the server stand-in, and the dialogs.
+/// The request queue of cServer against the server stand-in, and the dialogs.
 /// </summary>
 public class CoreTests : GameTest
 {

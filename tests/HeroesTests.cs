@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Heroes (issue 6): the altar of heroes and its tabs, summon and free summon, assigning a
+/// Heroes: the altar of heroes and its tabs, summon and free summon, assigning a
 /// champion, enhance, evolve, and the hero views.
 /// </summary>
 public class HeroesTests : GameTest

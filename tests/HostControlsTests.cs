@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The host's controls reach what a player can (issue 17): same-named siblings by number, sliders,
+/// The host's controls reach what a player can: same-named siblings by number, sliders,
 /// a slider's starting value and return in the chat field.
 /// </summary>
 public class HostControlsTests : GameTest

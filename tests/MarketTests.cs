@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The market and what it sells (issue 7): main menu, buying and selling, army and armory,
+/// The market and what it sells: main menu, buying and selling, army and armory,
 /// boosts and refills, premium market, VIP, item packs, daily bonus, vault and inventory.
 /// </summary>
 public class MarketTests : GameTest

@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 12: the services beside the screens, each through its stand-in or the server stand-in
+/// The services beside the screens, each through its stand-in or the server stand-in
 /// (which keeps the requests it answered).
 /// </summary>
 public class ServicesTests : GameTest

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The settings view, its general and language tabs, and the account dialogs (issue 11): rename,
+/// The settings view, its general and language tabs, and the account dialogs: rename,
 /// recovery email, recover account.
 /// </summary>
 public class SettingsTests : GameTest

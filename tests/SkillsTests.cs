@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 6, the rest of the heroes: skills and stats, the hero buyer and the battle's hero frames.
+/// The rest of the heroes: skills and stats, the hero buyer and the battle's hero frames.
 /// The player (start answer) has 3 skill points; attack 6, defence 5, health 4 (cap 5), energy 3,
 /// stamina 2 (2 points a unit, cap 10); a reallocation costs 20 gems.
 /// </summary>

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 20: gifts and supplies, chat, the tournament result after a poll, analytics, the crop and
+/// Gifts and supplies, chat, the tournament result after a poll, analytics, the crop and
 /// summon notifications, the summon icon and the HUD's language.
 /// </summary>
 public class SocialServicesTests : GameTest

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 16: the game tick and the HUD's timers, going on after an error, storing an object and
+/// The game tick and the HUD's timers, going on after an error, storing an object and
 /// the reload of a reconnect.
 /// </summary>
 public class TickRecoveryTests : GameTest

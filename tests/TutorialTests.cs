@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The tutorial for a new player (issue 13): the new player's own answers (data-newplayer) in front
+/// The tutorial for a new player: the new player's own answers (data-newplayer) in front
 /// of the default data.
 /// </summary>
 public class TutorialTests : GameTest
