@@ -11,8 +11,8 @@ public class cEventLeaderboardServer : Singleton<cEventLeaderboardServer>
 		Singleton<SNSLoader>.Instance.Show(false);
 		string _reqUrl = GET_EVENT_LEADERBOARDS_URL_STRING + Singleton<cData>.Instance.GameData.UniqueId;
 		
-		// The view is opened before this reply arrives; LoadEvent runs only on success, and a
-		// failure leaves the loader shown.
+		// The view is opened before this reply arrives; LoadEvent runs only on success. A failure
+		// is reported by cErrorHandler, and cServer.Close hides the loader.
 		Singleton<cServer>.Instance.SendGetRequest(_reqUrl, GetEventLeaderboardSuccess, GetEventLeaderboardFailure, kServer.REQUEST_TYPE.None, false);
 	}
 
