@@ -77,9 +77,7 @@ public class cArmyInfoDialog : Singleton<cArmyInfoDialog>
 
 
 		
-		// This writes titleLbl a second time, so the title shows the help text, not the army info
-		// text.
-		Singleton<cLocale>.Instance.SetLabelString ("KEY_HELP", rArmyInfoDialog.titleLbl);
+		Singleton<cLocale>.Instance.SetLabelString ("KEY_HELP", rArmyInfoDialog.helpTitleLbl);
 		Singleton<cLocale>.Instance.SetLabelString ("KEY_ARMY_HELP_DESC", rArmyInfoDialog.generalDesc);
 		Singleton<cLocale>.Instance.SetLabelString ("KEY_WEAPON", rArmyInfoDialog.weaponLbl);
 		Singleton<cLocale>.Instance.SetLabelString ("KEY_ARMOURS", rArmyInfoDialog.armorLbl);

@@ -46,7 +46,7 @@ public class rArmyInfoDialog : MonoBehaviour
 	
 	public UILabel titleLbl;
 	
-	
+	public UILabel helpTitleLbl;
 	public UILabel generalDesc;		
 	public UILabel weaponLbl;		
 	public UILabel armorLbl;		
