@@ -120,9 +120,7 @@ public class cMarketBannerPriorityQueue : Singleton<cMarketBannerPriorityQueue>
     {
         if(currentlyPeekedTopPriortyBannerType == kHud.ICON_TYPE_ITEM_PACK)
         {
-            // Unlike the special icon slot, hiding the item pack banner clears the enabled pack
-            // itself, so the special icon slot can no longer show it.
-            Singleton<cData>.Instance.GameData.CurrentlyEnabledItemPack = null;
+            Singleton<cLiveOpsHUD>.Instance.ShowItemPackBanner(false);
         }
         else if(currentlyPeekedTopPriortyBannerType == kHud.ICON_TYPE_GEM_SALE)
         {

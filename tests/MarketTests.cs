@@ -487,6 +487,7 @@ public class MarketTests : GameTest
 		Assert.Equal (330, Gems);
 		Assert.Equal (5, Singleton<cInventory>.Instance.GetInventorytemCount (6002, 6, null));
 		Assert.Null (Find ("marketMenu/itemPackIcon"));
+		Assert.False (Singleton<cHUD>.Instance.hudRefs.itemPackBannerLabel.gameObject.activeSelf);
 		Assert.Equal ("V2", Label ("VipTierUpDialog(Clone)/badgeNumber"));
 		Do ("tap VipTierUpDialog(Clone)/giftButton");
 		Host.Run (1f);
@@ -617,6 +618,7 @@ public class MarketTests : GameTest
 		Do ("tap RaidsPrefab(Clone)/opponent/attackBtn");
 		Host.Run (5f);
 		Do ("tap armyInfoBtn");
+		Assert.Equal ("Army Info", Label ("ArmyInfoDialog(Clone)/titleLbl"));
 		Assert.Equal ("Aldric", Label ("ArmyInfoDialog(Clone)/attacker/attackerName"));
 		Assert.Equal ("12", Label ("attackerArmySize_value"));
 		Assert.Equal ("18", Label ("attackerEquipmentUsed_value"));
@@ -629,6 +631,7 @@ public class MarketTests : GameTest
 		Assert.Null (Find ("CrateItemInfo(Clone)"));
 		Do ("tap helpButton");
 		Assert.NotNull (Find ("ArmyInfoDialog(Clone)/armyHelp"));
+		Assert.Equal ("Help", Label ("armyHelp/helpTitleLbl"));
 		Do ("tap helpCloseButton");
 		Assert.Null (Find ("ArmyInfoDialog(Clone)/armyHelp"));
 		Do ("tap ArmyInfoDialog(Clone)/closeButton");
